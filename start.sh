@@ -1,0 +1,60 @@
+#!/bin/bash
+# Starts the platform: fastcgi-mono-server4 serving site/ behind nginx; prints the URL.
+set -euo pipefail
+ROOT="$(cd "$(dirname "$0")" && pwd)"
+PORT="${PORT:-8080}"
+FASTCGI_PORT="${FASTCGI_PORT:-$((PORT + 1000))}"
+RUN="$(mktemp -d)"
+PIDS=()
+
+stop() {
+    trap - EXIT INT TERM
+    for p in "${PIDS[@]}"; do kill "$p" 2>/dev/null || true; done
+    [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
+    wait 2>/dev/null || true
+    rm -rf "$RUN"
+}
+trap stop EXIT INT TERM
+
+if [ ! -f "$ROOT/site/bin/Enterprise.dll" ]; then
+    dotnet build "$ROOT/src/Enterprise.csproj" -nologo -v q
+fi
+
+fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
+    > "$RUN/fastcgi.log" 2>&1 &
+PIDS+=($!)
+
+cat > "$RUN/nginx.conf" <<CONF
+user root;
+worker_processes 1;
+daemon off;
+pid $RUN/nginx.pid;
+error_log $RUN/nginx-error.log;
+events { worker_connections 64; }
+http {
+    access_log off;
+    client_body_temp_path $RUN/body;
+    fastcgi_temp_path $RUN/fastcgi;
+    proxy_temp_path $RUN/proxy;
+    uwsgi_temp_path $RUN/uwsgi;
+    scgi_temp_path $RUN/scgi;
+    client_max_body_size 50m;
+    server {
+        listen 127.0.0.1:$PORT;
+        root $ROOT/site;
+        index Default.aspx;
+        location / {
+            fastcgi_index Default.aspx;
+            fastcgi_pass 127.0.0.1:$FASTCGI_PORT;
+            include /etc/nginx/fastcgi_params;
+            fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+            fastcgi_param PATH_INFO "";
+        }
+    }
+}
+CONF
+nginx -p "$RUN" -c "$RUN/nginx.conf" &
+PIDS+=($!)
+
+echo "Site: http://127.0.0.1:$PORT/Default.aspx"
+wait
