@@ -160,69 +160,69 @@ namespace JALSALIA.MeterialManage.Web.Stat
             {
                 strSql1 = strSql1 + " and projectid = '" + this.ProjectID + "'";
             }
-            System.Data.DataSet ds = JALSALIA.Comm.DBHelper.ReadData(JALSALIA.Comm.DBHelper.CreateDataConnection(JALSALIA.Comm.Config.JALSALIAApplicationConnectString), strSql1);
+            System.Data.DataSet ds = Comm.DBHelper.ReadData(Comm.DBHelper.CreateDataConnection(Comm.Config.JALSALIAApplicationConnectString), strSql1);
             #endregion
             if (this.IsCx == 0) 
             {
                 if (this.ProjectID > 0)
                 {
                     strSql = @" select r_logincDepotName as DepotName,R_Code as Code,InputDate as Rq,R_MeterialName as MName,R_Unit,Num,Price,[Money] as M,R_BreedName as Breed,note as Note from stock_InputDetail where " + strwhere + @" and 
- R_ProviderID=" + this.ProviderID + @" and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + this.ProjectID + @" )  and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
+ R_ProviderID=" + this.ProviderID + @" and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + this.ProjectID + @" )  and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
  union all 
  select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note from dbo.Stock_ExitOutDetail where  " + strwhere + @"
- and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + this.ProjectID + @" )  and Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
+ and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + this.ProjectID + @" )  and Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
                 }
                 else
                 {
                     if (this.StockID > 0)
                     {
                         strSql = @" select r_logincDepotName as DepotName, R_Code as Code,InputDate as Rq,R_MeterialName as MName,R_Unit,Num,Price,[Money] as M,R_BreedName as Breed,note as Note from stock_InputDetail where  " + strwhere + @" 
- and R_ProviderID=" + this.ProviderID + @" and R_LogicDepotID=" + this.StockID + @" and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
+ and R_ProviderID=" + this.ProviderID + @" and R_LogicDepotID=" + this.StockID + @" and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
  union all 
  select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note from dbo.Stock_ExitOutDetail where  " + strwhere + @" 
- and R_LogicDepotID=" + this.StockID + @" and Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
+ and R_LogicDepotID=" + this.StockID + @" and Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
 
                     }
                     else
                     {
                         strSql = @" select r_logincDepotName as DepotName, R_Code as Code,InputDate as Rq,R_MeterialName as MName,R_Unit,Num,Price,[Money] as M,R_BreedName as Breed,note as Note from stock_InputDetail where  " + strwhere + @" 
- and R_ProviderID=" + this.ProviderID + @" and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
+ and R_ProviderID=" + this.ProviderID + @" and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
  union all 
  select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note from dbo.Stock_ExitOutDetail where  " + strwhere + @"
- and Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
+ and Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
                     }
                 }
             }
             else if (this.ProjectID > 0)
             {
                 strSql = @" select r_logincDepotName as DepotName, R_Code as Code,InputDate as Rq,R_MeterialName as MName,R_Unit,Num,Price,[Money] as M,R_BreedName as Breed,note as Note from stock_InputDetail where  " + strwhere + @" 
- and  inputid not in ( select inputid from stock_input where oldinputid>0) and  R_ProviderID=" + this.ProviderID + @" and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + this.ProjectID + @" ) and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
+ and  inputid not in ( select inputid from stock_input where oldinputid>0) and  R_ProviderID=" + this.ProviderID + @" and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + this.ProjectID + @" ) and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
  union all 
  select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note from dbo.Stock_ExitOutDetail where  " + strwhere + @" 
- and  exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + this.ProjectID + @" ) and Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
+ and  exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + this.ProjectID + @" ) and Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
             }
             else
             {
                 if (this.StockID > 0)
                 {
                     strSql = @" select r_logincDepotName as DepotName, R_Code as Code,InputDate as Rq,R_MeterialName as MName,R_Unit,Num,Price,[Money] as M,R_BreedName as Breed,note as Note from stock_InputDetail where  " + strwhere + @" 
- and  inputid not in ( select inputid from stock_input where oldinputid>0) and  R_ProviderID=" + this.ProviderID + @" and R_LogicDepotID=" + this.StockID + @" and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
+ and  inputid not in ( select inputid from stock_input where oldinputid>0) and  R_ProviderID=" + this.ProviderID + @" and R_LogicDepotID=" + this.StockID + @" and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
  union all 
  select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note from dbo.Stock_ExitOutDetail where  " + strwhere + @" 
- and  exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and R_LogicDepotID=" + this.StockID + @" and Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
+ and  exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and R_LogicDepotID=" + this.StockID + @" and Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
 
                 }
                 else
                 {
                     strSql = @" select r_logincDepotName as DepotName,R_Code as Code,InputDate as Rq,R_MeterialName as MName,R_Unit,Num,Price,[Money] as M,R_BreedName as Breed,note as Note from stock_InputDetail where  " + strwhere + @" 
- and  inputid not in ( select inputid from stock_input where oldinputid>0) and  R_ProviderID=" + this.ProviderID + @" and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
+ and  inputid not in ( select inputid from stock_input where oldinputid>0) and  R_ProviderID=" + this.ProviderID + @" and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',InputDate) >=0 
  union all 
  select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note from dbo.Stock_ExitOutDetail where  " + strwhere + @" 
- and  exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and  Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
+ and  exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and  Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + @"')>=0 and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + @"',exitOutputDate)>=0 and R_ProviderID=" + this.ProviderID + @" ";
                 }
             }
             DataSet ds1;
-            ds1 = JALSALIA.Comm.DBHelper.ReadData(JALSALIA.Comm.DBHelper.CreateDataConnection(JALSALIA.Comm.Config.JALSALIAApplicationConnectString), strSql);
+            ds1 = Comm.DBHelper.ReadData(Comm.DBHelper.CreateDataConnection(Comm.Config.JALSALIAApplicationConnectString), strSql);
             if (ds1 != null && ds1.Tables.Count > 0 && ds1.Tables[0].Rows.Count > 0)
             {
                 int irow = this.BeginRow;

@@ -731,6 +731,7 @@ namespace Comm
                         return "";
                     case "int16":
                         return "0";
+                    case "int":
                     case "int32":
                         return "0";
                     case "int64":
@@ -741,6 +742,8 @@ namespace Comm
                         return "";
                     case "single":
                         return "0";
+                    case "guid":
+                        return Guid.Empty.ToString();
                     case "string":
                         return "";
                     case "uint16":
@@ -757,7 +760,7 @@ namespace Comm
             {
                 if (typeCode.ToLower() == "datetime")
                 {
-                    return DateTimeNewParse(data.ToString().Trim()).ToString("d");
+                    return DateTimeNewParse(data.ToString().Trim()).ToString("yyyy-MM-dd HH:mm:ss");
                 }
                 else
                 {

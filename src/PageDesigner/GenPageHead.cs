@@ -14,7 +14,6 @@ using JALSALIA.ProgramLibrary;
 using JALSALIA.Exceptions;
 using JALSALIA.Extensions.Workflow;
 using System.Security.Cryptography;
-using JALSALIA.Dictionary;
 using Share;
 using System.Data;
 using System.Data.OleDb;

@@ -13,7 +13,6 @@ using JALSALIA.ProgramLibrary;
 using JALSALIA.Exceptions;
 using JALSALIA.Extensions.Workflow;
 using System.Security.Cryptography;
-using JALSALIA.Dictionary;
 using System.Globalization;
 using Share;
 using System.Data;

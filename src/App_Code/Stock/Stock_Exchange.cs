@@ -4,7 +4,7 @@ using System.Data.OleDb;
 using System.Collections.Generic;
 using System.Linq;
 using JALSALIA.MeterialManage.Base;
-using JALSALIA.Comm;
+using Comm;
 
 namespace JALSALIA.MeterialManage
 {

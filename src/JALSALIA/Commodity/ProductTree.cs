@@ -6,7 +6,6 @@ using JALSALIA.Common;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Data.Linq.SqlClient;
-using JALSALIA.Dictionary;
 
 namespace JALSALIA.Commodity
 {

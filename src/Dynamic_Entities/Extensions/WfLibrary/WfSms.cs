@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using JALSALIA;
 using JALSALIA.Common.HierarchyModel;
 using JALSALIA.DataProvider;
-using JALSALIA.Dictionary.Web;
 using JALSALIA.EventLog;
 using JALSALIA.Workflow;
 using Microsoft.ApplicationBlocks.Data;

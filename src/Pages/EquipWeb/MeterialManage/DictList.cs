@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Drawing.Imaging;
-using JALSALIA.Dictionary;
 using System.Collections.Generic;
 using JALSALIA.MeterialManage;
 using System.Data.OleDb;

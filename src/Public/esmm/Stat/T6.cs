@@ -131,15 +131,15 @@ namespace JALSALIA.MeterialManage.Web.Stat
                         " where " + tpid +
                         " and  R_ProviderID=" + ProviderID +
                         " and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + ProjectID + " ) " +
-                        " and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
+                        " and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
                         "  union all " +
                         " select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note" +
                         " from dbo.Stock_ExitOutDetail" +
                         " where   " + tpid +
                         "  and  R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + ProjectID + " ) " +
-                        " and Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
+                        " and Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
                         " and R_ProviderID=" + ProviderID + " ";
                 }
                 else
@@ -151,15 +151,15 @@ namespace JALSALIA.MeterialManage.Web.Stat
                         " where   " + tpid +
                         "  and  R_ProviderID=" + ProviderID +
                         " and R_LogicDepotID=" + StockID +
-                        " and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
+                        " and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
                         "  union all " +
                         " select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note" +
                         " from dbo.Stock_ExitOutDetail" +
                         " where    " + tpid +
                         "  and  R_LogicDepotID=" + StockID +
-                        " and Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
+                        " and Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
                         " and R_ProviderID=" + ProviderID + " ";
                     }
                     else
@@ -168,14 +168,14 @@ namespace JALSALIA.MeterialManage.Web.Stat
                         " from stock_InputDetail" +
                         " where    " + tpid +
                         "  and   R_ProviderID=" + ProviderID +
-                        " and  Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
+                        " and  Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
                         "  union all " +
                         " select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note" +
                         " from dbo.Stock_ExitOutDetail" +
                         " where     " + tpid +
-                        "  and  Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
+                        "  and  Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
                         " and R_ProviderID=" + ProviderID + " ";
                     }
                 }
@@ -189,15 +189,15 @@ namespace JALSALIA.MeterialManage.Web.Stat
                         " where    " + tpid +
                         "  and  inputid not in ( select inputid from stock_input where oldinputid>0) and  R_ProviderID=" + ProviderID +
                         " and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + ProjectID + " )" +
-                        " and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
+                        " and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
                         "  union all " +
                         " select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note" +
                         " from dbo.Stock_ExitOutDetail" +
                         " where    " + tpid +
                         "  and   exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and R_LogicDepotID in (select LogincDepotID from dbo.Stock_ProjectDepot where ProjectID = " + ProjectID + " )" +
-                        " and Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
+                        " and Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
                         " and R_ProviderID=" + ProviderID + " ";
                 }
                 else
@@ -209,15 +209,15 @@ namespace JALSALIA.MeterialManage.Web.Stat
                         " where    " + tpid +
                         "  and  inputid not in ( select inputid from stock_input where oldinputid>0) and  R_ProviderID=" + ProviderID +
                         " and R_LogicDepotID=" + StockID +
-                        " and Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
+                        " and Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
                         "  union all " +
                         " select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note" +
                         " from dbo.Stock_ExitOutDetail" +
                         " where    " + tpid +
                         "  and   exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and R_LogicDepotID=" + StockID +
-                        " and Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
+                        " and Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
                         " and R_ProviderID=" + ProviderID + " ";
                     }
                     else
@@ -226,14 +226,14 @@ namespace JALSALIA.MeterialManage.Web.Stat
                         " from stock_InputDetail" +
                         " where    " + tpid +
                         "  and  inputid not in ( select inputid from stock_input where oldinputid>0) and  R_ProviderID=" + ProviderID +
-                        " and  Datediff(d,InputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
+                        " and  Datediff(d,InputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',InputDate) >=0 " +
                         "  union all " +
                         " select r_logincDepotName as DepotName, R_ExitCode as Code,ExitOutPutDate as rq,R_MeterialName as MName,R_Unit,(0-Num) as Num,Price,(0-[Money]) as M,R_BreedName as Breed,note as Note" +
                         " from dbo.Stock_ExitOutDetail" +
                         " where    " + tpid +
-                        "  and   exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and  Datediff(d,exitOutputDate,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, EndDate) + "')>=0" +
-                        " and Datediff(d,'" + JALSALIA.Comm.Config.NullProcess(JALSALIA.Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
+                        "  and   exitoutputid not in (select exitoutputid from stock_exitoutput where outexitoutputid>0) and  Datediff(d,exitOutputDate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, EndDate) + "')>=0" +
+                        " and Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, BeginDate) + "',exitOutputDate)>=0" +
                         " and R_ProviderID=" + ProviderID + " ";
                     }
                 }

@@ -1,6 +1,6 @@
 using System;
 using System.Data.SqlClient;
-using JALSALIA.MeterialManage.Comm;
+using Comm;
 
 namespace JALSALIA.MeterialManage
 {

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 
 using JALSALIA;
 using Comm;
-using JALSALIA.Dictionary;
 using JALSALIA.MeterialManage;
 
 namespace JALSALIA.MeterialManage
