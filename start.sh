@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts the platform: fastcgi-mono-server4 serving site/ behind nginx; prints the URL.
+# Starts the platform: the SQL Server stand-in, then fastcgi-mono-server4 serving site/ behind nginx; prints the URL.
 set -euo pipefail
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 PORT="${PORT:-8080}"
@@ -9,7 +9,7 @@ PIDS=()
 
 stop() {
     trap - EXIT INT TERM
-    for p in "${PIDS[@]}"; do kill "$p" 2>/dev/null || true; done
+    for p in "${PIDS[@]}"; do pkill -P "$p" 2>/dev/null || true; kill "$p" 2>/dev/null || true; done
     [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
     wait 2>/dev/null || true
     rm -rf "$RUN"
@@ -19,6 +19,19 @@ trap stop EXIT INT TERM
 if [ ! -f "$ROOT/site/bin/Enterprise.dll" ]; then
     dotnet build "$ROOT/src/Enterprise.csproj" -nologo -v q
 fi
+
+# SQL Server 替身: 端口取自 site/Web.config 的连接串, 数据在 data/ (git 不跟踪)
+SQL_PORT="$(grep -o 'Data Source=127.0.0.1,[0-9]*' "$ROOT/site/Web.config" | head -1 | cut -d, -f2)"
+mkdir -p "$ROOT/data"
+dotnet build "$ROOT/stubs/SqlServer" -nologo -v q > "$RUN/sqlserver-build.log" 2>&1 || { cat "$RUN/sqlserver-build.log"; exit 1; }
+dotnet run --no-build --project "$ROOT/stubs/SqlServer" -- --port "$SQL_PORT" \
+    --data "$ROOT/data/JALSALIAApplication.db" --schema "$ROOT/db" > "$RUN/sqlserver.log" 2>&1 &
+PIDS+=($!)
+for i in $(seq 1 120); do
+    [ -s "$RUN/sqlserver.log" ] && break
+    sleep 1
+done
+echo "SQL Server stand-in: $(head -1 "$RUN/sqlserver.log")"
 
 fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
     > "$RUN/fastcgi.log" 2>&1 &

@@ -1,5 +1,11 @@
-<%@ Page Language="C#" %>
+<%@ Page Language="C#" Inherits="JALSALIA.MeterialManage.DictList" %>
 <script runat="server">
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        // 用 DictList 绑定数据字典: 物资单据编码前缀
+        BindDict(PreCodes, "Stock_PreCode", "入库单");
+    }
+
     protected string YearTable()
     {
         // 用 ProgBuilder 的表格段写出年份列表 (Comm.Other.YearList)
@@ -25,6 +31,9 @@
 <head><meta charset="utf-8" /><title>Enterprise platform</title></head>
 <body>
     <h1>Enterprise platform is running</h1>
+    <form runat="server">
+        编码前缀: <asp:DropDownList ID="PreCodes" runat="server" />
+    </form>
     <%= YearTable() %>
 </body>
 </html>

@@ -1,0 +1,91 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using Xunit;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// Starts the SQL Server stand-in on a free port with a fresh database from db/, and points the
+    /// settings of site/Web.config at it (written into this test assembly's config file before the
+    /// code first reads its settings).
+    /// </summary>
+    public class Database : IDisposable
+    {
+        public static readonly string Root = FindRoot();
+        public string ConnectionString { get; private set; }
+        private readonly Process server;
+        private readonly string dataFile;
+
+        public Database()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            dataFile = Path.Combine(Path.GetTempPath(), "enterprise-test-" + Guid.NewGuid().ToString("N") + ".db");
+
+            ProcessStartInfo psi = new ProcessStartInfo("dotnet",
+                "run --project \"" + Path.Combine(Root, "stubs", "SqlServer") + "\" -- --port " + port +
+                " --data \"" + dataFile + "\" --schema \"" + Path.Combine(Root, "db") + "\"");
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            foreach (string key in new[] { "MSBUILD_EXE_PATH", "MSBuildExtensionsPath", "MSBuildSDKsPath", "MSBuildLoadMicrosoftTargetsReadOnly" })
+            {
+                psi.EnvironmentVariables.Remove(key);
+            }
+            server = Process.Start(psi);
+            if (server.StandardOutput.ReadLine() == null)
+            {
+                throw new InvalidOperationException("the SQL Server stand-in did not start");
+            }
+            server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+
+            ConnectionString = WriteSettings(port);
+        }
+
+        // 站点设置里的连接串改指本机的替身端口, 写进测试进程的配置文件 (保留其中原有的内容)
+        private static string WriteSettings(int port)
+        {
+            XDocument web = XDocument.Load(Path.Combine(Root, "site", "Web.config"));
+            string path = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            XDocument config = File.Exists(path) ? XDocument.Load(path) : new XDocument(new XElement("configuration"));
+            foreach (string name in new[] { "appSettings", "connectionStrings" })
+            {
+                config.Root.Elements(name).Remove();
+                config.Root.Add(web.Root.Element(name));
+            }
+            string text = Regex.Replace(config.ToString(), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port);
+            File.WriteAllText(path, text);
+            return Regex.Match(text, @"Data Source=127\.0\.0\.1,\d+;[^""]*").Value;
+        }
+
+        private static string FindRoot()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "stubs", "SqlServer")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            return dir;
+        }
+
+        public void Dispose()
+        {
+            // dotnet run 启动的替身是它的子进程, 一并结束
+            Process.Start("pkill", "-P " + server.Id).WaitForExit();
+            if (!server.HasExited) server.Kill();
+            server.WaitForExit(5000);
+            File.Delete(dataFile);
+        }
+    }
+
+    [CollectionDefinition("Database")]
+    public class DatabaseCollection : ICollectionFixture<Database>
+    {
+    }
+}
