@@ -39,3 +39,72 @@ namespace Enterprise.Tests
         }
     }
 }
+
+namespace Enterprise.Tests
+{
+    [Collection("Database")]
+    public class DictionaryTests
+    {
+        [Fact]
+        public void BillPrefixesComeFromTheDictionary()
+        {
+            Assert.Equal("RK", Comm.Config.Stock_InputPreCode);
+            Assert.Equal("RK" + DateTime.Now.ToString("yyMM") + "0007", JALSALIA.MeterialManage.Base.Code.InputCode(7));
+            Assert.Equal("CS000012", JALSALIA.MeterialManage.Base.Code.FactoryCode(12));
+        }
+
+        [Fact]
+        public void DictListReadsChildItems()
+        {
+            var list = JALSALIA.MeterialManage.DictList.GetDictList("Stock_PreCode");
+            Assert.Equal(12, list.Count);
+            Assert.Equal("项目", list[0].Name);
+            Assert.Equal("ProjectPreCode", list[0].Code);
+            Assert.Equal("", JALSALIA.MeterialManage.DictList.GetDictValue(""));
+        }
+    }
+
+    [Collection("Database")]
+    public class DBHelperTests
+    {
+        [Fact]
+        public void TextCommandsWriteAndReadRows()
+        {
+            Assert.True(Comm.DBHelper.TestConnect());
+            Assert.True(Comm.DBHelper.ExecCommand("insert into CJ_User (Name) values ('文本行')"));
+            Assert.True(Comm.DBHelper.CheckDataExists("select * from CJ_User where Name='文本行'"));
+            Assert.False(Comm.DBHelper.CheckDataExists("select * from CJ_User where Name='无此行'"));
+            DataSet ds = Comm.DBHelper.ReadData("select count(*) from CJ_User where Name='文本行'");
+            Assert.Equal(1, ds.Tables[0].Rows[0][0]);
+            Assert.Equal(1, Comm.DBHelper.ExecuteScalar(CommandType.Text, "select count(*) from CJ_User where Name='文本行'"));
+            using (SqlDataReader r = Comm.DBHelper.DataReader(CommandType.Text, "select Name from CJ_User where Name='文本行'"))
+            {
+                Assert.True(r.Read());
+                Assert.Equal("文本行", r.GetString(0));
+            }
+        }
+
+        [Fact]
+        public void StoredProceduresRunInATransaction()
+        {
+            Guid mem = Guid.NewGuid();
+            DataSet ds = Comm.DBHelper.ReadDataByStoredProcedure("Insert_CJ_User", new[] {
+                new SqlParameter("@Name", SqlDbType.VarChar, 200) { Value = "过程行" },
+                new SqlParameter("@MemID", SqlDbType.UniqueIdentifier) { Value = mem } });
+            decimal id = Convert.ToDecimal(ds.Tables[0].Rows[0][0]);
+            ds = Comm.DBHelper.ReadDataByStoredProcedure("Select_CJ_User", new[] {
+                new SqlParameter("@Where", SqlDbType.VarChar, 7000) { Value = "UserID=" + id } });
+            Assert.Equal("过程行", ds.Tables[0].Rows[0]["Name"]);
+            Assert.Equal(mem, ds.Tables[0].Rows[0]["MemID"]);
+            Assert.Equal(id, ds.Tables[0].Rows[0]["UserID"]);
+        }
+
+        [Fact]
+        public void AFailingCallIsRolledBack()
+        {
+            Assert.False(Comm.DBHelper.ExecCommand("insert into CJ_User (Name) values ('回滚行'); insert into NoSuchTable values (1)"));
+            Assert.False(Comm.DBHelper.CheckDataExists("select * from CJ_User where Name='回滚行'"));
+            Assert.Null(Comm.DBHelper.ReadDataByStoredProcedure("No_Such_Procedure", new SqlParameter[0]));
+        }
+    }
+}

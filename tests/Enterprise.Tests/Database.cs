@@ -1,8 +1,10 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Xunit;
@@ -61,6 +63,9 @@ namespace Enterprise.Tests
             }
             string text = Regex.Replace(config.ToString(), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port);
             File.WriteAllText(path, text);
+            // Mono 的 ConfigurationManager 已读过配置: 丢掉它缓存的 Configuration, 下次读取时重新载入
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, null);
             return Regex.Match(text, @"Data Source=127\.0\.0\.1,\d+;[^""]*").Value;
         }
 
