@@ -374,6 +374,7 @@ namespace Applications.Plan
             CycleTask Item = new CycleTask();
             {
                 Item.Id = entity.id;
+                Item.Name = entity.name;
                 Item.Content = entity.content;
                 Item.Memo = entity.memo;
                 Item.EndScale = entity.end_scale;
