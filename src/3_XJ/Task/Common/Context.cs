@@ -319,7 +319,8 @@ namespace Applications.Plan
                         "(datediff(n, start_datetime, '" + start_datetime.ToString() + "') <= 0 and " +
                         "datediff(n, start_datetime, '" + end_datetime.ToString() + "') >= 0) or " +
                         "(datediff(n, end_datetime, '" + start_datetime.ToString() + "') <= 0 and " +
-                        "datediff(n, end_datetime, '" + end_datetime.ToString() + "') >= 0))";
+                        "datediff(n, end_datetime, '" + end_datetime.ToString() + "') >= 0) or " +
+                        "(datediff(n, start_datetime, '" + start_datetime.ToString() + "') >= 0 and datediff(n, end_datetime, '" + end_datetime.ToString() + "') <= 0))";
                     taskids = DbContext.ExecuteQuery(typeof(Guid), strsql1).Cast<Guid>().ToList();
                     if (taskids.Count() == 0)
                     {
