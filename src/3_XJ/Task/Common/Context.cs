@@ -360,7 +360,7 @@ namespace Applications.Plan
                 if (disposemembers != null && disposemembers.Count() != 0)
                 {
                     string dismemids = GetSqlString(disposemembers.Select(p => p.Id));
-                    strsql1 = "select id from " +
+                    strsql1 = "select distinct id from " +
                         "(select b.id, b.member as member1, a.member as member2 from " +
                         "(select app_plan_task.id, app_plan_dispose_member.member " +
                         "from app_plan_task left join app_plan_dispose_member on app_plan_task.id = app_plan_dispose_member.task_id) b " +
