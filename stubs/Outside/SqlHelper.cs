@@ -56,6 +56,17 @@ namespace Microsoft.ApplicationBlocks.Data
             return ds;
         }
 
+        public static DataSet ExecuteDataset(string connectionString, CommandType commandType, string commandText)
+        {
+            using (SqlConnection connection = new SqlConnection(connectionString))
+            {
+                SqlCommand command = PrepareCommand(connection, null, commandType, commandText, null);
+                DataSet ds = new DataSet();
+                new SqlDataAdapter(command).Fill(ds);
+                return ds;
+            }
+        }
+
         public static object ExecuteScalar(SqlConnection connection, CommandType commandType, string commandText)
         {
             bool mustClose = connection.State != ConnectionState.Open;

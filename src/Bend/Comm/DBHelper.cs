@@ -228,7 +228,7 @@ namespace Comm
             return CheckDataExists(ConnectString, strSql);
         }
 
-        public static DataSet ReadDataByStoredProcedure(SqlConnection objConnection, string SpName, SqlParameter[] arParams)
+        public static DataSet ReadDataByStoredProcedure(SqlConnection objConnection, string SpName, params SqlParameter[] arParams)
         {
             try
             {
@@ -263,12 +263,12 @@ namespace Comm
             return null;
         }
 
-        public static DataSet ReadDataByStoredProcedure(string ConnectString, string SpName, SqlParameter[] arParams)
+        public static DataSet ReadDataByStoredProcedure(string ConnectString, string SpName, params SqlParameter[] arParams)
         {
             return ReadDataByStoredProcedure(CreateDataConnection(ConnectString), SpName, arParams);
         }
 
-        public static DataSet ReadDataByStoredProcedure(string SpName, SqlParameter[] arParams)
+        public static DataSet ReadDataByStoredProcedure(string SpName, params SqlParameter[] arParams)
         {
             return ReadDataByStoredProcedure(ConnectString, SpName, arParams);
         }
