@@ -854,7 +854,7 @@ namespace JALSALIA.MeterialManage
             }
             if (InputStockID > 0)
             {
-                Stock_LogicDepot item1 = new Base.Stock_LogicDepot();
+                Stock_LogicDepot item1 = new Stock_LogicDepot();
                 item1 = Stock_LogicDepotOP.OpenOne((int)InputStockID);
                 if (item1 != null)
                 {
@@ -866,7 +866,7 @@ namespace JALSALIA.MeterialManage
 
             if (R_InPhyDepotID > 0)
             {
-                Stock_PhysicsDepot item1 = new Base.Stock_PhysicsDepot();
+                Stock_PhysicsDepot item1 = new Stock_PhysicsDepot();
                 item1 = Stock_PhysicsDepotOP.OpenOne((int)R_InPhyDepotID);
                 if (item1 != null)
                 {
@@ -876,7 +876,7 @@ namespace JALSALIA.MeterialManage
 
             if (OutputStockID > 0)
             {
-                Stock_LogicDepot item1 = new Base.Stock_LogicDepot();
+                Stock_LogicDepot item1 = new Stock_LogicDepot();
                 item1 = Stock_LogicDepotOP.OpenOne((int)OutputStockID);
                 if (item1 != null)
                 {
@@ -888,7 +888,7 @@ namespace JALSALIA.MeterialManage
 
             if (R_OutPhyDepotID > 0)
             {
-                Stock_PhysicsDepot item1 = new Base.Stock_PhysicsDepot();
+                Stock_PhysicsDepot item1 = new Stock_PhysicsDepot();
                 item1 = Stock_PhysicsDepotOP.OpenOne((int)R_OutPhyDepotID);
                 if (item1 != null)
                 {
@@ -898,7 +898,7 @@ namespace JALSALIA.MeterialManage
 
             if (InputManagerID > 0)
             {
-                Stock_Manager item1 = new Base.Stock_Manager();
+                Stock_Manager item1 = new Stock_Manager();
                 item1 = Stock_ManagerOP.OpenOne((int)InputManagerID);
                 if (item1 != null)
                 {
@@ -908,7 +908,7 @@ namespace JALSALIA.MeterialManage
 
             if (OutputManagerID > 0)
             {
-                Stock_Manager item1 = new Base.Stock_Manager();
+                Stock_Manager item1 = new Stock_Manager();
                 item1 = Stock_ManagerOP.OpenOne((int)OutputManagerID);
                 if (item1 != null)
                 {
@@ -918,7 +918,7 @@ namespace JALSALIA.MeterialManage
 
             if (R_InMasterManagerID > 0)
             {
-                Stock_Manager item1 = new Base.Stock_Manager();
+                Stock_Manager item1 = new Stock_Manager();
                 item1 = Stock_ManagerOP.OpenOne((int)R_InMasterManagerID);
                 if (item1 != null)
                 {
@@ -928,7 +928,7 @@ namespace JALSALIA.MeterialManage
 
             if (R_OutMasterManagerID > 0)
             {
-                Stock_Manager item1 = new Base.Stock_Manager();
+                Stock_Manager item1 = new Stock_Manager();
                 item1 = Stock_ManagerOP.OpenOne((int)R_OutMasterManagerID);
                 if (item1 != null)
                 {

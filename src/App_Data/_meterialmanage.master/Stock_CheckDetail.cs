@@ -1,8 +1,6 @@
 using System;
 using System.Web;
 using System.Web.Security;
-using JALSALIA.ORMBridge;
-using JALSALIA.ORMBridge.Attributes;
 
 namespace JALSALIA.MeterialManage
 {

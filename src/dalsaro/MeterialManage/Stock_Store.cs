@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.Linq;
-using JALSALIA.Application;
 using Comm;
 
 namespace JALSALIA.MeterialManage

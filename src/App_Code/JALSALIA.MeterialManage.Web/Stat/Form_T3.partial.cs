@@ -45,7 +45,7 @@ namespace JALSALIA.MeterialManage.Web.Stat
             cols.Clear();
             if (ProjectID > 0)
             {
-                JALSALIA.Builder.Stock_Project project = Builder.Stock_ProjectOP.OpenOne(ProjectID);
+                Stock_Project project = Stock_ProjectOP.OpenOne(ProjectID);
                 //取材料数据
                 String SqlString = "";
                 string escapedCode = MeterialCode.Replace("'", "''");

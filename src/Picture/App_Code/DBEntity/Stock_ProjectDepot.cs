@@ -1,12 +1,7 @@
-using JALSALIA.ApplicationData;
-using ChnCharInfo;
 using System.Runtime;
 using System.Data.SqlClient;
-using JALSALIA.DataAccess;
 using System.Data.Linq;
 using System.Data.OleDb;
-using Quartz.Util;
-using ADODB;
 namespace JALSALIA.MeterialManage
 {
 	public class Stock_ProjectDepot

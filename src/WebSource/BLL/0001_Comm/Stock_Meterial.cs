@@ -1,5 +1,4 @@
 using System;
-using JALSALIA.DBModel;
 namespace JALSALIA.MeterialManage
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using JALSALIA.MeterialManage.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;

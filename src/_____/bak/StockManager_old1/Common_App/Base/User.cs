@@ -111,7 +111,7 @@ namespace JALSALIA.MeterialManage.Base
                 }
             }
 
-            return new List<JALSALIA.MeterialManage.Base.Stock_DepotManage>();
+            return new List<JALSALIA.MeterialManage.Stock_DepotManage>();
         }
 
 
