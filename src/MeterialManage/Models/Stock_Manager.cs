@@ -129,7 +129,7 @@ namespace JALSALIA.MeterialManage
             string strsql = "";
             strsql = strsql + " Update Stock_DepotManage set R_ManagerPY='" + py + "',R_ManagerName='" + name + "' where ManagerID=" + MID;
             strsql = strsql + " Update Stock_LogicDepot set R_MasterManagerPY='" + py + "',R_MasterManagerName='" + name + "' where MasterManagerID="+MID;
-            strsql = strsql + " Update Stock_ProjectDepot set R_ManagerPY='" + py + "',R_MasterManagerName='" + name + "' where MasterManagerID=" + MID;
+            strsql = strsql + " Update Stock_ProjectDepot set R_ManagerPY='" + py + "',R_ManagerName='" + name + "' where R_ManagerID=" + MID;
             strsql = strsql + " Update Stock_Input set MasterManagerName='" + name + "' where MasterManagerID =" + MID;
             strsql = strsql + " UPdate Stock_Input set R_ManagerName = '" + name + "' where MemberID=" + MID; 
             strsql = strsql + " UPdate Stock_Output set R_ManagerName = '" + name + "' where StockManagerID=" + MID;
