@@ -242,7 +242,7 @@ namespace JALSALIA.MeterialManage
 
             }
 
-            BeginIndex = (PageIndex - 1) * (PageSize) - 1;
+            BeginIndex = (PageIndex - 1) * (PageSize);
             if (BeginIndex < 0) { BeginIndex = 0; }
 
             //获取本页数据

@@ -222,7 +222,7 @@ namespace JALSALIA.MeterialManage
                     PageIndex = TotalRecordCount / PageSize + 1;
                 }
             }
-		     lowerBound = (PageIndex - 1) * PageSize-1;
+		     lowerBound = (PageIndex - 1) * PageSize;
             if (lowerBound < 0)
             {
                 lowerBound = 0;
