@@ -36,7 +36,7 @@ namespace JALSALIA.MeterialManage
 		{
 			if(tmp.IsNewData)
 			{
-				list.Add(tmp);
+				if (!list.Contains(tmp)) list.Add(tmp);
 				string StoredProcedureName="Insert_"+ObjectName;
 				DataSet dsTemp;
 				SqlParameter[] paras= new SqlParameter[16]{new SqlParameter("@StockDepotID",SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"StockDepotID",DataRowVersion.Current,tmp.StockDepotID),

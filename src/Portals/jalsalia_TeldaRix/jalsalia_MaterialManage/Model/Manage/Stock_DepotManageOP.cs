@@ -34,7 +34,7 @@ public class Stock_DepotManageOP
 	{
 		if (tmp.IsNewData == true)
 		{
-			list.Add(tmp);
+			if (!list.Contains(tmp)) list.Add(tmp);
 			String strSQL="Insert_Stock_DepotManage";
 			
 			DataSet ds;
