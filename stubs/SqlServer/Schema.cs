@@ -74,7 +74,7 @@ static class Schema
         foreach (var (name, type) in objs)
         {
             var cols = new List<Col>();
-            using (var r = Query(c, $"SELECT name, type, \"notnull\", dflt_value, pk FROM pragma_table_info('{name.Replace("'", "''")}')"))
+            using (var r = Query(c, $"SELECT name, type, \"notnull\", dflt_value, pk FROM pragma_table_xinfo('{name.Replace("'", "''")}') WHERE hidden <> 1"))
                 while (r.Read())
                 {
                     var col = new Col { Name = r.GetString(0), NotNull = r.GetInt64(2) != 0, Default = r.IsDBNull(3) ? null : r.GetString(3), Pk = r.GetInt64(4) != 0 };
@@ -119,7 +119,7 @@ CREATE TEMP VIEW IF NOT EXISTS tsql_cols AS
     tsql_coltype(o.name, p.name, 'name') AS tname, tsql_coltype(o.name, p.name, 'id') AS tid, tsql_coltype(o.name, p.name, 'len') AS len,
     tsql_coltype(o.name, p.name, 'prec') AS prec, tsql_coltype(o.name, p.name, 'scale') AS scale, tsql_coltype(o.name, p.name, 'identity') AS isident,
     tsql_coltype(o.name, p.name, 'chars') AS chars
-  FROM tsql_objects o JOIN pragma_table_info(o.name) p WHERE o.type IN ('U','V');
+  FROM tsql_objects o JOIN pragma_table_xinfo(o.name) p WHERE o.type IN ('U','V') AND p.hidden <> 1;
 CREATE TEMP VIEW IF NOT EXISTS sysobjects AS SELECT name, object_id AS id, type AS xtype, type, 1 AS uid, 0 AS parent_obj, '2000-01-01 00:00:00.000' AS crdate, 0 AS status FROM tsql_objects;
 CREATE TEMP VIEW IF NOT EXISTS syscolumns AS SELECT object_id AS id, name, colid, tid AS xtype, tid AS xusertype, tid AS type, len AS length, prec, scale, 1 - nn AS isnullable, tbl FROM tsql_cols;
 CREATE TEMP VIEW IF NOT EXISTS systypes AS SELECT name, system_type_id AS xtype, user_type_id AS xusertype, user_type_id AS usertype, max_length AS length FROM sys_types;

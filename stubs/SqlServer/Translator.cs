@@ -375,6 +375,12 @@ sealed class Translator
             }
             if (it[p].Is("FOREIGN") || it[p].Is("CHECK") || it[p].Is("INDEX")) continue;
             var colName = it[0].S;
+            if (it.Count > 2 && it[1].Is("AS"))     // computed column: name AS (expr), typed by its CAST/CONVERT
+            {
+                var sel = new Translator(schema, varType).Run(new[] { new Tok(T.Word, "SELECT") }.Concat(it.Skip(2).Where(x => !x.Is("PERSISTED"))).ToList());
+                cols.Add($"\"{colName}\" {sel.Hints.FirstOrDefault() ?? SqlType.Parse("decimal(38,8)")} GENERATED ALWAYS AS ({sel.Sql.Substring(7)}) VIRTUAL");
+                continue;
+            }
             SqlType type;
             var sub = new Parser(it.GetRange(1, it.Count - 1));
             type = sub.TypeAt();
