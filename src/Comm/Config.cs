@@ -408,7 +408,7 @@ namespace Comm
 
         private static void SetDefaultFactoryID(string value)
         {
-            ConfigurationManager.AppSettings.Set("DefaultFactoryID", value);
+            try { ConfigurationManager.AppSettings.Set("DefaultFactoryID", value); } catch (SystemException) { } // 配置只读时不缓存, 下次按名称查出默认厂商
         }
 
         public static decimal DefaultProviderID
