@@ -1,6 +1,6 @@
 -- 物资管理 (JALSALIA.MeterialManage) 与人员费用 (PF_*) 的表, 以及基础数据的存储过程
 -- 列与类型取自实体类和各 OP 类的 SqlParameter; Insert_X 以第一格返回新主键, Select_X 的 @Where 为不带 WHERE 的条件
--- 单据的存储过程 (入库单及其明细除外, 合并仓库时要改它们) 由单据的工作补上; 计算列: 金额 = 数量 * 单价
+-- 各单据 (入库, 出库, 退料, 退货, 调拨, 盘点, 报损) 及其明细的存储过程在各自的表后; 计算列: 金额 = 数量 * 单价
 
 CREATE TABLE [dbo].[Stock_PhysicsDepot] (
     [PhyDepotID] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -886,15 +886,38 @@ CREATE TABLE [dbo].[Stock_Check] (
     [R_MeterialTypeCode] nvarchar(200) NULL
 )
 GO
+CREATE PROCEDURE [dbo].[Insert_Stock_Check] @Code nvarchar(200) = NULL, @CheckDate datetime = NULL, @StockDepotID decimal(18,0) = NULL, @CheckMemberID decimal(18,0) = NULL, @CheckMoney decimal(18,4) = NULL, @ProcessDate datetime = NULL, @StockMoney decimal(18,4) = NULL, @DiffMoney decimal(18,4) = NULL, @Note nvarchar(500) = NULL, @OtherMembers nvarchar(200) = NULL, @DiffAbout nvarchar(1000) = NULL, @CheckType nvarchar(200) = NULL, @DiffType nvarchar(200) = NULL, @MeterialType int = NULL, @AccountID decimal(18,0) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MasterManagerID decimal(18,0) = NULL, @R_MasterManagerName nvarchar(200) = NULL, @R_CheckMemberName nvarchar(200) = NULL, @State int = NULL, @OldCheckID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL
+AS
+INSERT INTO [Stock_Check] ([Code], [CheckDate], [StockDepotID], [CheckMemberID], [CheckMoney], [ProcessDate], [StockMoney], [DiffMoney], [Note], [OtherMembers], [DiffAbout], [CheckType], [DiffType], [MeterialType], [AccountID], [R_LogicDepotName], [R_PhyDepotID], [R_PhyDepotName], [R_MasterManagerID], [R_MasterManagerName], [R_CheckMemberName], [State], [OldCheckID], [MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode])
+VALUES (@Code, @CheckDate, @StockDepotID, @CheckMemberID, @CheckMoney, @ProcessDate, @StockMoney, @DiffMoney, @Note, @OtherMembers, @DiffAbout, @CheckType, @DiffType, @MeterialType, @AccountID, @R_LogicDepotName, @R_PhyDepotID, @R_PhyDepotName, @R_MasterManagerID, @R_MasterManagerName, @R_CheckMemberName, @State, @OldCheckID, @MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_Check] @Code nvarchar(200) = NULL, @CheckDate datetime = NULL, @StockDepotID decimal(18,0) = NULL, @CheckMemberID decimal(18,0) = NULL, @CheckMoney decimal(18,4) = NULL, @ProcessDate datetime = NULL, @StockMoney decimal(18,4) = NULL, @DiffMoney decimal(18,4) = NULL, @Note nvarchar(500) = NULL, @OtherMembers nvarchar(200) = NULL, @DiffAbout nvarchar(1000) = NULL, @CheckType nvarchar(200) = NULL, @DiffType nvarchar(200) = NULL, @MeterialType int = NULL, @AccountID decimal(18,0) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MasterManagerID decimal(18,0) = NULL, @R_MasterManagerName nvarchar(200) = NULL, @R_CheckMemberName nvarchar(200) = NULL, @State int = NULL, @OldCheckID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @StockCheckID decimal(18,0)
+AS
+UPDATE [Stock_Check] SET [Code] = @Code, [CheckDate] = @CheckDate, [StockDepotID] = @StockDepotID, [CheckMemberID] = @CheckMemberID, [CheckMoney] = @CheckMoney, [ProcessDate] = @ProcessDate, [StockMoney] = @StockMoney, [DiffMoney] = @DiffMoney, [Note] = @Note, [OtherMembers] = @OtherMembers, [DiffAbout] = @DiffAbout, [CheckType] = @CheckType, [DiffType] = @DiffType, [MeterialType] = @MeterialType, [AccountID] = @AccountID, [R_LogicDepotName] = @R_LogicDepotName, [R_PhyDepotID] = @R_PhyDepotID, [R_PhyDepotName] = @R_PhyDepotName, [R_MasterManagerID] = @R_MasterManagerID, [R_MasterManagerName] = @R_MasterManagerName, [R_CheckMemberName] = @R_CheckMemberName, [State] = @State, [OldCheckID] = @OldCheckID, [MeterialTypeID] = @MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode
+WHERE [StockCheckID] = @StockCheckID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_Check] @StockCheckID decimal(18,0)
+AS
+DELETE FROM [Stock_Check] WHERE [StockCheckID] = @StockCheckID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_Check] @StockCheckID decimal(18,0)
+AS
+SELECT * FROM [Stock_Check] WHERE [StockCheckID] = @StockCheckID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_Check] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_Check]
+ELSE
+    EXEC ('SELECT * FROM [Stock_Check] WHERE ' + @Where)
+GO
 CREATE TABLE [dbo].[Stock_CheckDetail] (
     [ItemID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [MeterialID] decimal(18,0) NULL,
     [StockPrice] decimal(18,4) NULL,
-    [StockMoney] decimal(18,4) NULL,
     [StockNum] decimal(18,4) NULL,
     [CheckNum] decimal(18,4) NULL,
-    [CheckMoney] decimal(18,4) NULL,
-    [DiffMoney] decimal(18,4) NULL,
     [DiffNum] decimal(18,4) NULL,
     [StockCheckID] decimal(18,0) NULL,
     [R_MeterialName] nvarchar(200) NULL,
@@ -911,8 +934,38 @@ CREATE TABLE [dbo].[Stock_CheckDetail] (
     [R_Code] nvarchar(200) NULL,
     [IsLeasehold] int NULL,
     [CheckDate] datetime NULL,
-    [ProcessDate] datetime NULL
+    [ProcessDate] datetime NULL,
+    [StockMoney] AS (CONVERT(decimal(18,4), [StockNum]*[StockPrice])),
+    [CheckMoney] AS (CONVERT(decimal(18,4), [CheckNum]*[StockPrice])),
+    [DiffMoney] AS (CONVERT(decimal(18,4), ([CheckNum]-[StockNum])*[StockPrice]))
 )
+GO
+-- 金额是计算列: OP 送来的 @StockMoney, @CheckMoney, @DiffMoney 只收不写
+CREATE PROCEDURE [dbo].[Insert_Stock_CheckDetail] @MeterialID decimal(18,0) = NULL, @StockPrice decimal(18,4) = NULL, @StockNum decimal(18,4) = NULL, @CheckNum decimal(18,4) = NULL, @DiffNum decimal(18,4) = NULL, @StockCheckID decimal(18,0) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_Code nvarchar(200) = NULL, @IsLeasehold int = NULL, @CheckDate datetime = NULL, @ProcessDate datetime = NULL, @StockMoney decimal(18,4) = NULL, @CheckMoney decimal(18,4) = NULL, @DiffMoney decimal(18,4) = NULL
+AS
+INSERT INTO [Stock_CheckDetail] ([MeterialID], [StockPrice], [StockNum], [CheckNum], [DiffNum], [StockCheckID], [R_MeterialName], [R_MeterialCode], [R_IsTurnOverMeterial], [R_LogicDepotID], [R_PhyDepotID], [R_LogincDepotName], [R_PhyDepotName], [R_MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode], [R_Unit], [R_Code], [IsLeasehold], [CheckDate], [ProcessDate])
+VALUES (@MeterialID, @StockPrice, @StockNum, @CheckNum, @DiffNum, @StockCheckID, @R_MeterialName, @R_MeterialCode, @R_IsTurnOverMeterial, @R_LogicDepotID, @R_PhyDepotID, @R_LogincDepotName, @R_PhyDepotName, @R_MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode, @R_Unit, @R_Code, @IsLeasehold, @CheckDate, @ProcessDate)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_CheckDetail] @MeterialID decimal(18,0) = NULL, @StockPrice decimal(18,4) = NULL, @StockNum decimal(18,4) = NULL, @CheckNum decimal(18,4) = NULL, @DiffNum decimal(18,4) = NULL, @StockCheckID decimal(18,0) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_Code nvarchar(200) = NULL, @IsLeasehold int = NULL, @CheckDate datetime = NULL, @ProcessDate datetime = NULL, @StockMoney decimal(18,4) = NULL, @CheckMoney decimal(18,4) = NULL, @DiffMoney decimal(18,4) = NULL, @ItemID decimal(18,0)
+AS
+UPDATE [Stock_CheckDetail] SET [MeterialID] = @MeterialID, [StockPrice] = @StockPrice, [StockNum] = @StockNum, [CheckNum] = @CheckNum, [DiffNum] = @DiffNum, [StockCheckID] = @StockCheckID, [R_MeterialName] = @R_MeterialName, [R_MeterialCode] = @R_MeterialCode, [R_IsTurnOverMeterial] = @R_IsTurnOverMeterial, [R_LogicDepotID] = @R_LogicDepotID, [R_PhyDepotID] = @R_PhyDepotID, [R_LogincDepotName] = @R_LogincDepotName, [R_PhyDepotName] = @R_PhyDepotName, [R_MeterialTypeID] = @R_MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode, [R_Unit] = @R_Unit, [R_Code] = @R_Code, [IsLeasehold] = @IsLeasehold, [CheckDate] = @CheckDate, [ProcessDate] = @ProcessDate
+WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_CheckDetail] @ItemID decimal(18,0)
+AS
+DELETE FROM [Stock_CheckDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_CheckDetail] @ItemID decimal(18,0)
+AS
+SELECT * FROM [Stock_CheckDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_CheckDetail] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_CheckDetail]
+ELSE
+    EXEC ('SELECT * FROM [Stock_CheckDetail] WHERE ' + @Where)
 GO
 CREATE TABLE [dbo].[Stock_ExchageDetail] (
     [ItemID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -950,6 +1003,32 @@ CREATE TABLE [dbo].[Stock_ExchageDetail] (
     [OutPutDate] datetime NULL
 )
 GO
+CREATE PROCEDURE [dbo].[Insert_Stock_ExchageDetail] @MeterialID decimal(18,0) = NULL, @MeterialBreedID decimal(18,0) = NULL, @FactoryID decimal(18,0) = NULL, @InputPrice decimal(18,4) = NULL, @OutPrice decimal(18,4) = NULL, @ExchangeNum decimal(18,4) = NULL, @InputMoney decimal(18,4) = NULL, @OutMoney decimal(18,4) = NULL, @ExchangeID decimal(18,0) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_Code nvarchar(200) = NULL, @R_BreedName nvarchar(200) = NULL, @R_FactoryName nvarchar(200) = NULL, @R_InPhyDepotID decimal(18,0) = NULL, @R_InLogicDepotName nvarchar(200) = NULL, @R_InPhyDepotName nvarchar(200) = NULL, @R_OutLogicDepotName nvarchar(200) = NULL, @R_OutPhyDepotName nvarchar(200) = NULL, @R_OutPhyDepotID decimal(18,0) = NULL, @InputStockID decimal(18,0) = NULL, @OutPutStockID decimal(18,0) = NULL, @R_FactoryCode nvarchar(200) = NULL, @RealNum decimal(18,4) = NULL, @R_ProvideMode int = NULL, @InputDate datetime = NULL, @OutPutDate datetime = NULL
+AS
+INSERT INTO [Stock_ExchageDetail] ([MeterialID], [MeterialBreedID], [FactoryID], [InputPrice], [OutPrice], [ExchangeNum], [InputMoney], [OutMoney], [ExchangeID], [R_MeterialName], [R_MeterialCode], [R_IsTurnOverMeterial], [R_MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode], [R_Unit], [R_Code], [R_BreedName], [R_FactoryName], [R_InPhyDepotID], [R_InLogicDepotName], [R_InPhyDepotName], [R_OutLogicDepotName], [R_OutPhyDepotName], [R_OutPhyDepotID], [InputStockID], [OutPutStockID], [R_FactoryCode], [RealNum], [R_ProvideMode], [InputDate], [OutPutDate])
+VALUES (@MeterialID, @MeterialBreedID, @FactoryID, @InputPrice, @OutPrice, @ExchangeNum, @InputMoney, @OutMoney, @ExchangeID, @R_MeterialName, @R_MeterialCode, @R_IsTurnOverMeterial, @R_MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode, @R_Unit, @R_Code, @R_BreedName, @R_FactoryName, @R_InPhyDepotID, @R_InLogicDepotName, @R_InPhyDepotName, @R_OutLogicDepotName, @R_OutPhyDepotName, @R_OutPhyDepotID, @InputStockID, @OutPutStockID, @R_FactoryCode, @RealNum, @R_ProvideMode, @InputDate, @OutPutDate)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_ExchageDetail] @MeterialID decimal(18,0) = NULL, @MeterialBreedID decimal(18,0) = NULL, @FactoryID decimal(18,0) = NULL, @InputPrice decimal(18,4) = NULL, @OutPrice decimal(18,4) = NULL, @ExchangeNum decimal(18,4) = NULL, @InputMoney decimal(18,4) = NULL, @OutMoney decimal(18,4) = NULL, @ExchangeID decimal(18,0) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_Code nvarchar(200) = NULL, @R_BreedName nvarchar(200) = NULL, @R_FactoryName nvarchar(200) = NULL, @R_InPhyDepotID decimal(18,0) = NULL, @R_InLogicDepotName nvarchar(200) = NULL, @R_InPhyDepotName nvarchar(200) = NULL, @R_OutLogicDepotName nvarchar(200) = NULL, @R_OutPhyDepotName nvarchar(200) = NULL, @R_OutPhyDepotID decimal(18,0) = NULL, @InputStockID decimal(18,0) = NULL, @OutPutStockID decimal(18,0) = NULL, @R_FactoryCode nvarchar(200) = NULL, @RealNum decimal(18,4) = NULL, @R_ProvideMode int = NULL, @InputDate datetime = NULL, @OutPutDate datetime = NULL, @ItemID decimal(18,0)
+AS
+UPDATE [Stock_ExchageDetail] SET [MeterialID] = @MeterialID, [MeterialBreedID] = @MeterialBreedID, [FactoryID] = @FactoryID, [InputPrice] = @InputPrice, [OutPrice] = @OutPrice, [ExchangeNum] = @ExchangeNum, [InputMoney] = @InputMoney, [OutMoney] = @OutMoney, [ExchangeID] = @ExchangeID, [R_MeterialName] = @R_MeterialName, [R_MeterialCode] = @R_MeterialCode, [R_IsTurnOverMeterial] = @R_IsTurnOverMeterial, [R_MeterialTypeID] = @R_MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode, [R_Unit] = @R_Unit, [R_Code] = @R_Code, [R_BreedName] = @R_BreedName, [R_FactoryName] = @R_FactoryName, [R_InPhyDepotID] = @R_InPhyDepotID, [R_InLogicDepotName] = @R_InLogicDepotName, [R_InPhyDepotName] = @R_InPhyDepotName, [R_OutLogicDepotName] = @R_OutLogicDepotName, [R_OutPhyDepotName] = @R_OutPhyDepotName, [R_OutPhyDepotID] = @R_OutPhyDepotID, [InputStockID] = @InputStockID, [OutPutStockID] = @OutPutStockID, [R_FactoryCode] = @R_FactoryCode, [RealNum] = @RealNum, [R_ProvideMode] = @R_ProvideMode, [InputDate] = @InputDate, [OutPutDate] = @OutPutDate
+WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_ExchageDetail] @ItemID decimal(18,0)
+AS
+DELETE FROM [Stock_ExchageDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_ExchageDetail] @ItemID decimal(18,0)
+AS
+SELECT * FROM [Stock_ExchageDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_ExchageDetail] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_ExchageDetail]
+ELSE
+    EXEC ('SELECT * FROM [Stock_ExchageDetail] WHERE ' + @Where)
+GO
 CREATE TABLE [dbo].[Stock_Exchange] (
     [ExchangID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Code] nvarchar(200) NULL,
@@ -985,6 +1064,32 @@ CREATE TABLE [dbo].[Stock_Exchange] (
     [R_MeterialTypeCode] nvarchar(200) NULL
 )
 GO
+CREATE PROCEDURE [dbo].[Insert_Stock_Exchange] @Code nvarchar(200) = NULL, @InputStockID decimal(18,0) = NULL, @OutputStockID decimal(18,0) = NULL, @InputManagerID decimal(18,0) = NULL, @OutputManagerID decimal(18,0) = NULL, @InputMoney decimal(18,4) = NULL, @OutMoney decimal(18,4) = NULL, @OutputDate datetime = NULL, @InputDate datetime = NULL, @Note nvarchar(2000) = NULL, @MeterialType int = NULL, @InputType int = NULL, @State int = NULL, @R_InLogicDepotName nvarchar(200) = NULL, @R_InPhyDepotID decimal(18,0) = NULL, @R_InPhyDepotName nvarchar(200) = NULL, @R_OutLogicDepotName nvarchar(200) = NULL, @R_OutPhyDepotName nvarchar(200) = NULL, @R_OutPhyDepotID decimal(18,0) = NULL, @R_InManagerName nvarchar(200) = NULL, @R_InMasterManagerID decimal(18,0) = NULL, @R_InMasterManagerName nvarchar(200) = NULL, @R_OutManagerName nvarchar(200) = NULL, @R_OutMasterManagerID decimal(18,0) = NULL, @R_OutMasterManagerName nvarchar(200) = NULL, @AccountID decimal(18,0) = NULL, @ProvideMode decimal(18,4) = NULL, @OldExchangeID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL
+AS
+INSERT INTO [Stock_Exchange] ([Code], [InputStockID], [OutputStockID], [InputManagerID], [OutputManagerID], [InputMoney], [OutMoney], [OutputDate], [InputDate], [Note], [MeterialType], [InputType], [State], [R_InLogicDepotName], [R_InPhyDepotID], [R_InPhyDepotName], [R_OutLogicDepotName], [R_OutPhyDepotName], [R_OutPhyDepotID], [R_InManagerName], [R_InMasterManagerID], [R_InMasterManagerName], [R_OutManagerName], [R_OutMasterManagerID], [R_OutMasterManagerName], [AccountID], [ProvideMode], [OldExchangeID], [MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode])
+VALUES (@Code, @InputStockID, @OutputStockID, @InputManagerID, @OutputManagerID, @InputMoney, @OutMoney, @OutputDate, @InputDate, @Note, @MeterialType, @InputType, @State, @R_InLogicDepotName, @R_InPhyDepotID, @R_InPhyDepotName, @R_OutLogicDepotName, @R_OutPhyDepotName, @R_OutPhyDepotID, @R_InManagerName, @R_InMasterManagerID, @R_InMasterManagerName, @R_OutManagerName, @R_OutMasterManagerID, @R_OutMasterManagerName, @AccountID, @ProvideMode, @OldExchangeID, @MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_Exchange] @Code nvarchar(200) = NULL, @InputStockID decimal(18,0) = NULL, @OutputStockID decimal(18,0) = NULL, @InputManagerID decimal(18,0) = NULL, @OutputManagerID decimal(18,0) = NULL, @InputMoney decimal(18,4) = NULL, @OutMoney decimal(18,4) = NULL, @OutputDate datetime = NULL, @InputDate datetime = NULL, @Note nvarchar(2000) = NULL, @MeterialType int = NULL, @InputType int = NULL, @State int = NULL, @R_InLogicDepotName nvarchar(200) = NULL, @R_InPhyDepotID decimal(18,0) = NULL, @R_InPhyDepotName nvarchar(200) = NULL, @R_OutLogicDepotName nvarchar(200) = NULL, @R_OutPhyDepotName nvarchar(200) = NULL, @R_OutPhyDepotID decimal(18,0) = NULL, @R_InManagerName nvarchar(200) = NULL, @R_InMasterManagerID decimal(18,0) = NULL, @R_InMasterManagerName nvarchar(200) = NULL, @R_OutManagerName nvarchar(200) = NULL, @R_OutMasterManagerID decimal(18,0) = NULL, @R_OutMasterManagerName nvarchar(200) = NULL, @AccountID decimal(18,0) = NULL, @ProvideMode decimal(18,4) = NULL, @OldExchangeID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @ExchangID decimal(18,0)
+AS
+UPDATE [Stock_Exchange] SET [Code] = @Code, [InputStockID] = @InputStockID, [OutputStockID] = @OutputStockID, [InputManagerID] = @InputManagerID, [OutputManagerID] = @OutputManagerID, [InputMoney] = @InputMoney, [OutMoney] = @OutMoney, [OutputDate] = @OutputDate, [InputDate] = @InputDate, [Note] = @Note, [MeterialType] = @MeterialType, [InputType] = @InputType, [State] = @State, [R_InLogicDepotName] = @R_InLogicDepotName, [R_InPhyDepotID] = @R_InPhyDepotID, [R_InPhyDepotName] = @R_InPhyDepotName, [R_OutLogicDepotName] = @R_OutLogicDepotName, [R_OutPhyDepotName] = @R_OutPhyDepotName, [R_OutPhyDepotID] = @R_OutPhyDepotID, [R_InManagerName] = @R_InManagerName, [R_InMasterManagerID] = @R_InMasterManagerID, [R_InMasterManagerName] = @R_InMasterManagerName, [R_OutManagerName] = @R_OutManagerName, [R_OutMasterManagerID] = @R_OutMasterManagerID, [R_OutMasterManagerName] = @R_OutMasterManagerName, [AccountID] = @AccountID, [ProvideMode] = @ProvideMode, [OldExchangeID] = @OldExchangeID, [MeterialTypeID] = @MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode
+WHERE [ExchangID] = @ExchangID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_Exchange] @ExchangID decimal(18,0)
+AS
+DELETE FROM [Stock_Exchange] WHERE [ExchangID] = @ExchangID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_Exchange] @ExchangID decimal(18,0)
+AS
+SELECT * FROM [Stock_Exchange] WHERE [ExchangID] = @ExchangID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_Exchange] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_Exchange]
+ELSE
+    EXEC ('SELECT * FROM [Stock_Exchange] WHERE ' + @Where)
+GO
 CREATE TABLE [dbo].[Stock_ExitInput] (
     [ExitInputID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Code] nvarchar(200) NULL,
@@ -1013,6 +1118,32 @@ CREATE TABLE [dbo].[Stock_ExitInput] (
     [R_MeterialTypeName] nvarchar(200) NULL,
     [R_MeterialTypeCode] nvarchar(200) NULL
 )
+GO
+CREATE PROCEDURE [dbo].[Insert_Stock_ExitInput] @Code nvarchar(200) = NULL, @InputDate datetime = NULL, @UnitName nvarchar(20) = NULL, @Money decimal(18,4) = NULL, @StockID decimal(18,0) = NULL, @StockManagerID decimal(18,0) = NULL, @Note nvarchar(1000) = NULL, @InputMember nvarchar(100) = NULL, @Reson nvarchar(1000) = NULL, @ExitInputType nvarchar(100) = NULL, @MeterialType int = NULL, @R_MasterManagerID decimal(18,0) = NULL, @R_MasterManagerName nvarchar(200) = NULL, @R_ManagerName nvarchar(200) = NULL, @R_ProjectID decimal(18,0) = NULL, @R_ProjectName nvarchar(200) = NULL, @AccoutID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @State int = NULL, @OldExitInputID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL
+AS
+INSERT INTO [Stock_ExitInput] ([Code], [InputDate], [UnitName], [Money], [StockID], [StockManagerID], [Note], [InputMember], [Reson], [ExitInputType], [MeterialType], [R_MasterManagerID], [R_MasterManagerName], [R_ManagerName], [R_ProjectID], [R_ProjectName], [AccoutID], [R_PhyDepotID], [R_LogicDepotName], [R_PhyDepotName], [State], [OldExitInputID], [MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode])
+VALUES (@Code, @InputDate, @UnitName, @Money, @StockID, @StockManagerID, @Note, @InputMember, @Reson, @ExitInputType, @MeterialType, @R_MasterManagerID, @R_MasterManagerName, @R_ManagerName, @R_ProjectID, @R_ProjectName, @AccoutID, @R_PhyDepotID, @R_LogicDepotName, @R_PhyDepotName, @State, @OldExitInputID, @MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_ExitInput] @Code nvarchar(200) = NULL, @InputDate datetime = NULL, @UnitName nvarchar(20) = NULL, @Money decimal(18,4) = NULL, @StockID decimal(18,0) = NULL, @StockManagerID decimal(18,0) = NULL, @Note nvarchar(1000) = NULL, @InputMember nvarchar(100) = NULL, @Reson nvarchar(1000) = NULL, @ExitInputType nvarchar(100) = NULL, @MeterialType int = NULL, @R_MasterManagerID decimal(18,0) = NULL, @R_MasterManagerName nvarchar(200) = NULL, @R_ManagerName nvarchar(200) = NULL, @R_ProjectID decimal(18,0) = NULL, @R_ProjectName nvarchar(200) = NULL, @AccoutID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @State int = NULL, @OldExitInputID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @ExitInputID decimal(18,0)
+AS
+UPDATE [Stock_ExitInput] SET [Code] = @Code, [InputDate] = @InputDate, [UnitName] = @UnitName, [Money] = @Money, [StockID] = @StockID, [StockManagerID] = @StockManagerID, [Note] = @Note, [InputMember] = @InputMember, [Reson] = @Reson, [ExitInputType] = @ExitInputType, [MeterialType] = @MeterialType, [R_MasterManagerID] = @R_MasterManagerID, [R_MasterManagerName] = @R_MasterManagerName, [R_ManagerName] = @R_ManagerName, [R_ProjectID] = @R_ProjectID, [R_ProjectName] = @R_ProjectName, [AccoutID] = @AccoutID, [R_PhyDepotID] = @R_PhyDepotID, [R_LogicDepotName] = @R_LogicDepotName, [R_PhyDepotName] = @R_PhyDepotName, [State] = @State, [OldExitInputID] = @OldExitInputID, [MeterialTypeID] = @MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode
+WHERE [ExitInputID] = @ExitInputID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_ExitInput] @ExitInputID decimal(18,0)
+AS
+DELETE FROM [Stock_ExitInput] WHERE [ExitInputID] = @ExitInputID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_ExitInput] @ExitInputID decimal(18,0)
+AS
+SELECT * FROM [Stock_ExitInput] WHERE [ExitInputID] = @ExitInputID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_ExitInput] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_ExitInput]
+ELSE
+    EXEC ('SELECT * FROM [Stock_ExitInput] WHERE ' + @Where)
 GO
 CREATE TABLE [dbo].[Stock_ExitInputDetail] (
     [ItemID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1043,6 +1174,32 @@ CREATE TABLE [dbo].[Stock_ExitInputDetail] (
     [R_FactoryCode] nvarchar(200) NULL,
     [ExitInputDate] datetime NULL
 )
+GO
+CREATE PROCEDURE [dbo].[Insert_Stock_ExitInputDetail] @ExitInputID decimal(18,0) = NULL, @MeterialID decimal(18,0) = NULL, @MeterialBreedID decimal(18,0) = NULL, @FactoryID decimal(18,0) = NULL, @Num decimal(18,4) = NULL, @Price decimal(18,4) = NULL, @Money decimal(18,4) = NULL, @Note nvarchar(1000) = NULL, @R_Code nvarchar(200) = NULL, @R_ProjectID decimal(18,0) = NULL, @R_ProjectName nvarchar(200) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_BreedName nvarchar(200) = NULL, @R_FactoryName nvarchar(200) = NULL, @R_FactoryCode nvarchar(200) = NULL, @ExitInputDate datetime = NULL
+AS
+INSERT INTO [Stock_ExitInputDetail] ([ExitInputID], [MeterialID], [MeterialBreedID], [FactoryID], [Num], [Price], [Money], [Note], [R_Code], [R_ProjectID], [R_ProjectName], [R_MeterialName], [R_MeterialCode], [R_IsTurnOverMeterial], [R_LogicDepotID], [R_PhyDepotID], [R_LogincDepotName], [R_PhyDepotName], [R_MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode], [R_Unit], [R_BreedName], [R_FactoryName], [R_FactoryCode], [ExitInputDate])
+VALUES (@ExitInputID, @MeterialID, @MeterialBreedID, @FactoryID, @Num, @Price, @Money, @Note, @R_Code, @R_ProjectID, @R_ProjectName, @R_MeterialName, @R_MeterialCode, @R_IsTurnOverMeterial, @R_LogicDepotID, @R_PhyDepotID, @R_LogincDepotName, @R_PhyDepotName, @R_MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode, @R_Unit, @R_BreedName, @R_FactoryName, @R_FactoryCode, @ExitInputDate)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_ExitInputDetail] @ExitInputID decimal(18,0) = NULL, @MeterialID decimal(18,0) = NULL, @MeterialBreedID decimal(18,0) = NULL, @FactoryID decimal(18,0) = NULL, @Num decimal(18,4) = NULL, @Price decimal(18,4) = NULL, @Money decimal(18,4) = NULL, @Note nvarchar(1000) = NULL, @R_Code nvarchar(200) = NULL, @R_ProjectID decimal(18,0) = NULL, @R_ProjectName nvarchar(200) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_BreedName nvarchar(200) = NULL, @R_FactoryName nvarchar(200) = NULL, @R_FactoryCode nvarchar(200) = NULL, @ExitInputDate datetime = NULL, @ItemID decimal(18,0)
+AS
+UPDATE [Stock_ExitInputDetail] SET [ExitInputID] = @ExitInputID, [MeterialID] = @MeterialID, [MeterialBreedID] = @MeterialBreedID, [FactoryID] = @FactoryID, [Num] = @Num, [Price] = @Price, [Money] = @Money, [Note] = @Note, [R_Code] = @R_Code, [R_ProjectID] = @R_ProjectID, [R_ProjectName] = @R_ProjectName, [R_MeterialName] = @R_MeterialName, [R_MeterialCode] = @R_MeterialCode, [R_IsTurnOverMeterial] = @R_IsTurnOverMeterial, [R_LogicDepotID] = @R_LogicDepotID, [R_PhyDepotID] = @R_PhyDepotID, [R_LogincDepotName] = @R_LogincDepotName, [R_PhyDepotName] = @R_PhyDepotName, [R_MeterialTypeID] = @R_MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode, [R_Unit] = @R_Unit, [R_BreedName] = @R_BreedName, [R_FactoryName] = @R_FactoryName, [R_FactoryCode] = @R_FactoryCode, [ExitInputDate] = @ExitInputDate
+WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_ExitInputDetail] @ItemID decimal(18,0)
+AS
+DELETE FROM [Stock_ExitInputDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_ExitInputDetail] @ItemID decimal(18,0)
+AS
+SELECT * FROM [Stock_ExitInputDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_ExitInputDetail] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_ExitInputDetail]
+ELSE
+    EXEC ('SELECT * FROM [Stock_ExitInputDetail] WHERE ' + @Where)
 GO
 CREATE TABLE [dbo].[Stock_ExitOutDetail] (
     [ItemID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1077,6 +1234,32 @@ CREATE TABLE [dbo].[Stock_ExitOutDetail] (
     [ExitOutPutDate] datetime NULL
 )
 GO
+CREATE PROCEDURE [dbo].[Insert_Stock_ExitOutDetail] @ExitOutPutID decimal(18,0) = NULL, @MeterialID decimal(18,0) = NULL, @Num decimal(18,4) = NULL, @Price decimal(18,4) = NULL, @Money decimal(18,4) = NULL, @Note nvarchar(1000) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_ExitCode nvarchar(200) = NULL, @R_ProviderName nvarchar(200) = NULL, @R_ProviderID decimal(18,0) = NULL, @R_ProviderCode nvarchar(200) = NULL, @R_BreedID decimal(18,0) = NULL, @R_BreedName nvarchar(200) = NULL, @R_FactoryID decimal(18,0) = NULL, @R_FactoryName nvarchar(200) = NULL, @R_ProvideMode int = NULL, @R_FactoryCode nvarchar(200) = NULL, @RealNum decimal(18,4) = NULL, @ExitOutPutDate datetime = NULL
+AS
+INSERT INTO [Stock_ExitOutDetail] ([ExitOutPutID], [MeterialID], [Num], [Price], [Money], [Note], [R_MeterialName], [R_MeterialCode], [R_IsTurnOverMeterial], [R_LogicDepotID], [R_PhyDepotID], [R_LogincDepotName], [R_PhyDepotName], [R_MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode], [R_Unit], [R_ExitCode], [R_ProviderName], [R_ProviderID], [R_ProviderCode], [R_BreedID], [R_BreedName], [R_FactoryID], [R_FactoryName], [R_ProvideMode], [R_FactoryCode], [RealNum], [ExitOutPutDate])
+VALUES (@ExitOutPutID, @MeterialID, @Num, @Price, @Money, @Note, @R_MeterialName, @R_MeterialCode, @R_IsTurnOverMeterial, @R_LogicDepotID, @R_PhyDepotID, @R_LogincDepotName, @R_PhyDepotName, @R_MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode, @R_Unit, @R_ExitCode, @R_ProviderName, @R_ProviderID, @R_ProviderCode, @R_BreedID, @R_BreedName, @R_FactoryID, @R_FactoryName, @R_ProvideMode, @R_FactoryCode, @RealNum, @ExitOutPutDate)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_ExitOutDetail] @ExitOutPutID decimal(18,0) = NULL, @MeterialID decimal(18,0) = NULL, @Num decimal(18,4) = NULL, @Price decimal(18,4) = NULL, @Money decimal(18,4) = NULL, @Note nvarchar(1000) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_ExitCode nvarchar(200) = NULL, @R_ProviderName nvarchar(200) = NULL, @R_ProviderID decimal(18,0) = NULL, @R_ProviderCode nvarchar(200) = NULL, @R_BreedID decimal(18,0) = NULL, @R_BreedName nvarchar(200) = NULL, @R_FactoryID decimal(18,0) = NULL, @R_FactoryName nvarchar(200) = NULL, @R_ProvideMode int = NULL, @R_FactoryCode nvarchar(200) = NULL, @RealNum decimal(18,4) = NULL, @ExitOutPutDate datetime = NULL, @ItemID decimal(18,0)
+AS
+UPDATE [Stock_ExitOutDetail] SET [ExitOutPutID] = @ExitOutPutID, [MeterialID] = @MeterialID, [Num] = @Num, [Price] = @Price, [Money] = @Money, [Note] = @Note, [R_MeterialName] = @R_MeterialName, [R_MeterialCode] = @R_MeterialCode, [R_IsTurnOverMeterial] = @R_IsTurnOverMeterial, [R_LogicDepotID] = @R_LogicDepotID, [R_PhyDepotID] = @R_PhyDepotID, [R_LogincDepotName] = @R_LogincDepotName, [R_PhyDepotName] = @R_PhyDepotName, [R_MeterialTypeID] = @R_MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode, [R_Unit] = @R_Unit, [R_ExitCode] = @R_ExitCode, [R_ProviderName] = @R_ProviderName, [R_ProviderID] = @R_ProviderID, [R_ProviderCode] = @R_ProviderCode, [R_BreedID] = @R_BreedID, [R_BreedName] = @R_BreedName, [R_FactoryID] = @R_FactoryID, [R_FactoryName] = @R_FactoryName, [R_ProvideMode] = @R_ProvideMode, [R_FactoryCode] = @R_FactoryCode, [RealNum] = @RealNum, [ExitOutPutDate] = @ExitOutPutDate
+WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_ExitOutDetail] @ItemID decimal(18,0)
+AS
+DELETE FROM [Stock_ExitOutDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_ExitOutDetail] @ItemID decimal(18,0)
+AS
+SELECT * FROM [Stock_ExitOutDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_ExitOutDetail] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_ExitOutDetail]
+ELSE
+    EXEC ('SELECT * FROM [Stock_ExitOutDetail] WHERE ' + @Where)
+GO
 CREATE TABLE [dbo].[Stock_ExitOutput] (
     [ExitOutputID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Code] nvarchar(200) NULL,
@@ -1105,6 +1288,32 @@ CREATE TABLE [dbo].[Stock_ExitOutput] (
     [R_MeterialTypeName] nvarchar(200) NULL,
     [R_MeterialTypeCode] nvarchar(200) NULL
 )
+GO
+CREATE PROCEDURE [dbo].[Insert_Stock_ExitOutput] @Code nvarchar(200) = NULL, @OutDate datetime = NULL, @LogicStockID decimal(18,0) = NULL, @ProviderID decimal(18,0) = NULL, @ManagerID decimal(18,0) = NULL, @Money decimal(18,4) = NULL, @ExitType nvarchar(100) = NULL, @Reason nvarchar(500) = NULL, @MeterialType int = NULL, @Note nvarchar(1000) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_ManagerName nvarchar(200) = NULL, @R_MasterManagerID decimal(18,0) = NULL, @R_MasterManagerName nvarchar(200) = NULL, @R_ProviderName nvarchar(200) = NULL, @R_ProviderCode nvarchar(200) = NULL, @AccountID decimal(18,0) = NULL, @ProvideMode int = NULL, @State int = NULL, @OutExitOutPutID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL
+AS
+INSERT INTO [Stock_ExitOutput] ([Code], [OutDate], [LogicStockID], [ProviderID], [ManagerID], [Money], [ExitType], [Reason], [MeterialType], [Note], [R_LogicDepotName], [R_PhyDepotName], [R_PhyDepotID], [R_ManagerName], [R_MasterManagerID], [R_MasterManagerName], [R_ProviderName], [R_ProviderCode], [AccountID], [ProvideMode], [State], [OutExitOutPutID], [MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode])
+VALUES (@Code, @OutDate, @LogicStockID, @ProviderID, @ManagerID, @Money, @ExitType, @Reason, @MeterialType, @Note, @R_LogicDepotName, @R_PhyDepotName, @R_PhyDepotID, @R_ManagerName, @R_MasterManagerID, @R_MasterManagerName, @R_ProviderName, @R_ProviderCode, @AccountID, @ProvideMode, @State, @OutExitOutPutID, @MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_ExitOutput] @Code nvarchar(200) = NULL, @OutDate datetime = NULL, @LogicStockID decimal(18,0) = NULL, @ProviderID decimal(18,0) = NULL, @ManagerID decimal(18,0) = NULL, @Money decimal(18,4) = NULL, @ExitType nvarchar(100) = NULL, @Reason nvarchar(500) = NULL, @MeterialType int = NULL, @Note nvarchar(1000) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_ManagerName nvarchar(200) = NULL, @R_MasterManagerID decimal(18,0) = NULL, @R_MasterManagerName nvarchar(200) = NULL, @R_ProviderName nvarchar(200) = NULL, @R_ProviderCode nvarchar(200) = NULL, @AccountID decimal(18,0) = NULL, @ProvideMode int = NULL, @State int = NULL, @OutExitOutPutID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @ExitOutputID decimal(18,0)
+AS
+UPDATE [Stock_ExitOutput] SET [Code] = @Code, [OutDate] = @OutDate, [LogicStockID] = @LogicStockID, [ProviderID] = @ProviderID, [ManagerID] = @ManagerID, [Money] = @Money, [ExitType] = @ExitType, [Reason] = @Reason, [MeterialType] = @MeterialType, [Note] = @Note, [R_LogicDepotName] = @R_LogicDepotName, [R_PhyDepotName] = @R_PhyDepotName, [R_PhyDepotID] = @R_PhyDepotID, [R_ManagerName] = @R_ManagerName, [R_MasterManagerID] = @R_MasterManagerID, [R_MasterManagerName] = @R_MasterManagerName, [R_ProviderName] = @R_ProviderName, [R_ProviderCode] = @R_ProviderCode, [AccountID] = @AccountID, [ProvideMode] = @ProvideMode, [State] = @State, [OutExitOutPutID] = @OutExitOutPutID, [MeterialTypeID] = @MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode
+WHERE [ExitOutputID] = @ExitOutputID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_ExitOutput] @ExitOutputID decimal(18,0)
+AS
+DELETE FROM [Stock_ExitOutput] WHERE [ExitOutputID] = @ExitOutputID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_ExitOutput] @ExitOutputID decimal(18,0)
+AS
+SELECT * FROM [Stock_ExitOutput] WHERE [ExitOutputID] = @ExitOutputID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_ExitOutput] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_ExitOutput]
+ELSE
+    EXEC ('SELECT * FROM [Stock_ExitOutput] WHERE ' + @Where)
 GO
 CREATE TABLE [dbo].[Stock_MeterialDetail] (
     [ItemID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1179,6 +1388,32 @@ CREATE TABLE [dbo].[Stock_OutDetail] (
     [R_PurposeType] nvarchar(200) NULL
 )
 GO
+CREATE PROCEDURE [dbo].[Insert_Stock_OutDetail] @OutPutID decimal(18,0) = NULL, @MeterialID decimal(18,0) = NULL, @Num decimal(18,4) = NULL, @Price decimal(18,4) = NULL, @Money decimal(18,4) = NULL, @Note nvarchar(1000) = NULL, @R_Code nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_ProjectID decimal(18,0) = NULL, @R_ProjectName nvarchar(200) = NULL, @MeterialBreedID decimal(18,0) = NULL, @FactoryID decimal(18,0) = NULL, @R_BreedName nvarchar(200) = NULL, @R_FactoryName nvarchar(200) = NULL, @R_FactoryCode nvarchar(200) = NULL, @RealNum decimal(18,4) = NULL, @OutputDate datetime = NULL, @R_PurposeType nvarchar(200) = NULL
+AS
+INSERT INTO [Stock_OutDetail] ([OutPutID], [MeterialID], [Num], [Price], [Money], [Note], [R_Code], [R_Unit], [R_MeterialName], [R_MeterialCode], [R_IsTurnOverMeterial], [R_LogicDepotID], [R_PhyDepotID], [R_LogincDepotName], [R_PhyDepotName], [R_MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode], [R_ProjectID], [R_ProjectName], [MeterialBreedID], [FactoryID], [R_BreedName], [R_FactoryName], [R_FactoryCode], [RealNum], [OutputDate], [R_PurposeType])
+VALUES (@OutPutID, @MeterialID, @Num, @Price, @Money, @Note, @R_Code, @R_Unit, @R_MeterialName, @R_MeterialCode, @R_IsTurnOverMeterial, @R_LogicDepotID, @R_PhyDepotID, @R_LogincDepotName, @R_PhyDepotName, @R_MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode, @R_ProjectID, @R_ProjectName, @MeterialBreedID, @FactoryID, @R_BreedName, @R_FactoryName, @R_FactoryCode, @RealNum, @OutputDate, @R_PurposeType)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_OutDetail] @OutPutID decimal(18,0) = NULL, @MeterialID decimal(18,0) = NULL, @Num decimal(18,4) = NULL, @Price decimal(18,4) = NULL, @Money decimal(18,4) = NULL, @Note nvarchar(1000) = NULL, @R_Code nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_ProjectID decimal(18,0) = NULL, @R_ProjectName nvarchar(200) = NULL, @MeterialBreedID decimal(18,0) = NULL, @FactoryID decimal(18,0) = NULL, @R_BreedName nvarchar(200) = NULL, @R_FactoryName nvarchar(200) = NULL, @R_FactoryCode nvarchar(200) = NULL, @RealNum decimal(18,4) = NULL, @OutputDate datetime = NULL, @R_PurposeType nvarchar(200) = NULL, @ItemID decimal(18,0)
+AS
+UPDATE [Stock_OutDetail] SET [OutPutID] = @OutPutID, [MeterialID] = @MeterialID, [Num] = @Num, [Price] = @Price, [Money] = @Money, [Note] = @Note, [R_Code] = @R_Code, [R_Unit] = @R_Unit, [R_MeterialName] = @R_MeterialName, [R_MeterialCode] = @R_MeterialCode, [R_IsTurnOverMeterial] = @R_IsTurnOverMeterial, [R_LogicDepotID] = @R_LogicDepotID, [R_PhyDepotID] = @R_PhyDepotID, [R_LogincDepotName] = @R_LogincDepotName, [R_PhyDepotName] = @R_PhyDepotName, [R_MeterialTypeID] = @R_MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode, [R_ProjectID] = @R_ProjectID, [R_ProjectName] = @R_ProjectName, [MeterialBreedID] = @MeterialBreedID, [FactoryID] = @FactoryID, [R_BreedName] = @R_BreedName, [R_FactoryName] = @R_FactoryName, [R_FactoryCode] = @R_FactoryCode, [RealNum] = @RealNum, [OutputDate] = @OutputDate, [R_PurposeType] = @R_PurposeType
+WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_OutDetail] @ItemID decimal(18,0)
+AS
+DELETE FROM [Stock_OutDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_OutDetail] @ItemID decimal(18,0)
+AS
+SELECT * FROM [Stock_OutDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_OutDetail] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_OutDetail]
+ELSE
+    EXEC ('SELECT * FROM [Stock_OutDetail] WHERE ' + @Where)
+GO
 CREATE TABLE [dbo].[Stock_Output] (
     [OutputID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [StockDepotID] decimal(18,0) NULL,
@@ -1206,6 +1441,32 @@ CREATE TABLE [dbo].[Stock_Output] (
     [R_MeterialTypeCode] nvarchar(200) NULL,
     [PurposeType] nvarchar(200) NULL
 )
+GO
+CREATE PROCEDURE [dbo].[Insert_Stock_Output] @StockDepotID decimal(18,0) = NULL, @Code nvarchar(200) = NULL, @OutDate datetime = NULL, @UseUnit nvarchar(200) = NULL, @ProjectID decimal(18,0) = NULL, @MeterialType int = NULL, @OutMode int = NULL, @OutMoney decimal(18,4) = NULL, @UseMember nvarchar(200) = NULL, @StockManagerID decimal(18,0) = NULL, @R_ManagerName nvarchar(200) = NULL, @R_ProjectName nvarchar(200) = NULL, @R_MasterManageID decimal(18,0) = NULL, @R_MasterManageName nvarchar(200) = NULL, @AccountID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @State int = NULL, @OldOutputID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @PurposeType nvarchar(200) = NULL
+AS
+INSERT INTO [Stock_Output] ([StockDepotID], [Code], [OutDate], [UseUnit], [ProjectID], [MeterialType], [OutMode], [OutMoney], [UseMember], [StockManagerID], [R_ManagerName], [R_ProjectName], [R_MasterManageID], [R_MasterManageName], [AccountID], [R_PhyDepotID], [R_PhyDepotName], [R_LogincDepotName], [State], [OldOutputID], [MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode], [PurposeType])
+VALUES (@StockDepotID, @Code, @OutDate, @UseUnit, @ProjectID, @MeterialType, @OutMode, @OutMoney, @UseMember, @StockManagerID, @R_ManagerName, @R_ProjectName, @R_MasterManageID, @R_MasterManageName, @AccountID, @R_PhyDepotID, @R_PhyDepotName, @R_LogincDepotName, @State, @OldOutputID, @MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode, @PurposeType)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_Output] @StockDepotID decimal(18,0) = NULL, @Code nvarchar(200) = NULL, @OutDate datetime = NULL, @UseUnit nvarchar(200) = NULL, @ProjectID decimal(18,0) = NULL, @MeterialType int = NULL, @OutMode int = NULL, @OutMoney decimal(18,4) = NULL, @UseMember nvarchar(200) = NULL, @StockManagerID decimal(18,0) = NULL, @R_ManagerName nvarchar(200) = NULL, @R_ProjectName nvarchar(200) = NULL, @R_MasterManageID decimal(18,0) = NULL, @R_MasterManageName nvarchar(200) = NULL, @AccountID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @State int = NULL, @OldOutputID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @PurposeType nvarchar(200) = NULL, @OutputID decimal(18,0)
+AS
+UPDATE [Stock_Output] SET [StockDepotID] = @StockDepotID, [Code] = @Code, [OutDate] = @OutDate, [UseUnit] = @UseUnit, [ProjectID] = @ProjectID, [MeterialType] = @MeterialType, [OutMode] = @OutMode, [OutMoney] = @OutMoney, [UseMember] = @UseMember, [StockManagerID] = @StockManagerID, [R_ManagerName] = @R_ManagerName, [R_ProjectName] = @R_ProjectName, [R_MasterManageID] = @R_MasterManageID, [R_MasterManageName] = @R_MasterManageName, [AccountID] = @AccountID, [R_PhyDepotID] = @R_PhyDepotID, [R_PhyDepotName] = @R_PhyDepotName, [R_LogincDepotName] = @R_LogincDepotName, [State] = @State, [OldOutputID] = @OldOutputID, [MeterialTypeID] = @MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode, [PurposeType] = @PurposeType
+WHERE [OutputID] = @OutputID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_Output] @OutputID decimal(18,0)
+AS
+DELETE FROM [Stock_Output] WHERE [OutputID] = @OutputID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_Output] @OutputID decimal(18,0)
+AS
+SELECT * FROM [Stock_Output] WHERE [OutputID] = @OutputID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_Output] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_Output]
+ELSE
+    EXEC ('SELECT * FROM [Stock_Output] WHERE ' + @Where)
 GO
 CREATE TABLE [dbo].[Stock_ProviderDetail] (
     [ItemID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1259,6 +1520,32 @@ CREATE TABLE [dbo].[Stock_Wear] (
     [R_MeterialTypeCode] nvarchar(200) NULL
 )
 GO
+CREATE PROCEDURE [dbo].[Insert_Stock_Wear] @StockID decimal(18,0) = NULL, @MeterialType int = NULL, @WearMoney decimal(18,4) = NULL, @WearUnit nvarchar(500) = NULL, @WearMember nvarchar(500) = NULL, @CompensateMoney decimal(18,4) = NULL, @WearReson nvarchar(500) = NULL, @WearType nvarchar(50) = NULL, @Code nvarchar(50) = NULL, @Note nvarchar(2000) = NULL, @ManagerID decimal(18,0) = NULL, @ProcessMember nvarchar(500) = NULL, @DiffMoney decimal(18,4) = NULL, @AccountID decimal(18,0) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MasterManagerID decimal(18,0) = NULL, @R_MasterManagerName nvarchar(200) = NULL, @R_ManagerName nvarchar(200) = NULL, @ProjectId decimal(18,0) = NULL, @R_ProjectName nvarchar(200) = NULL, @State int = NULL, @OutWearID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL
+AS
+INSERT INTO [Stock_Wear] ([StockID], [MeterialType], [WearMoney], [WearUnit], [WearMember], [CompensateMoney], [WearReson], [WearType], [Code], [Note], [ManagerID], [ProcessMember], [DiffMoney], [AccountID], [R_LogicDepotName], [R_PhyDepotID], [R_PhyDepotName], [R_MasterManagerID], [R_MasterManagerName], [R_ManagerName], [ProjectId], [R_ProjectName], [State], [OutWearID], [MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode])
+VALUES (@StockID, @MeterialType, @WearMoney, @WearUnit, @WearMember, @CompensateMoney, @WearReson, @WearType, @Code, @Note, @ManagerID, @ProcessMember, @DiffMoney, @AccountID, @R_LogicDepotName, @R_PhyDepotID, @R_PhyDepotName, @R_MasterManagerID, @R_MasterManagerName, @R_ManagerName, @ProjectId, @R_ProjectName, @State, @OutWearID, @MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_Wear] @StockID decimal(18,0) = NULL, @MeterialType int = NULL, @WearMoney decimal(18,4) = NULL, @WearUnit nvarchar(500) = NULL, @WearMember nvarchar(500) = NULL, @CompensateMoney decimal(18,4) = NULL, @WearReson nvarchar(500) = NULL, @WearType nvarchar(50) = NULL, @Code nvarchar(50) = NULL, @Note nvarchar(2000) = NULL, @ManagerID decimal(18,0) = NULL, @ProcessMember nvarchar(500) = NULL, @DiffMoney decimal(18,4) = NULL, @AccountID decimal(18,0) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MasterManagerID decimal(18,0) = NULL, @R_MasterManagerName nvarchar(200) = NULL, @R_ManagerName nvarchar(200) = NULL, @ProjectId decimal(18,0) = NULL, @R_ProjectName nvarchar(200) = NULL, @State int = NULL, @OutWearID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @WearID decimal(18,0)
+AS
+UPDATE [Stock_Wear] SET [StockID] = @StockID, [MeterialType] = @MeterialType, [WearMoney] = @WearMoney, [WearUnit] = @WearUnit, [WearMember] = @WearMember, [CompensateMoney] = @CompensateMoney, [WearReson] = @WearReson, [WearType] = @WearType, [Code] = @Code, [Note] = @Note, [ManagerID] = @ManagerID, [ProcessMember] = @ProcessMember, [DiffMoney] = @DiffMoney, [AccountID] = @AccountID, [R_LogicDepotName] = @R_LogicDepotName, [R_PhyDepotID] = @R_PhyDepotID, [R_PhyDepotName] = @R_PhyDepotName, [R_MasterManagerID] = @R_MasterManagerID, [R_MasterManagerName] = @R_MasterManagerName, [R_ManagerName] = @R_ManagerName, [ProjectId] = @ProjectId, [R_ProjectName] = @R_ProjectName, [State] = @State, [OutWearID] = @OutWearID, [MeterialTypeID] = @MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode
+WHERE [WearID] = @WearID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_Wear] @WearID decimal(18,0)
+AS
+DELETE FROM [Stock_Wear] WHERE [WearID] = @WearID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_Wear] @WearID decimal(18,0)
+AS
+SELECT * FROM [Stock_Wear] WHERE [WearID] = @WearID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_Wear] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_Wear]
+ELSE
+    EXEC ('SELECT * FROM [Stock_Wear] WHERE ' + @Where)
+GO
 CREATE TABLE [dbo].[Stock_WearDetail] (
     [ItemID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [MeterialID] decimal(18,0) NULL,
@@ -1286,4 +1573,30 @@ CREATE TABLE [dbo].[Stock_WearDetail] (
     [DiffNum] AS (CONVERT(decimal(18,4), [WearNum]-[PayNum])),
     [DiffMoney] AS (CONVERT(decimal(18,4), [WearNum]*[WearPrice]-[PayNum]*[PayPrice]))
 )
+GO
+CREATE PROCEDURE [dbo].[Insert_Stock_WearDetail] @MeterialID decimal(18,0) = NULL, @WearNum decimal(18,4) = NULL, @PayNum decimal(18,4) = NULL, @WearPrice decimal(18,4) = NULL, @PayPrice decimal(18,4) = NULL, @WearID decimal(18,0) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_Code nvarchar(200) = NULL, @R_ProjectName nvarchar(200) = NULL, @R_ProjectID decimal(18,0) = NULL
+AS
+INSERT INTO [Stock_WearDetail] ([MeterialID], [WearNum], [PayNum], [WearPrice], [PayPrice], [WearID], [R_MeterialName], [R_MeterialCode], [R_IsTurnOverMeterial], [R_LogicDepotID], [R_PhyDepotID], [R_LogincDepotName], [R_PhyDepotName], [R_MeterialTypeID], [R_MeterialTypeName], [R_MeterialTypeCode], [R_Unit], [R_Code], [R_ProjectName], [R_ProjectID])
+VALUES (@MeterialID, @WearNum, @PayNum, @WearPrice, @PayPrice, @WearID, @R_MeterialName, @R_MeterialCode, @R_IsTurnOverMeterial, @R_LogicDepotID, @R_PhyDepotID, @R_LogincDepotName, @R_PhyDepotName, @R_MeterialTypeID, @R_MeterialTypeName, @R_MeterialTypeCode, @R_Unit, @R_Code, @R_ProjectName, @R_ProjectID)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_WearDetail] @MeterialID decimal(18,0) = NULL, @WearNum decimal(18,4) = NULL, @PayNum decimal(18,4) = NULL, @WearPrice decimal(18,4) = NULL, @PayPrice decimal(18,4) = NULL, @WearID decimal(18,0) = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_IsTurnOverMeterial int = NULL, @R_LogicDepotID decimal(18,0) = NULL, @R_PhyDepotID decimal(18,0) = NULL, @R_LogincDepotName nvarchar(200) = NULL, @R_PhyDepotName nvarchar(200) = NULL, @R_MeterialTypeID decimal(18,0) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @R_Code nvarchar(200) = NULL, @R_ProjectName nvarchar(200) = NULL, @R_ProjectID decimal(18,0) = NULL, @ItemID decimal(18,0)
+AS
+UPDATE [Stock_WearDetail] SET [MeterialID] = @MeterialID, [WearNum] = @WearNum, [PayNum] = @PayNum, [WearPrice] = @WearPrice, [PayPrice] = @PayPrice, [WearID] = @WearID, [R_MeterialName] = @R_MeterialName, [R_MeterialCode] = @R_MeterialCode, [R_IsTurnOverMeterial] = @R_IsTurnOverMeterial, [R_LogicDepotID] = @R_LogicDepotID, [R_PhyDepotID] = @R_PhyDepotID, [R_LogincDepotName] = @R_LogincDepotName, [R_PhyDepotName] = @R_PhyDepotName, [R_MeterialTypeID] = @R_MeterialTypeID, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode, [R_Unit] = @R_Unit, [R_Code] = @R_Code, [R_ProjectName] = @R_ProjectName, [R_ProjectID] = @R_ProjectID
+WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_WearDetail] @ItemID decimal(18,0)
+AS
+DELETE FROM [Stock_WearDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_WearDetail] @ItemID decimal(18,0)
+AS
+SELECT * FROM [Stock_WearDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_WearDetail] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_WearDetail]
+ELSE
+    EXEC ('SELECT * FROM [Stock_WearDetail] WHERE ' + @Where)
 GO
