@@ -749,6 +749,7 @@ namespace JALSALIA.MeterialManage
                                 Money=i.Money ,
                                 R_IsTurnOverMeterial=i.R_IsTurnOverMeterial,
                                 RealNum=i.Num,
+                                OutputDate=so1.OutDate,
                                 OutPutID=so1.OutputID
                             });
 
