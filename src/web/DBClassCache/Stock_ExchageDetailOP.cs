@@ -622,7 +622,7 @@ namespace JALSALIA.MeterialManage{
 			string sql = "Update_Stock_ExchageDetail";
 			if( tmp != null)
 			{
-				SqlParameter[] Params = new SqlParameter[31];
+				SqlParameter[] Params = new SqlParameter[33];
 				
 				Params[0] = new SqlParameter("@MeterialID", SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"MeterialID",DataRowVersion.Current,(Decimal)0);
 				Params[0].Value = (Decimal)tmp.MeterialID;
@@ -716,6 +716,8 @@ namespace JALSALIA.MeterialManage{
 				
 				Params[30] = new SqlParameter("@ItemID", SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"ItemID",DataRowVersion.Current,(Decimal)0);
 				Params[30].Value = tmp.ItemID.ToString();
+				Params[31] = new SqlParameter("@InputMoney", SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"InputMoney",DataRowVersion.Current,(Decimal)tmp.InputMoney);
+				Params[32] = new SqlParameter("@OutMoney", SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"OutMoney",DataRowVersion.Current,(Decimal)tmp.OutMoney);
 				
 				try
 				{
@@ -733,7 +735,7 @@ namespace JALSALIA.MeterialManage{
 			if (tmp.IsNewData)
 			{				
 			DataSet ds;
-				SqlParameter[] Params = new SqlParameter[30];
+				SqlParameter[] Params = new SqlParameter[32];
 				
 				Params[0] = new SqlParameter("@MeterialID", SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"MeterialID",DataRowVersion.Current,(Decimal)0);
 				Params[0].Value = (Decimal)tmp.MeterialID;
@@ -824,6 +826,8 @@ namespace JALSALIA.MeterialManage{
 				
 				Params[29] = new SqlParameter("@OutPutDate", SqlDbType.DateTime);
 				Params[29].Value = (DateTime)tmp.OutPutDate;
+				Params[30] = new SqlParameter("@InputMoney", SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"InputMoney",DataRowVersion.Current,(Decimal)tmp.InputMoney);
+				Params[31] = new SqlParameter("@OutMoney", SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"OutMoney",DataRowVersion.Current,(Decimal)tmp.OutMoney);
 				
 				try
 				{
