@@ -725,7 +725,8 @@ namespace JALSALIA.MeterialManage
 				new SqlParameter("@ExitOutPutDate", SqlDbType.DateTime),
 				new SqlParameter("@ItemID", SqlDbType.Decimal, 18, ParameterDirection.Input,
 				    true, ((System.Byte)(18)), ((System.Byte)(0)), "ItemID",
-				    DataRowVersion.Current, (object)0)};
+				    DataRowVersion.Current, (object)0),
+				new SqlParameter("@Money", SqlDbType.Decimal, 18, ParameterDirection.Input, true, ((System.Byte)(18)), ((System.Byte)(4)), "Money", DataRowVersion.Current, tmp.Money)};
 		        parameters[0].Value = tmp.ExitOutPutID;
 		        parameters[1].Value = tmp.MeterialID;
 		        parameters[2].Value = tmp.Num;
@@ -828,7 +829,8 @@ namespace JALSALIA.MeterialManage
 				        new SqlParameter("@RealNum", SqlDbType.Decimal, 18, ParameterDirection.Input,
 				            true, ((System.Byte)(18)), ((System.Byte)(4)), "RealNum",
 				            DataRowVersion.Current, (object)0),
-				        new SqlParameter("@ExitOutPutDate", SqlDbType.DateTime)};
+				        new SqlParameter("@ExitOutPutDate", SqlDbType.DateTime),
+				        new SqlParameter("@Money", SqlDbType.Decimal, 18, ParameterDirection.Input, true, ((System.Byte)(18)), ((System.Byte)(4)), "Money", DataRowVersion.Current, tmp.Money)};
 		            parameters[0].Value = tmp.ExitOutPutID;
 		            parameters[1].Value = tmp.MeterialID;
 		            parameters[2].Value = tmp.Num;

@@ -694,7 +694,8 @@ namespace JALSALIA.MeterialManage
                                            	 new SqlParameter("@R_FactoryName",SqlDbType.VarChar,200),
                                            	 new SqlParameter("@R_FactoryCode",SqlDbType.VarChar,200),
                                            	 new SqlParameter("@ExitInputDate",SqlDbType.DateTime),
-	                                     new SqlParameter("@ItemID",SqlDbType.Decimal ,18,ParameterDirection.Input,true,18,0,"ItemID",DataRowVersion.Current,0)
+	                                     new SqlParameter("@ItemID",SqlDbType.Decimal ,18,ParameterDirection.Input,true,18,0,"ItemID",DataRowVersion.Current,0),
+	                                     new SqlParameter("@Money",SqlDbType.Decimal ,18,ParameterDirection.Input,true,18,4,"Money",DataRowVersion.Current,tmp.Money)
 
 	                                     };
                 parameters[0].Value = tmp.ExitInputID;
@@ -778,7 +779,8 @@ namespace JALSALIA.MeterialManage
                                            	 new SqlParameter("@R_BreedName",SqlDbType.VarChar,200),
                                            	 new SqlParameter("@R_FactoryName",SqlDbType.VarChar,200),
                                            	 new SqlParameter("@R_FactoryCode",SqlDbType.VarChar,200),
-                                           	 new SqlParameter("@ExitInputDate",SqlDbType.DateTime)
+                                           	 new SqlParameter("@ExitInputDate",SqlDbType.DateTime),
+                                           	 new SqlParameter("@Money",SqlDbType.Decimal ,18,ParameterDirection.Input,true,18,4,"Money",DataRowVersion.Current,tmp.Money)
 
 	                                     };
                 parameters[0].Value = tmp.ExitInputID;
