@@ -28,7 +28,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsNewData)
                 {
-                    list.Add(tmp);
+                    if (!list.Contains(tmp)) list.Add(tmp);
                     string proName = "Insert_Stock_WearDetail";
                     
         			SqlParameter[] sqlParams = new SqlParameter[20] {
