@@ -408,7 +408,7 @@ namespace JALSALIA.MeterialManage
             mySql = mySql + " Update Stock_OutDetail set " +
             "R_MeterialName='" + SqlText(Name) + "'" +
             ",R_MeterialCode='" + SqlText(Code) + "'" +
-            ",R_MeterialUnit='" + SqlText(Unit) + "'" +
+            ",R_Unit='" + SqlText(Unit) + "'" +
             ",R_MeterialTypeID=" + TypeID +
             ",R_MeterialTypeName='" + SqlText(R_MeterialTypeName) + "'" +
             ",R_MeterialTypeCode='" + SqlText(R_MeterialTypeCode) + "'" +
@@ -417,7 +417,7 @@ namespace JALSALIA.MeterialManage
             mySql = mySql + " Update Stock_ExitInputDetail set " +
             "R_MeterialName='" + SqlText(Name) + "'" +
             ",R_MeterialCode='" + SqlText(Code) + "'" +
-            ",R_MeterialUnit='" + SqlText(Unit) + "'" +
+            ",R_Unit='" + SqlText(Unit) + "'" +
             ",R_MeterialTypeID=" + TypeID + "" +
             ",R_MeterialTypeName='" + SqlText(R_MeterialTypeName) + "'" +
             ",R_MeterialTypeCode='" + SqlText(R_MeterialTypeCode) + "'" +
@@ -426,7 +426,7 @@ namespace JALSALIA.MeterialManage
             mySql = mySql + " Update Stock_ExitOutDetail set " +
             "R_MeterialName='" + SqlText(Name) + "'" +
             ",R_MeterialCode='" + SqlText(Code) + "'" +
-            ",R_MeterialUnit='" + SqlText(Unit) + "'" +
+            ",R_Unit='" + SqlText(Unit) + "'" +
             ",R_MeterialTypeID=" + TypeID +
             ",R_MeterialTypeName='" + SqlText(R_MeterialTypeName) + "'" +
             ",R_MeterialTypeCode='" + SqlText(R_MeterialTypeCode) + "'" +
@@ -435,7 +435,7 @@ namespace JALSALIA.MeterialManage
             mySql = mySql + " Update Stock_CheckDetail set " +
             "R_MeterialName='" + SqlText(Name) + "'" +
             ",R_MeterialCode='" + SqlText(Code) + "'" +
-            ",R_MeterialUnit='" + SqlText(Unit) + "'" +
+            ",R_Unit='" + SqlText(Unit) + "'" +
             ",R_MeterialTypeID=" + TypeID +
             ",R_MeterialTypeName='" + SqlText(R_MeterialTypeName) + "'" +
             ",R_MeterialTypeCode='" + SqlText(R_MeterialTypeCode) + "'" +
@@ -444,7 +444,7 @@ namespace JALSALIA.MeterialManage
             mySql = mySql + " Update Stock_WearDetail set " +
             "R_MeterialName='" + SqlText(Name) + "'" +
             ",R_MeterialCode='" + SqlText(Code) + "'" +
-            ",R_MeterialUnit='" + SqlText(Unit) + "'" +
+            ",R_Unit='" + SqlText(Unit) + "'" +
             ",R_MeterialTypeID=" + TypeID +
             ",R_MeterialTypeName='" + SqlText(R_MeterialTypeName) + "'" +
             ",R_MeterialTypeCode='" + SqlText(R_MeterialTypeCode) + "'" +
@@ -453,7 +453,7 @@ namespace JALSALIA.MeterialManage
             mySql = mySql + " Update Stock_ExchageDetail set " +
             "R_MeterialName='" + SqlText(Name) + "'" +
             ",R_MeterialCode='" + SqlText(Code) + "'" +
-            ",R_MeterialUnit='" + SqlText(Unit) + "'" +
+            ",R_Unit='" + SqlText(Unit) + "'" +
             ",R_MeterialTypeID=" + TypeID +
             ",R_MeterialTypeName='" + SqlText(R_MeterialTypeName) + "'" +
             ",R_MeterialTypeCode='" + SqlText(R_MeterialTypeCode) + "'" +
@@ -462,7 +462,7 @@ namespace JALSALIA.MeterialManage
             mySql = mySql + " Update Stock_Store set " +
             "R_MeterialName='" + SqlText(Name) + "'" +
             ",R_MeterialCode='" + SqlText(Code) + "'" +
-            ",R_MeterialUnit='" + SqlText(Unit) + "'" +
+            ",R_Unit='" + SqlText(Unit) + "'" +
             ",R_MeterialTypeID=" + TypeID.ToString() +
             ",R_MeterialTypeName='" + SqlText(R_MeterialTypeName) + "'" +
             ",R_MeterialTypeCode='" + SqlText(R_MeterialTypeCode) + "'" +
