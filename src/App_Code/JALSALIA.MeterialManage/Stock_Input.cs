@@ -865,7 +865,7 @@ namespace JALSALIA.MeterialManage
                 nMonth = InputDate.Month;
 
                 stSql = "Select top 1 Code from Stock_Input where year(InputDate)=" + nYear + " and month(InputDate)=" + nMonth +
-                    " and InputID<" + InputID + " order by InputID desc ";
+                    " and InputID<" + InputID + " and Code not like '%R' order by InputID desc ";
 
                 dsResult =
                     Comm.DBHelper.ReadData(Comm.DBHelper.CreateDataConnection(Comm.Config.JALSALIAApplicationConnectString), stSql);

@@ -487,7 +487,7 @@ namespace JALSALIA.MeterialManage
                 Decimal num = (decimal)0;
 
                 String cstr = "";
-                String cmdtext = "Select top 1 Code from Stock_Check where year(CheckDate)=" + year + " and month(CheckDate)=" + month + " and StockCheckID<" + this.StockCheckID + " order by StockCheckID desc ";
+                String cmdtext = "Select top 1 Code from Stock_Check where year(CheckDate)=" + year + " and month(CheckDate)=" + month + " and StockCheckID<" + this.StockCheckID + " and Code not like '%R' order by StockCheckID desc ";
 
                 // 设置SQL命令
                 System.Data.DataSet ds = Comm.DBHelper.ReadData(Comm.DBHelper.CreateDataConnection(Comm.Config.JALSALIAApplicationConnectString), cmdtext);

@@ -820,7 +820,7 @@ namespace JALSALIA.MeterialManage
                 int month = OutputDate.Month;
                 decimal result = 0;
                 string resultstr = "";
-                var sql = "Select top 1 Code from Stock_Exchange where year(OutputDate)=" + year + " and month(OutputDate)=" + month + " and ExchangID<" + ExchangID.ToString() + " order by ExchangID desc ";
+                var sql = "Select top 1 Code from Stock_Exchange where year(OutputDate)=" + year + " and month(OutputDate)=" + month + " and ExchangID<" + ExchangID.ToString() + " and Code not like '%R' order by ExchangID desc ";
                 var ds = DBHelper.ReadData(DBHelper.CreateDataConnection(Config.JALSALIAApplicationConnectString), sql);
                 if (ds != null)
                 {

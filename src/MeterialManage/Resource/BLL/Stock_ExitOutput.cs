@@ -445,7 +445,7 @@ namespace JALSALIA.MeterialManage
             {
                 decimal sn = 0;
                 string tmpstr = "";
-                string SqlStr = "Select top 1 Code from Stock_ExitOutput where year(OutDate)="+OutDate.Year+" and month(OutDate)="+OutDate.Month+" and ExitOutputID<"+this.ExitOutputID+" order by ExitOutputID desc ";
+                string SqlStr = "Select top 1 Code from Stock_ExitOutput where year(OutDate)="+OutDate.Year+" and month(OutDate)="+OutDate.Month+" and ExitOutputID<"+this.ExitOutputID+" and Code not like '%R' order by ExitOutputID desc ";
                 DataSet ds = Comm.DBHelper.ReadData(Comm.DBHelper.CreateDataConnection(Comm.Config.JALSALIAApplicationConnectString), SqlStr);
                 if (ds != null)
                 {

@@ -678,7 +678,7 @@ namespace JALSALIA.MeterialManage
                 sn = 0;
                 code = "";
                 sql = "Select top 1 Code from Stock_Output where year(OutDate)="
-                       + year + " and month(OutDate)=" + month + " and OutputID<" + OutputID + " order by OutputID desc ";
+                       + year + " and month(OutDate)=" + month + " and OutputID<" + OutputID + " and Code not like '%R' order by OutputID desc ";
 
                 ds = DBHelper.ReadData(DBHelper.CreateDataConnection(Config.JALSALIAApplicationConnectString), sql);
 

@@ -369,7 +369,7 @@ namespace JALSALIA.MeterialManage
                 int month = this.InputDate.Month;
                 decimal sn = 0;
                 string strSn = "";
-                string SQLString = "Select top 1 Code from Stock_ExitInput where year(InputDate)=" + year + " and month(InputDate)=" + month + " and ExitInputID<" + this.ExitInputID + " order by ExitInputID desc ";
+                string SQLString = "Select top 1 Code from Stock_ExitInput where year(InputDate)=" + year + " and month(InputDate)=" + month + " and ExitInputID<" + this.ExitInputID + " and Code not like '%R' order by ExitInputID desc ";
                 DataSet l = Comm.DBHelper.ReadData(Comm.DBHelper.CreateDataConnection(Comm.Config.JALSALIAApplicationConnectString), SQLString);
                 if (l != null)
                 {
