@@ -18,21 +18,21 @@ namespace Enterprise.Tests
             return Comm.DBHelper.ReadData(Comm.Config.JALSALIAApplicationConnectString, sql).Tables[0].Rows[0][0];
         }
 
-        private static Stock_PhysicsDepot Physics(string name)
+        internal static Stock_PhysicsDepot Physics(string name)
         {
             Stock_PhysicsDepot p = new Stock_PhysicsDepot { Name = name, Address = "", Note = "", CreateDate = Day, CloseDate = Day };
             Stock_PhysicsDepotOP.Add(p);
             return p;
         }
 
-        private static Stock_Manager Manager(string name)
+        internal static Stock_Manager Manager(string name)
         {
             Stock_Manager m = new Stock_Manager { Name = name, MemberID = Guid.NewGuid() };
             Stock_ManagerOP.Add(m);
             return m;
         }
 
-        private static Stock_LogicDepot Logic(string name, Stock_PhysicsDepot p, Stock_Manager m, int state = 0)
+        internal static Stock_LogicDepot Logic(string name, Stock_PhysicsDepot p, Stock_Manager m, int state = 0)
         {
             Stock_LogicDepot l = new Stock_LogicDepot { Name = name, Purpose = "", Note = "", CreateDate = Day, CloseDate = Day, State = state, PDID = p.PhyDepotID, MasterManagerID = m.MID };
             Stock_LogicDepotOP.Add(l);
@@ -47,14 +47,14 @@ namespace Enterprise.Tests
             return bill;
         }
 
-        private static Stock_Meterial Material(string name, Stock_MeterialType type)
+        internal static Stock_Meterial Material(string name, Stock_MeterialType type)
         {
             Stock_Meterial m = new Stock_Meterial { Name = name, Code = "M" + name.Length, TypeID = type.ID, Unit = "吨", IsVaild = 1 };
             Stock_MeterialOP.Add(m);
             return m;
         }
 
-        private static Stock_MeterialType Type(string name)
+        internal static Stock_MeterialType Type(string name)
         {
             Stock_MeterialType t = new Stock_MeterialType { TypeName = name, Code = "01", Unit = "吨", LocalCode = "", Layer = 1 };
             Stock_MeterialTypeOP.Add(t);
