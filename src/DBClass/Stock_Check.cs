@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using JALSALIA.HierarchyModel;
 
 namespace JALSALIA.MeterialManage
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Comm;
-using JALSALIA.HierarchyModel;
 namespace JALSALIA.MeterialManage
 {
     /// <summary>

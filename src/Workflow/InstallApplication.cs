@@ -1,5 +1,5 @@
 using System.Linq;
-using JALSALIA.ProgramLibrary;
+using Program = JALSALIA.ProgramLibrary.Program;
 using JALSALIA.Members;
 using System.Web;
 using JALSALIA.Workflow;

@@ -9,7 +9,7 @@ using SqlDB;
 using JALSALIA;
 using JALSALIA.Common;
 using JALSALIA.Workflow;
-using JALSALIA.ProgramLibrary;
+using Program = JALSALIA.ProgramLibrary.Program;
 
 namespace JALSALIA.Extensions.Workflow
 {
@@ -92,7 +92,7 @@ namespace JALSALIA.Extensions.Workflow
         /// </summary>
         public static void InstallProgramsLibrary(this Flow thisFlow)
         {
-            Program thisProgram = ProgramLibrary.Instance.GetPrograms().FirstOrDefault(p => p.Code == thisFlow.Id.ToString());
+            Program thisProgram = JALSALIA.ProgramLibrary.Instance.GetPrograms().FirstOrDefault(p => p.Code == thisFlow.Id.ToString());
             if (thisProgram == null)
             {
                 thisProgram = new Program();
@@ -163,7 +163,7 @@ namespace JALSALIA.Extensions.Workflow
         /// </summary>
         public static void UninstallProgramsLibrary(this Flow thisFlow)
         {
-            Program thisProgram = ProgramLibrary.Instance.GetPrograms().FirstOrDefault(p => p.Code == thisFlow.Id.ToString());
+            Program thisProgram = JALSALIA.ProgramLibrary.Instance.GetPrograms().FirstOrDefault(p => p.Code == thisFlow.Id.ToString());
             if (thisProgram != null)
             {
                 ProgramLibrary.DeleteProgram(thisProgram);

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using JALSALIA.Portal.JALSALIAMng;
 using JALSALIA.Common;
-using JALSALIA.HierarchyModel;
 using System.Security.Policy;
 using JALSALIA.Workflow;
 

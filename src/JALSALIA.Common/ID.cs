@@ -1,0 +1,33 @@
+using System;
+
+namespace JALSALIA.Common
+{
+    /// <summary>
+    /// 平台标识 (Guid)
+    /// </summary>
+    public static class ID
+    {
+        /// <summary>
+        /// 保留键 (空标识)
+        /// </summary>
+        public static readonly Guid Empty = Guid.Empty;
+
+        public static Guid NewID()
+        {
+            return Guid.NewGuid();
+        }
+
+        public static Guid GetIdByString(string id)
+        {
+            return new Guid(id);
+        }
+
+        /// <summary>
+        /// 由祖先路径 (各级父标识首尾相连) 取直接父标识: 路径的最后一段
+        /// </summary>
+        public static Guid GetParentIdByParent(string parentPath)
+        {
+            return new Guid(parentPath.Substring(parentPath.Length - 36));
+        }
+    }
+}
