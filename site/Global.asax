@@ -4,4 +4,13 @@
     void Application_Start(object sender, EventArgs e)
     {
     }
+
+    // 登录服务的替身: 以 Web.config 的 OnLineMemberID 所指成员登录
+    void Session_Start(object sender, EventArgs e)
+    {
+        Guid memberId = new Guid(System.Configuration.ConfigurationManager.AppSettings["OnLineMemberID"]);
+        Session["OnLineUser"] = new JALSALIA.OnLineUser(memberId);
+        Session["memid"] = memberId.ToString();
+        Session["MemID"] = memberId.ToString();
+    }
 </script>
