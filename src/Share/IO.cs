@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Web.Hosting;
 
 namespace Share
 {
@@ -10,11 +9,11 @@ namespace Share
     public static class IO
     {
         /// <summary>
-        /// 站点根目录, 以 "/" 结尾
+        /// 站点根目录 (站点的应用程序域以它为基目录), 以 "/" 结尾
         /// </summary>
         private static string Root
         {
-            get { return Slash(HostingEnvironment.ApplicationPhysicalPath ?? AppDomain.CurrentDomain.BaseDirectory).TrimEnd('/') + "/"; }
+            get { return Slash(AppDomain.CurrentDomain.BaseDirectory).TrimEnd('/') + "/"; }
         }
 
         private static string Slash(string path)
