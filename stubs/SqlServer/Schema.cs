@@ -60,7 +60,13 @@ static class Schema
     static readonly Dictionary<string, Proc> parsed = new();
 
     public const string Meta = "CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT);" +
-        "CREATE TABLE IF NOT EXISTS __identity (tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, type TEXT, PRIMARY KEY (tbl, col));";
+        "CREATE TABLE IF NOT EXISTS __identity (tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE, type TEXT, PRIMARY KEY (tbl, col));" +
+        "CREATE TABLE IF NOT EXISTS __extprops (name TEXT, value TEXT, tbl TEXT COLLATE NOCASE, col TEXT COLLATE NOCASE);";
+
+    // The system procedure that sets a table's or column's extended property (MS_Description), read back through sys.extended_properties.
+    const string AddExtendedProperty = "CREATE PROCEDURE sp_addextendedproperty @name nvarchar(128), @value nvarchar(4000) = NULL, @level0type varchar(128) = NULL, @level0name nvarchar(128) = NULL," +
+        " @level1type varchar(128) = NULL, @level1name nvarchar(128) = NULL, @level2type varchar(128) = NULL, @level2name nvarchar(128) = NULL" +
+        " AS INSERT INTO __extprops (name, value, tbl, col) VALUES (@name, @value, @level1name, @level2name)";
 
     public static void Reload(SqliteConnection c)
     {
@@ -94,6 +100,7 @@ static class Schema
 
     public static Proc GetProc(string name)
     {
+        if (name.Equals("sp_addextendedproperty", StringComparison.OrdinalIgnoreCase)) return Parsed(AddExtendedProperty);
         if (!Current.Procs.TryGetValue(name, out var text))
             throw new SqlFail(2812, $"Could not find stored procedure '{name}'.");
         return Parsed(text);
@@ -135,7 +142,8 @@ CREATE TEMP VIEW IF NOT EXISTS sys_types AS SELECT column1 AS name, column2 AS s
   ('int',56,4),('bigint',127,8),('smallint',52,2),('tinyint',48,1),('bit',104,1),('float',62,8),('real',59,4),('decimal',106,17),('numeric',108,17),
   ('money',60,8),('smallmoney',122,4),('datetime',61,8),('smalldatetime',58,4),('date',40,3),('datetime2',42,8),('time',41,5),('uniqueidentifier',36,16),('varchar',167,8000),
   ('nvarchar',231,8000),('char',175,8000),('nchar',239,8000),('text',35,16),('ntext',99,16),('varbinary',165,8000),('binary',173,8000),('image',34,16),('xml',241,-1),('sysname',231,256));
-CREATE TEMP VIEW IF NOT EXISTS sys_extended_properties AS SELECT 1 AS class, 0 AS major_id, 0 AS minor_id, '' AS name, '' AS value WHERE 0;
+CREATE TEMP VIEW IF NOT EXISTS sys_extended_properties AS SELECT 1 AS class, object_id(e.tbl) AS major_id,
+  COALESCE((SELECT c.colid FROM tsql_cols c WHERE e.tbl = c.tbl AND e.col = c.name), 0) AS minor_id, e.name, e.value FROM main.__extprops e;
 CREATE TEMP VIEW IF NOT EXISTS information_schema_tables AS SELECT tsql_db() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME, CASE type WHEN 'U' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM tsql_objects WHERE type IN ('U','V');
 CREATE TEMP VIEW IF NOT EXISTS information_schema_views AS SELECT TABLE_CATALOG, TABLE_SCHEMA, TABLE_NAME FROM information_schema_tables WHERE TABLE_TYPE = 'VIEW';
 CREATE TEMP VIEW IF NOT EXISTS information_schema_columns AS SELECT tsql_db() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, tbl AS TABLE_NAME, name AS COLUMN_NAME, colid AS ORDINAL_POSITION, dflt AS COLUMN_DEFAULT,
