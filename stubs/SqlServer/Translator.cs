@@ -31,6 +31,8 @@ sealed class Translator
     {
         t = new List<Tok>(toks);
         var r = new Translation();
+        for (int i = 0; i + 2 < t.Count; i++) // SQL Server has no empty IN list (SQLite takes one)
+            if (t[i].Is("IN") && t[i + 1].Is("(") && t[i + 2].Is(")")) throw new SqlFail(102, "Incorrect syntax near ')'.");
         Names(r);
         tables = new HashSet<string>(t.Where(x => x.IsIdent && schema.Tables.ContainsKey(x.S)).Select(x => x.S), StringComparer.OrdinalIgnoreCase);
         if (t.Count > 2 && t[0].Is("CREATE") && t[1].Is("TABLE")) { r.Sql = CreateTable(r); return r; }
