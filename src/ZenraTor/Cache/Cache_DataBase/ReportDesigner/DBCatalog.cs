@@ -71,7 +71,7 @@ public class DBCatalog
                 {
                   strVersion=strVersion.Substring(0,intPos).Trim();
                    rs.Close();
-                  switch(int.Parse(strVersion))
+                  switch(Math.Min(int.Parse(strVersion),9)) // 2005 以后的版本同用 sys 目录
                   {
                     case 8:
                       // sql server 2000
