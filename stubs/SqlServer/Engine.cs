@@ -27,7 +27,7 @@ sealed class Session : IDisposable
     int tranCount, depth;
     long tranId, rowCount;
     static long tranSeq;
-    bool noCount, fmtOnly, catalogs;
+    bool noCount, fmtOnly, catalogs, browse;
 
     public Session(string file, int spid)
     {
@@ -128,7 +128,7 @@ sealed class Session : IDisposable
     public void Reset()
     {
         if (tranCount > 0 && raw.sqlite3_get_autocommit(db) == 0) Run("ROLLBACK");
-        tranCount = 0; noCount = false; fmtOnly = false;
+        tranCount = 0; noCount = false; fmtOnly = false; browse = false;
     }
 
     /// <summary>Transaction manager request (SqlTransaction): 5 begin, 7 commit, 8 rollback.</summary>
@@ -225,6 +225,7 @@ sealed class Session : IDisposable
                 {
                     if (s.A[0].Is("NOCOUNT")) noCount = s.A[1].Is("ON");
                     if (s.A[0].Is("FMTONLY")) fmtOnly = s.A[1].Is("ON");
+                    if (s.A[0].Is("NO_BROWSETABLE")) browse = s.A[1].Is("ON");
                 }
                 break;
             case "return":
@@ -315,7 +316,7 @@ sealed class Session : IDisposable
         ushort count = noCount ? (ushort)0 : TdsOut.Count;
         if (res?.Cols != null)
         {
-            Send(res, token);
+            Send(res, token, browse && verb == "SELECT" ? BrowseTable(a) : null);
             rowCount = res.Rows.Count;
             return;
         }
@@ -345,9 +346,20 @@ sealed class Session : IDisposable
         yield return s.Substring(start);
     }
 
-    void Send(Result res, byte token)
+    // SET NO_BROWSETABLE ON (SqlClient's CommandBehavior.KeyInfo): a SELECT from one table tells the client
+    // the table and the key its columns come from (TABNAME, COLINFO), which command builders need.
+    static string BrowseTable(List<Tok> a)
+    {
+        int i = a.FindIndex(x => x.Is("FROM")) + 1;
+        if (i == 0 || a.Any(x => x.Is("JOIN") || x.Is("UNION")) || a.Skip(i).TakeWhile(x => !x.Is("WHERE") && !x.Is("ORDER") && !x.Is("GROUP")).Any(x => x.Is(","))) return null;
+        while (i + 2 < a.Count && a[i + 1].Is(".")) i += 2;
+        return i < a.Count && a[i].IsIdent && Schema.Current.Tables.ContainsKey(a[i].S) ? a[i].S : null;
+    }
+
+    void Send(Result res, byte token, string table = null)
     {
         Out.ColMeta(res.Cols);
+        if (table != null) Out.BrowseInfo(table, res.Cols, Schema.Current.Tables[table]);
         if (!fmtOnly)
             foreach (var row in res.Rows)
             {

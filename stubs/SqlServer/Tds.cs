@@ -113,6 +113,17 @@ sealed class TdsOut
         foreach (var (name, type) in cols) { I32(0); U16(0x09); TypeInfo(type); BVarChar(name); }
     }
 
+    public void BrowseInfo(string table, IList<(string Name, SqlType Type)> cols, List<Col> baseCols)
+    {
+        B(0xA4); U16(3 + table.Length * 2); B(1); UsVarChar(table);
+        B(0xA5); U16(cols.Count * 3);
+        for (int i = 0; i < cols.Count; i++)
+        {
+            var c = baseCols.FirstOrDefault(x => x.Name.Equals(cols[i].Name, StringComparison.OrdinalIgnoreCase));
+            B((byte)(i + 1)); B((byte)(c == null ? 0 : 1)); B((byte)(c == null ? 0x04 : c.Pk ? 0x08 : 0)); // expression / key
+        }
+    }
+
     public void TypeInfo(SqlType t)
     {
         switch (t.Kind)
