@@ -458,6 +458,7 @@ sealed class Session : IDisposable
     Scope Call(Proc proc, List<(string Name, object Value, bool Default)> args)
     {
         if (++depth > 32) { depth = 0; throw new SqlFail(217, "Maximum stored procedure, function, trigger, or view nesting level exceeded (limit 32)."); }
+        var temps = TempTables();
         try
         {
             var sc = new Scope { InProc = true };
@@ -479,7 +480,22 @@ sealed class Session : IDisposable
             RunList(proc.Body, sc);
             return sc;
         }
-        finally { depth = Math.Max(0, depth - 1); }
+        finally
+        {
+            depth = Math.Max(0, depth - 1);
+            // as in SQL Server, the #temp tables a procedure creates are dropped when it ends
+            foreach (var n in TempTables().Except(temps)) Run($"DROP TABLE temp.\"{n.Replace("\"", "\"\"")}\"");
+        }
+    }
+
+    List<string> TempTables()
+    {
+        var r = new List<string>();
+        using var c = Conn.CreateCommand();
+        c.CommandText = "SELECT name FROM sqlite_temp_master WHERE type = 'table'";
+        using var rd = c.ExecuteReader();
+        while (rd.Read()) r.Add(rd.GetString(0));
+        return r;
     }
 
     void Raise(Stmt s, Scope sc)
