@@ -232,6 +232,7 @@ sealed class Translator
                 else if (t[s].Is("(")) { if (d == 0) break; d--; }
                 else if (d == 0 && (t[s].Is(",") || t[s].Is("SELECT") || t[s].Is("DISTINCT"))) break;
             }
+            if (s < i && i < j) continue;   // sum(x) AS x: the outer alias of an expression over the inner column
             return s + 1 < j && s + 1 != i ? Hint(s + 1, j) : null;
         }
         return null;
