@@ -856,6 +856,32 @@ CREATE TABLE [dbo].[Stock_Account] (
     [R_EndMemberName] nvarchar(100) NULL
 )
 GO
+CREATE PROCEDURE [dbo].[Insert_Stock_Account] @Year decimal(18,0) = NULL, @Month decimal(18,0) = NULL, @BeginDate datetime = NULL, @EndDate datetime = NULL, @IsEnd int = NULL, @EndMemberID int = NULL, @Note nvarchar(2000) = NULL, @R_EndMemberName nvarchar(100) = NULL
+AS
+INSERT INTO [Stock_Account] ([Year], [Month], [BeginDate], [EndDate], [IsEnd], [EndMemberID], [Note], [R_EndMemberName])
+VALUES (@Year, @Month, @BeginDate, @EndDate, @IsEnd, @EndMemberID, @Note, @R_EndMemberName)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_Account] @Year decimal(18,0) = NULL, @Month decimal(18,0) = NULL, @BeginDate datetime = NULL, @EndDate datetime = NULL, @IsEnd int = NULL, @EndMemberID int = NULL, @Note nvarchar(2000) = NULL, @R_EndMemberName nvarchar(100) = NULL, @AccountID decimal(18,0)
+AS
+UPDATE [Stock_Account] SET [Year] = @Year, [Month] = @Month, [BeginDate] = @BeginDate, [EndDate] = @EndDate, [IsEnd] = @IsEnd, [EndMemberID] = @EndMemberID, [Note] = @Note, [R_EndMemberName] = @R_EndMemberName
+WHERE [AccountID] = @AccountID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_Account] @AccountID decimal(18,0)
+AS
+DELETE FROM [Stock_Account] WHERE [AccountID] = @AccountID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_Account] @AccountID decimal(18,0)
+AS
+SELECT * FROM [Stock_Account] WHERE [AccountID] = @AccountID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_Account] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_Account]
+ELSE
+    EXEC ('SELECT * FROM [Stock_Account] WHERE ' + @Where)
+GO
 CREATE TABLE [dbo].[Stock_Check] (
     [StockCheckID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [Code] nvarchar(200) NULL,
@@ -1356,6 +1382,32 @@ CREATE TABLE [dbo].[Stock_MeterialDetail] (
     [R_Unit] nvarchar(200) NULL
 )
 GO
+CREATE PROCEDURE [dbo].[Insert_Stock_MeterialDetail] @MeterialID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @AccountID decimal(18,0) = NULL, @InputNum decimal(18,4) = NULL, @InputMoney decimal(18,4) = NULL, @InputPrice decimal(18,4) = NULL, @ExchangeInputNum decimal(18,4) = NULL, @ExchangeInputMoney decimal(18,4) = NULL, @ExchangeInputPrice decimal(18,4) = NULL, @ExchangeOutPutNum decimal(18,4) = NULL, @ExchangeOutPutMoney decimal(18,4) = NULL, @ExchangeOutPrice decimal(18,4) = NULL, @StorePrice decimal(18,4) = NULL, @StoreNum decimal(18,4) = NULL, @StoreMoney decimal(18,4) = NULL, @ExitNum decimal(18,4) = NULL, @ExitMoney decimal(18,4) = NULL, @ExitPrice decimal(18,4) = NULL, @UseNum decimal(18,4) = NULL, @UseMoney decimal(18,4) = NULL, @UsePrice decimal(18,4) = NULL, @WearNum decimal(18,4) = NULL, @WearMoney decimal(18,4) = NULL, @WearPrice decimal(18,4) = NULL, @IsHC decimal(18,0) = NULL, @IsZL int = NULL, @StockID int = NULL, @R_AccountYear int = NULL, @R_AccountMonth int = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhisicsDepotID decimal(18,0) = NULL, @R_PhisicsName nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL
+AS
+INSERT INTO [Stock_MeterialDetail] ([MeterialID], [MeterialTypeID], [AccountID], [InputNum], [InputMoney], [InputPrice], [ExchangeInputNum], [ExchangeInputMoney], [ExchangeInputPrice], [ExchangeOutPutNum], [ExchangeOutPutMoney], [ExchangeOutPrice], [StorePrice], [StoreNum], [StoreMoney], [ExitNum], [ExitMoney], [ExitPrice], [UseNum], [UseMoney], [UsePrice], [WearNum], [WearMoney], [WearPrice], [IsHC], [IsZL], [StockID], [R_AccountYear], [R_AccountMonth], [R_MeterialName], [R_MeterialCode], [R_MeterialTypeName], [R_MeterialTypeCode], [R_LogicDepotName], [R_PhisicsDepotID], [R_PhisicsName], [R_Unit])
+VALUES (@MeterialID, @MeterialTypeID, @AccountID, @InputNum, @InputMoney, @InputPrice, @ExchangeInputNum, @ExchangeInputMoney, @ExchangeInputPrice, @ExchangeOutPutNum, @ExchangeOutPutMoney, @ExchangeOutPrice, @StorePrice, @StoreNum, @StoreMoney, @ExitNum, @ExitMoney, @ExitPrice, @UseNum, @UseMoney, @UsePrice, @WearNum, @WearMoney, @WearPrice, @IsHC, @IsZL, @StockID, @R_AccountYear, @R_AccountMonth, @R_MeterialName, @R_MeterialCode, @R_MeterialTypeName, @R_MeterialTypeCode, @R_LogicDepotName, @R_PhisicsDepotID, @R_PhisicsName, @R_Unit)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_MeterialDetail] @MeterialID decimal(18,0) = NULL, @MeterialTypeID decimal(18,0) = NULL, @AccountID decimal(18,0) = NULL, @InputNum decimal(18,4) = NULL, @InputMoney decimal(18,4) = NULL, @InputPrice decimal(18,4) = NULL, @ExchangeInputNum decimal(18,4) = NULL, @ExchangeInputMoney decimal(18,4) = NULL, @ExchangeInputPrice decimal(18,4) = NULL, @ExchangeOutPutNum decimal(18,4) = NULL, @ExchangeOutPutMoney decimal(18,4) = NULL, @ExchangeOutPrice decimal(18,4) = NULL, @StorePrice decimal(18,4) = NULL, @StoreNum decimal(18,4) = NULL, @StoreMoney decimal(18,4) = NULL, @ExitNum decimal(18,4) = NULL, @ExitMoney decimal(18,4) = NULL, @ExitPrice decimal(18,4) = NULL, @UseNum decimal(18,4) = NULL, @UseMoney decimal(18,4) = NULL, @UsePrice decimal(18,4) = NULL, @WearNum decimal(18,4) = NULL, @WearMoney decimal(18,4) = NULL, @WearPrice decimal(18,4) = NULL, @IsHC decimal(18,0) = NULL, @IsZL int = NULL, @StockID int = NULL, @R_AccountYear int = NULL, @R_AccountMonth int = NULL, @R_MeterialName nvarchar(200) = NULL, @R_MeterialCode nvarchar(200) = NULL, @R_MeterialTypeName nvarchar(200) = NULL, @R_MeterialTypeCode nvarchar(200) = NULL, @R_LogicDepotName nvarchar(200) = NULL, @R_PhisicsDepotID decimal(18,0) = NULL, @R_PhisicsName nvarchar(200) = NULL, @R_Unit nvarchar(200) = NULL, @ItemID decimal(18,0)
+AS
+UPDATE [Stock_MeterialDetail] SET [MeterialID] = @MeterialID, [MeterialTypeID] = @MeterialTypeID, [AccountID] = @AccountID, [InputNum] = @InputNum, [InputMoney] = @InputMoney, [InputPrice] = @InputPrice, [ExchangeInputNum] = @ExchangeInputNum, [ExchangeInputMoney] = @ExchangeInputMoney, [ExchangeInputPrice] = @ExchangeInputPrice, [ExchangeOutPutNum] = @ExchangeOutPutNum, [ExchangeOutPutMoney] = @ExchangeOutPutMoney, [ExchangeOutPrice] = @ExchangeOutPrice, [StorePrice] = @StorePrice, [StoreNum] = @StoreNum, [StoreMoney] = @StoreMoney, [ExitNum] = @ExitNum, [ExitMoney] = @ExitMoney, [ExitPrice] = @ExitPrice, [UseNum] = @UseNum, [UseMoney] = @UseMoney, [UsePrice] = @UsePrice, [WearNum] = @WearNum, [WearMoney] = @WearMoney, [WearPrice] = @WearPrice, [IsHC] = @IsHC, [IsZL] = @IsZL, [StockID] = @StockID, [R_AccountYear] = @R_AccountYear, [R_AccountMonth] = @R_AccountMonth, [R_MeterialName] = @R_MeterialName, [R_MeterialCode] = @R_MeterialCode, [R_MeterialTypeName] = @R_MeterialTypeName, [R_MeterialTypeCode] = @R_MeterialTypeCode, [R_LogicDepotName] = @R_LogicDepotName, [R_PhisicsDepotID] = @R_PhisicsDepotID, [R_PhisicsName] = @R_PhisicsName, [R_Unit] = @R_Unit
+WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_MeterialDetail] @ItemID decimal(18,0)
+AS
+DELETE FROM [Stock_MeterialDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_MeterialDetail] @ItemID decimal(18,0)
+AS
+SELECT * FROM [Stock_MeterialDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_MeterialDetail] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_MeterialDetail]
+ELSE
+    EXEC ('SELECT * FROM [Stock_MeterialDetail] WHERE ' + @Where)
+GO
 CREATE TABLE [dbo].[Stock_OutDetail] (
     [ItemID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [OutPutID] decimal(18,0) NULL,
@@ -1489,6 +1541,32 @@ CREATE TABLE [dbo].[Stock_ProviderDetail] (
     [R_PhysicsCode] nvarchar(200) NULL
 )
 GO
+CREATE PROCEDURE [dbo].[Insert_Stock_ProviderDetail] @ProviderID decimal(18,0) = NULL, @AccountID decimal(18,0) = NULL, @MoneyByMonth decimal(18,4) = NULL, @TotalMoney decimal(18,4) = NULL, @R_AccountYear int = NULL, @R_AccountMonth int = NULL, @R_ProviderName nvarchar(200) = NULL, @R_ProviderCode nvarchar(200) = NULL, @R_LinkManName nvarchar(200) = NULL, @R_LinkManTel nvarchar(200) = NULL, @R_LinkManID decimal(18,0) = NULL, @StockID decimal(18,0) = NULL, @R_StockName nvarchar(200) = NULL, @R_StockCode nvarchar(200) = NULL, @R_PhysicsName nvarchar(200) = NULL, @R_PhysicsID decimal(18,0) = NULL, @R_PhysicsCode nvarchar(200) = NULL
+AS
+INSERT INTO [Stock_ProviderDetail] ([ProviderID], [AccountID], [MoneyByMonth], [TotalMoney], [R_AccountYear], [R_AccountMonth], [R_ProviderName], [R_ProviderCode], [R_LinkManName], [R_LinkManTel], [R_LinkManID], [StockID], [R_StockName], [R_StockCode], [R_PhysicsName], [R_PhysicsID], [R_PhysicsCode])
+VALUES (@ProviderID, @AccountID, @MoneyByMonth, @TotalMoney, @R_AccountYear, @R_AccountMonth, @R_ProviderName, @R_ProviderCode, @R_LinkManName, @R_LinkManTel, @R_LinkManID, @StockID, @R_StockName, @R_StockCode, @R_PhysicsName, @R_PhysicsID, @R_PhysicsCode)
+SELECT SCOPE_IDENTITY()
+GO
+CREATE PROCEDURE [dbo].[Update_Stock_ProviderDetail] @ProviderID decimal(18,0) = NULL, @AccountID decimal(18,0) = NULL, @MoneyByMonth decimal(18,4) = NULL, @TotalMoney decimal(18,4) = NULL, @R_AccountYear int = NULL, @R_AccountMonth int = NULL, @R_ProviderName nvarchar(200) = NULL, @R_ProviderCode nvarchar(200) = NULL, @R_LinkManName nvarchar(200) = NULL, @R_LinkManTel nvarchar(200) = NULL, @R_LinkManID decimal(18,0) = NULL, @StockID decimal(18,0) = NULL, @R_StockName nvarchar(200) = NULL, @R_StockCode nvarchar(200) = NULL, @R_PhysicsName nvarchar(200) = NULL, @R_PhysicsID decimal(18,0) = NULL, @R_PhysicsCode nvarchar(200) = NULL, @ItemID decimal(18,0)
+AS
+UPDATE [Stock_ProviderDetail] SET [ProviderID] = @ProviderID, [AccountID] = @AccountID, [MoneyByMonth] = @MoneyByMonth, [TotalMoney] = @TotalMoney, [R_AccountYear] = @R_AccountYear, [R_AccountMonth] = @R_AccountMonth, [R_ProviderName] = @R_ProviderName, [R_ProviderCode] = @R_ProviderCode, [R_LinkManName] = @R_LinkManName, [R_LinkManTel] = @R_LinkManTel, [R_LinkManID] = @R_LinkManID, [StockID] = @StockID, [R_StockName] = @R_StockName, [R_StockCode] = @R_StockCode, [R_PhysicsName] = @R_PhysicsName, [R_PhysicsID] = @R_PhysicsID, [R_PhysicsCode] = @R_PhysicsCode
+WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Delete_Stock_ProviderDetail] @ItemID decimal(18,0)
+AS
+DELETE FROM [Stock_ProviderDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[SelectOne_Stock_ProviderDetail] @ItemID decimal(18,0)
+AS
+SELECT * FROM [Stock_ProviderDetail] WHERE [ItemID] = @ItemID
+GO
+CREATE PROCEDURE [dbo].[Select_Stock_ProviderDetail] @Where varchar(7000) = NULL
+AS
+IF ISNULL(@Where, '') = ''
+    SELECT * FROM [Stock_ProviderDetail]
+ELSE
+    EXEC ('SELECT * FROM [Stock_ProviderDetail] WHERE ' + @Where)
+GO
 CREATE TABLE [dbo].[Stock_Wear] (
     [WearID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [StockID] decimal(18,0) NULL,
@@ -1599,4 +1677,80 @@ IF ISNULL(@Where, '') = ''
     SELECT * FROM [Stock_WearDetail]
 ELSE
     EXEC ('SELECT * FROM [Stock_WearDetail] WHERE ' + @Where)
+GO
+-- 付款 (T7 供应商对账的已付金额)
+CREATE TABLE [dbo].[stock_payment] (
+    [PaymentID] decimal(18,0) IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [providerid] decimal(18,0) NULL,
+    [projectid] int NULL,
+    [price] decimal(18,4) NULL,
+    [paydate] datetime NULL,
+    [note] nvarchar(1000) NULL
+)
+GO
+-- 月结与报表 T1 的物资收发存: 各单据已过账的明细, 按仓库与物资汇总 @BeginDate..@EndDate (含两端) 的发生数;
+-- 结存为现存量减去期末以后的发生数. 两个参数 (月结): 每个库存行一行; @Layer > 0 (T1): 物资类别树, 类别行 (IsType=1) 汇总其编码下的物资,
+-- 其后是该类别的物资行 (IsType=0); @StockID (0 为全部仓库), @MeterialTypeCode (类别编码前缀), @ProjectID (工程所关联的仓库) 筛选
+CREATE PROCEDURE [dbo].[Stock_Stat] @BeginDate datetime, @EndDate datetime, @StockID decimal(18,0) = 0, @MeterialTypeCode nvarchar(200) = '', @ProjectID int = NULL, @Layer int = 0
+AS
+SET NOCOUNT ON
+-- 发生数按对库存的增减记符号: 1 入库 (退货出库冲减), 2 退料入库, 3 调入, 4 调出, 5 领用出库, 6 盘点差异; IsLater = 期末以后
+CREATE TABLE #m ([DepotID] decimal(18,0), [MeterialID] decimal(18,0), [Kind] int, [IsLater] int, [Num] decimal(18,4), [Money] decimal(18,4))
+INSERT INTO #m SELECT i.LogicDepotID, d.MeterialID, 1, CASE WHEN datediff(d, @EndDate, i.InputDate) > 0 THEN 1 ELSE 0 END, ISNULL(d.Num, 0), ISNULL(d.[Money], 0)
+    FROM Stock_InputDetail d JOIN Stock_Input i ON i.InputID = d.InputID WHERE i.State = 1 AND datediff(d, @BeginDate, i.InputDate) >= 0
+INSERT INTO #m SELECT o.LogicStockID, d.MeterialID, 1, CASE WHEN datediff(d, @EndDate, o.OutDate) > 0 THEN 1 ELSE 0 END, 0 - ISNULL(d.Num, 0), 0 - ISNULL(d.[Money], 0)
+    FROM Stock_ExitOutDetail d JOIN Stock_ExitOutput o ON o.ExitOutputID = d.ExitOutPutID WHERE o.State = 1 AND datediff(d, @BeginDate, o.OutDate) >= 0
+INSERT INTO #m SELECT e.StockID, d.MeterialID, 2, CASE WHEN datediff(d, @EndDate, e.InputDate) > 0 THEN 1 ELSE 0 END, ISNULL(d.Num, 0), ISNULL(d.[Money], 0)
+    FROM Stock_ExitInputDetail d JOIN Stock_ExitInput e ON e.ExitInputID = d.ExitInputID WHERE e.State = 1 AND datediff(d, @BeginDate, e.InputDate) >= 0
+INSERT INTO #m SELECT x.InputStockID, d.MeterialID, 3, CASE WHEN datediff(d, @EndDate, x.InputDate) > 0 THEN 1 ELSE 0 END, ISNULL(d.ExchangeNum, 0), ISNULL(d.InputMoney, 0)
+    FROM Stock_ExchageDetail d JOIN Stock_Exchange x ON x.ExchangID = d.ExchangeID WHERE x.State = 2 AND datediff(d, @BeginDate, x.InputDate) >= 0
+INSERT INTO #m SELECT x.OutputStockID, d.MeterialID, 4, CASE WHEN datediff(d, @EndDate, x.OutputDate) > 0 THEN 1 ELSE 0 END, 0 - ISNULL(d.ExchangeNum, 0), 0 - ISNULL(d.OutMoney, 0)
+    FROM Stock_ExchageDetail d JOIN Stock_Exchange x ON x.ExchangID = d.ExchangeID WHERE x.State IN (1, 2) AND datediff(d, @BeginDate, x.OutputDate) >= 0
+INSERT INTO #m SELECT o.StockDepotID, d.MeterialID, 5, CASE WHEN datediff(d, @EndDate, o.OutDate) > 0 THEN 1 ELSE 0 END, 0 - ISNULL(d.Num, 0), 0 - ISNULL(d.[Money], 0)
+    FROM Stock_OutDetail d JOIN Stock_Output o ON o.OutputID = d.OutPutID WHERE o.State = 1 AND datediff(d, @BeginDate, o.OutDate) >= 0
+INSERT INTO #m SELECT c.StockDepotID, d.MeterialID, 6, CASE WHEN datediff(d, @EndDate, c.CheckDate) > 0 THEN 1 ELSE 0 END, ISNULL(d.DiffNum, 0), ISNULL(d.DiffMoney, 0)
+    FROM Stock_CheckDetail d JOIN Stock_Check c ON c.StockCheckID = d.StockCheckID WHERE c.State = 1 AND datediff(d, @BeginDate, c.CheckDate) >= 0
+CREATE TABLE #s ([LogicDepotID] int, [MeterialID] decimal(18,0), [IsHC] int, [IsZL] int, [TypeCode] nvarchar(200), [TypeLayer] int, [Name] nvarchar(200), [Unit] nvarchar(200),
+    [InputNum] decimal(18,4), [InputMoney] decimal(18,4), [ExitNum] decimal(18,4), [ExitMoney] decimal(18,4), [ExchaneInputNum] decimal(18,4), [ExchangeInputMoney] decimal(18,4),
+    [ExchangeOutputNum] decimal(18,4), [ExchangeOutputMoney] decimal(18,4), [OutputNum] decimal(18,4), [OutputMoney] decimal(18,4), [StoreNum] decimal(18,4), [StoreMoney] decimal(18,4))
+INSERT INTO #s SELECT s.StockDepotID, s.MeterialID, ISNULL(s.R_IsTurnOverMeterial, 0), ISNULL(s.IsLeasehold, 0), t.Code, t.Layer, mt.Name, mt.Unit,
+    SUM(CASE WHEN m.Kind = 1 AND m.IsLater = 0 THEN m.Num ELSE 0 END), SUM(CASE WHEN m.Kind = 1 AND m.IsLater = 0 THEN m.[Money] ELSE 0 END),
+    SUM(CASE WHEN m.Kind = 2 AND m.IsLater = 0 THEN m.Num ELSE 0 END), SUM(CASE WHEN m.Kind = 2 AND m.IsLater = 0 THEN m.[Money] ELSE 0 END),
+    SUM(CASE WHEN m.Kind = 3 AND m.IsLater = 0 THEN m.Num ELSE 0 END), SUM(CASE WHEN m.Kind = 3 AND m.IsLater = 0 THEN m.[Money] ELSE 0 END),
+    0 - SUM(CASE WHEN m.Kind = 4 AND m.IsLater = 0 THEN m.Num ELSE 0 END), 0 - SUM(CASE WHEN m.Kind = 4 AND m.IsLater = 0 THEN m.[Money] ELSE 0 END),
+    0 - SUM(CASE WHEN m.Kind = 5 AND m.IsLater = 0 THEN m.Num ELSE 0 END), 0 - SUM(CASE WHEN m.Kind = 5 AND m.IsLater = 0 THEN m.[Money] ELSE 0 END),
+    ISNULL(s.StockNum, 0) - SUM(CASE WHEN m.IsLater = 1 THEN m.Num ELSE 0 END), ISNULL(s.StockMoney, 0) - SUM(CASE WHEN m.IsLater = 1 THEN m.[Money] ELSE 0 END)
+    FROM Stock_Store s LEFT JOIN #m m ON m.DepotID = s.StockDepotID AND m.MeterialID = s.MeterialID
+    LEFT JOIN Stock_Meterial mt ON mt.MeterialID = s.MeterialID LEFT JOIN Stock_MeterialType t ON t.ID = mt.TypeID
+    WHERE (@StockID = 0 OR s.StockDepotID = @StockID) AND (@ProjectID IS NULL OR s.StockDepotID IN (SELECT LogincDepotID FROM Stock_ProjectDepot WHERE ProjectID = @ProjectID))
+    GROUP BY s.StoreID, s.StockDepotID, s.MeterialID, s.R_IsTurnOverMeterial, s.IsLeasehold, s.StockNum, s.StockMoney, t.Code, t.Layer, mt.Name, mt.Unit
+IF @Layer = 0
+    SELECT LogicDepotID, MeterialID, IsHC, IsZL, InputNum, InputMoney, ExchaneInputNum, ExchangeInputMoney, ExchangeOutputNum, ExchangeOutputMoney,
+        OutputNum, OutputMoney, ExitNum, ExitMoney, StoreNum, StoreMoney FROM #s
+ELSE
+    SELECT 1 AS IsType, t.Layer AS layer, t.TypeName AS r_MeterialName, t.Unit AS R_Unit, t.Code AS TypeCode,
+        ISNULL(SUM(s.InputNum), 0) AS InputNum, ISNULL(SUM(s.InputMoney), 0) AS InputMoney, ISNULL(SUM(s.ExitNum), 0) AS ExitNum, ISNULL(SUM(s.ExitMoney), 0) AS ExitMoney,
+        ISNULL(SUM(s.ExchaneInputNum), 0) AS ExchaneInputNum, ISNULL(SUM(s.ExchangeInputMoney), 0) AS ExchangeInputMoney,
+        ISNULL(SUM(s.ExchangeOutputNum), 0) AS ExchangeOutputNum, ISNULL(SUM(s.ExchangeOutputMoney), 0) AS ExchangeOutputMoney,
+        ISNULL(SUM(s.StoreNum), 0) AS StoreNum, ISNULL(SUM(s.StoreMoney), 0) AS StoreMoney, ISNULL(SUM(s.OutputNum), 0) AS OutputNum, ISNULL(SUM(s.OutputMoney), 0) AS OutputMoney
+        FROM Stock_MeterialType t LEFT JOIN #s s ON s.TypeCode LIKE t.Code + '%'
+        WHERE t.Code LIKE @MeterialTypeCode + '%' GROUP BY t.ID, t.Layer, t.TypeName, t.Unit, t.Code
+    UNION ALL
+    SELECT 0, TypeLayer, Name, Unit, TypeCode, SUM(InputNum), SUM(InputMoney), SUM(ExitNum), SUM(ExitMoney), SUM(ExchaneInputNum), SUM(ExchangeInputMoney),
+        SUM(ExchangeOutputNum), SUM(ExchangeOutputMoney), SUM(StoreNum), SUM(StoreMoney), SUM(OutputNum), SUM(OutputMoney)
+        FROM #s WHERE TypeCode LIKE @MeterialTypeCode + '%' GROUP BY MeterialID, TypeLayer, Name, Unit, TypeCode
+    ORDER BY TypeCode, IsType DESC, r_MeterialName
+GO
+-- 月结的供应商往来: 已过账的入库明细减退货出库明细, 按供应商与仓库; M 为 @BeginDate..@EndDate 的金额,
+-- 期末以前有过往来的供应商与仓库每期都有一行 (本期无发生为 0), 以便逐期累计
+CREATE PROCEDURE [dbo].[Stock_ProviderStat] @BeginDate datetime, @EndDate datetime
+AS
+SELECT SUM(CASE WHEN datediff(d, @BeginDate, a.BillDate) >= 0 THEN a.M ELSE 0 END) AS M, a.ProviderID, a.DepotID
+FROM (SELECT i.ProviderID, i.LogicDepotID AS DepotID, i.InputDate AS BillDate, ISNULL(d.[Money], 0) AS M
+        FROM Stock_InputDetail d JOIN Stock_Input i ON i.InputID = d.InputID WHERE i.State = 1
+      UNION ALL
+      SELECT o.ProviderID, o.LogicStockID, o.OutDate, 0 - ISNULL(d.[Money], 0)
+        FROM Stock_ExitOutDetail d JOIN Stock_ExitOutput o ON o.ExitOutputID = d.ExitOutPutID WHERE o.State = 1) a
+WHERE a.ProviderID > 0 AND datediff(d, a.BillDate, @EndDate) >= 0
+GROUP BY a.ProviderID, a.DepotID
 GO
