@@ -23,7 +23,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string sqlStatement = @"Insert_Stock_Account";
 								DataSet ds;
 								SqlParameter[] spKeyValue = new SqlParameter[8];
