@@ -477,16 +477,16 @@ namespace JALSALIA.MeterialManage.Base
                     switch (state)
                     {
                         case InputState.All:
-                            wears = checkOP .GetData(" StockManagerID =" + ManagerID.ToString(), "", PageSize, PageNum, ref totalcount);
+                            wears = checkOP .GetData(" ManagerID =" + ManagerID.ToString(), "", PageSize, PageNum, ref totalcount);
                             break;
                         case InputState.Inputed:
-                            wears = checkOP.GetData(" StockManagerID =" + ManagerID.ToString() + " and State=1 ", "", PageSize, PageNum, ref totalcount);
+                            wears = checkOP.GetData(" ManagerID =" + ManagerID.ToString() + " and State=1 ", "", PageSize, PageNum, ref totalcount);
                             break;
                         case InputState.Inputing:
-                            wears = checkOP.GetData(" StockManagerID =" + ManagerID.ToString() + " and State=0 ", "", PageSize, PageNum, ref totalcount);
+                            wears = checkOP.GetData(" ManagerID =" + ManagerID.ToString() + " and State=0 ", "", PageSize, PageNum, ref totalcount);
                             break;
                         default:
-                            wears = checkOP.GetData(" StockManagerID =" + ManagerID.ToString() + " and State=1 ", "", PageSize, PageNum, ref totalcount);
+                            wears = checkOP.GetData(" ManagerID =" + ManagerID.ToString() + " and State=1 ", "", PageSize, PageNum, ref totalcount);
                             break;
 
                     }
@@ -499,13 +499,13 @@ namespace JALSALIA.MeterialManage.Base
                     switch (state)
                     {
                         case InputState.All:
-                            return checkOP.GetData(" StockManagerID =" + ManagerID.ToString() );
+                            return checkOP.GetData(" ManagerID =" + ManagerID.ToString() );
                         case InputState.Inputed:
-                            return checkOP.GetData(" StockManagerID =" + ManagerID.ToString() + " and State=1 ");
+                            return checkOP.GetData(" ManagerID =" + ManagerID.ToString() + " and State=1 ");
                         case InputState.Inputing:
-                            return checkOP.GetData(" StockManagerID =" + ManagerID.ToString() + " and State=0 ");
+                            return checkOP.GetData(" ManagerID =" + ManagerID.ToString() + " and State=0 ");
                         default:
-                            return checkOP.GetData(" StockManagerID =" + ManagerID.ToString() + " and State=1 ");
+                            return checkOP.GetData(" ManagerID =" + ManagerID.ToString() + " and State=1 ");
                     }
                 }
             }
