@@ -155,7 +155,7 @@ namespace JALSALIA.MeterialManage.Web.Stat
             string strSql = "";
             #region 合计金额查询sql语句
             string strSql1 = "";
-            strSql1 = "select sum(price) as price from stock_payment where paydate >= '" + this.BeginDate + "' and paydate <= '" + this.EndDate + "' and providerid = '" + this.ProviderID + "'";
+            strSql1 = "select sum(price) as price from stock_payment where Datediff(d,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.BeginDate) + "',paydate)>=0 and Datediff(d,paydate,'" + Comm.Config.NullProcess(Comm.Config.DataType.日期, this.EndDate) + "')>=0 and providerid = '" + this.ProviderID + "'";
             if (this.ProjectID > 0)
             {
                 strSql1 = strSql1 + " and projectid = '" + this.ProjectID + "'";
