@@ -14,78 +14,83 @@ namespace Enterprise.Tests
         // 单据用自己的月份: 流水号取同月上一张单据的编号
         private static readonly DateTime Day = new DateTime(2024, 6, 10, 10, 0, 0);
 
-        private static Stock_LogicDepot Depot(string name)
+        internal static Stock_LogicDepot Depot(string name)
         {
             return M.Logic(name, M.Physics(name + "仓"), M.Manager(name + "员"));
         }
 
-        private static Stock_Meterial Material(string name)
+        internal static Stock_Meterial Material(string name)
         {
             return M.Material(name, M.Type(name + "类"));
         }
 
-        private static void Stock(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price)
+        internal static void Stock(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price)
         {
             Stock_StoreOP.Add(new Stock_Store { StockDepotID = d.LogicDepotID, MeterialID = m.MeterialID, StockNum = num, StockPrice = price });
         }
 
-        private static Stock_Store Store(Stock_LogicDepot d, Stock_Meterial m)
+        internal static Stock_Store Store(Stock_LogicDepot d, Stock_Meterial m)
         {
             return new Stock_StoreOP().GetData(" StockDepotID=" + d.LogicDepotID + " and MeterialID=" + m.MeterialID).Single();
         }
 
-        // 单据的做法同页面: 先存单头, 再按流水号编码, 再加明细, 再汇总金额
-        private static Stock_Input StockIn(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price, int mode = 0)
+        // 单据的做法同页面: 先存单头 (with 可改单头: 日期, 供应商, 工程), 再按流水号编码, 再加明细, 再汇总金额
+        internal static Stock_Input StockIn(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price, int mode = 0, Action<Stock_Input> with = null)
         {
             Stock_Input bill = new Stock_Input { InputDate = Day, LogicDepotID = d.LogicDepotID, MemberID = (int)d.MasterManagerID, InputMode = mode };
+            with?.Invoke(bill);
             Stock_InputOP.Add(bill);
             bill.Code = BillCode.InputCode((int)bill.GetSn());
             Stock_InputOP.Edit(bill);
-            Stock_InputDetailOP.Add(new Stock_InputDetail { InputID = bill.InputID, MeterialID = m.MeterialID, Num = num, Price = price, InputDate = Day });
+            Stock_InputDetailOP.Add(new Stock_InputDetail { InputID = bill.InputID, MeterialID = m.MeterialID, Num = num, Price = price, InputDate = bill.InputDate });
             bill.UpInputMoney();
             return bill;
         }
 
-        private static Stock_Output StockOut(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price)
+        internal static Stock_Output StockOut(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price, Action<Stock_Output> with = null)
         {
             Stock_Output bill = new Stock_Output { OutDate = Day, StockDepotID = d.LogicDepotID, StockManagerID = d.MasterManagerID };
+            with?.Invoke(bill);
             Stock_OutputOP.Add(bill);
             bill.Code = BillCode.OutPutCode((int)bill.GetSn());
             Stock_OutputOP.Edit(bill);
-            Stock_OutDetailOP.Add(new Stock_OutDetail { OutPutID = bill.OutputID, MeterialID = m.MeterialID, Num = num, Price = price, Money = num * price, OutputDate = Day });
+            Stock_OutDetailOP.Add(new Stock_OutDetail { OutPutID = bill.OutputID, MeterialID = m.MeterialID, Num = num, Price = price, Money = num * price, OutputDate = bill.OutDate });
             bill.UpOutputMoney();
             return bill;
         }
 
-        private static Stock_ExitInput ReturnIn(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price)
+        internal static Stock_ExitInput ReturnIn(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price, Action<Stock_ExitInput> with = null)
         {
             Stock_ExitInput bill = new Stock_ExitInput { InputDate = Day, StockID = d.LogicDepotID, StockManagerID = d.MasterManagerID };
+            with?.Invoke(bill);
             Stock_ExitInputOP.Add(bill);
             bill.Code = BillCode.ExitInputCode((int)bill.GetSn());
             Stock_ExitInputOP.Edit(bill);
-            Stock_ExitInputDetailOP.Add(new Stock_ExitInputDetail { ExitInputID = bill.ExitInputID, MeterialID = m.MeterialID, Num = num, Price = price, Money = num * price, ExitInputDate = Day });
+            Stock_ExitInputDetailOP.Add(new Stock_ExitInputDetail { ExitInputID = bill.ExitInputID, MeterialID = m.MeterialID, Num = num, Price = price, Money = num * price, ExitInputDate = bill.InputDate });
             bill.UpExitInputMoney();
             return bill;
         }
 
-        private static Stock_ExitOutput ReturnOut(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price)
+        internal static Stock_ExitOutput ReturnOut(Stock_LogicDepot d, Stock_Meterial m, decimal num, decimal price, Action<Stock_ExitOutput> with = null)
         {
             Stock_ExitOutput bill = new Stock_ExitOutput { OutDate = Day, LogicStockID = d.LogicDepotID, ManagerID = d.MasterManagerID };
+            with?.Invoke(bill);
             Stock_ExitOutputOP.Add(bill);
             bill.Code = BillCode.ExitOutputCode((int)bill.GetSn());
             Stock_ExitOutputOP.Edit(bill);
-            Stock_ExitOutDetailOP.Add(new Stock_ExitOutDetail { ExitOutPutID = bill.ExitOutputID, MeterialID = m.MeterialID, Num = num, Price = price, Money = num * price, ExitOutPutDate = Day });
+            Stock_ExitOutDetailOP.Add(new Stock_ExitOutDetail { ExitOutPutID = bill.ExitOutputID, MeterialID = m.MeterialID, Num = num, Price = price, Money = num * price, ExitOutPutDate = bill.OutDate });
             bill.UpMoney();
             return bill;
         }
 
-        private static Stock_Exchange Transfer(Stock_LogicDepot from, Stock_LogicDepot to, Stock_Meterial m, decimal num)
+        internal static Stock_Exchange Transfer(Stock_LogicDepot from, Stock_LogicDepot to, Stock_Meterial m, decimal num, Action<Stock_Exchange> with = null)
         {
             Stock_Exchange bill = new Stock_Exchange { OutputDate = Day, InputDate = Day, OutputStockID = from.LogicDepotID, InputStockID = to.LogicDepotID, OutputManagerID = from.MasterManagerID, InputManagerID = to.MasterManagerID };
+            with?.Invoke(bill);
             Stock_ExchangeOP.Add(bill);
             bill.Code = BillCode.ExchangeCode((int)bill.GetSn());
             Stock_ExchangeOP.Edit(bill);
-            Stock_ExchageDetailOP.Add(new Stock_ExchageDetail { ExchangeID = bill.ExchangID, MeterialID = m.MeterialID, ExchangeNum = num, InputDate = Day, OutPutDate = Day });
+            Stock_ExchageDetailOP.Add(new Stock_ExchageDetail { ExchangeID = bill.ExchangID, MeterialID = m.MeterialID, ExchangeNum = num, InputDate = bill.InputDate, OutPutDate = bill.OutputDate });
             return bill;
         }
 

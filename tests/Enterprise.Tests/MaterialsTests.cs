@@ -61,7 +61,7 @@ namespace Enterprise.Tests
             return t;
         }
 
-        private static Stock_Provider Provider(string name)
+        internal static Stock_Provider Provider(string name)
         {
             Stock_Provider p = new Stock_Provider { Name = name, Code = "GY01", PY = Comm.Config.GetPY(name), CreateDate = Day, StartDate = Day, IsVaild = 1 };
             Stock_ProviderOP.Add(p);
