@@ -323,7 +323,7 @@ namespace ZENRERIX
                     PageIndex = (TotalRecordCount / PageSize) + 1;
                 }
             }
-            StartIndex = (decimal)(PageIndex - 1) * PageSize - 1;
+            StartIndex = (decimal)(PageIndex - 1) * PageSize;
             if (StartIndex < (new decimal(0))) StartIndex = new decimal(0);
             if (sqlWhere.Length == 0)
             {

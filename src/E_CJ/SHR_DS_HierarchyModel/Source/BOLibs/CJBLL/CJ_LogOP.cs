@@ -245,7 +245,7 @@ namespace ZENRERIX
                     PageIndex = TotalRecordCount / PageSize + 1;
             }
 
-            MinIndex = (PageIndex - 1) * PageSize - 1;
+            MinIndex = (PageIndex - 1) * PageSize;
             if (MinIndex < 0) MinIndex = 0;
 
             if (WhereSql.Length == 0)

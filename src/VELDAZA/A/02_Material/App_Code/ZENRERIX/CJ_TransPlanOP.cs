@@ -301,7 +301,7 @@ namespace ZENRERIX
                     PageIndex = TotalRecordCount / PageSize + 1;
                 }
             }
-            topnum = (PageIndex - 1) * PageSize - 1;//减去一个,保证从当前行开始取记录,而不是从下一行开始
+            topnum = (PageIndex - 1) * PageSize;//跳过前面各页的行数,从当前页第一行开始取记录
 
             if (topnum < 0)
             {
