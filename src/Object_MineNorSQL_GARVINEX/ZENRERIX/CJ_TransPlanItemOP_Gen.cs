@@ -197,15 +197,15 @@ public class CJ_TransPlanItemOP
 		parameters[37].Value = tmp.CancalReson;
 
 
-		parameters[38] = new SqlParameter("@TJSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"TJSED",DataRowVersion.Current,(decimal)0);
+		parameters[38] = new SqlParameter("@TJSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"TJSED",DataRowVersion.Current,(decimal)0);
 		parameters[38].Value = tmp.TJSED;
 
 
-		parameters[39] = new SqlParameter("@DWSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"DWSED",DataRowVersion.Current,(decimal)0);
+		parameters[39] = new SqlParameter("@DWSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"DWSED",DataRowVersion.Current,(decimal)0);
 		parameters[39].Value = tmp.DWSED;
 
 
-		parameters[40] = new SqlParameter("@JSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"JSED",DataRowVersion.Current,(decimal)0);
+		parameters[40] = new SqlParameter("@JSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"JSED",DataRowVersion.Current,(decimal)0);
 		parameters[40].Value = tmp.JSED;
 
 
@@ -416,15 +416,15 @@ public class CJ_TransPlanItemOP
 		parameters[37].Value = tmp.CancalReson;
 
 
-		parameters[38] = new SqlParameter("@TJSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"TJSED",DataRowVersion.Current,(decimal)0);
+		parameters[38] = new SqlParameter("@TJSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"TJSED",DataRowVersion.Current,(decimal)0);
 		parameters[38].Value = tmp.TJSED;
 
 
-		parameters[39] = new SqlParameter("@DWSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"DWSED",DataRowVersion.Current,(decimal)0);
+		parameters[39] = new SqlParameter("@DWSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"DWSED",DataRowVersion.Current,(decimal)0);
 		parameters[39].Value = tmp.DWSED;
 
 
-		parameters[40] = new SqlParameter("@JSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"JSED",DataRowVersion.Current,(decimal)0);
+		parameters[40] = new SqlParameter("@JSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"JSED",DataRowVersion.Current,(decimal)0);
 		parameters[40].Value = tmp.JSED;
 
 
@@ -1201,15 +1201,15 @@ public class CJ_TransPlanItemOP
 		parameters[37].Value = tmp.CancalReson;
 
 
-		parameters[38] = new SqlParameter("@TJSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"TJSED",DataRowVersion.Current,(decimal)0);
+		parameters[38] = new SqlParameter("@TJSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"TJSED",DataRowVersion.Current,(decimal)0);
 		parameters[38].Value = tmp.TJSED;
 
 
-		parameters[39] = new SqlParameter("@DWSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"DWSED",DataRowVersion.Current,(decimal)0);
+		parameters[39] = new SqlParameter("@DWSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"DWSED",DataRowVersion.Current,(decimal)0);
 		parameters[39].Value = tmp.DWSED;
 
 
-		parameters[40] = new SqlParameter("@JSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"JSED",DataRowVersion.Current,(decimal)0);
+		parameters[40] = new SqlParameter("@JSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"JSED",DataRowVersion.Current,(decimal)0);
 		parameters[40].Value = tmp.JSED;
 
 
@@ -1397,15 +1397,15 @@ public class CJ_TransPlanItemOP
 		parameters[37].Value = tmp.CancalReson;
 
 
-		parameters[38] = new SqlParameter("@TJSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"TJSED",DataRowVersion.Current,(decimal)0);
+		parameters[38] = new SqlParameter("@TJSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"TJSED",DataRowVersion.Current,(decimal)0);
 		parameters[38].Value = tmp.TJSED;
 
 
-		parameters[39] = new SqlParameter("@DWSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"DWSED",DataRowVersion.Current,(decimal)0);
+		parameters[39] = new SqlParameter("@DWSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"DWSED",DataRowVersion.Current,(decimal)0);
 		parameters[39].Value = tmp.DWSED;
 
 
-		parameters[40] = new SqlParameter("@JSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,0,"JSED",DataRowVersion.Current,(decimal)0);
+		parameters[40] = new SqlParameter("@JSED",System.Data.SqlDbType.Decimal,18,ParameterDirection.Input,true,18,4,"JSED",DataRowVersion.Current,(decimal)0);
 		parameters[40].Value = tmp.JSED;
 
 
