@@ -51,13 +51,13 @@ namespace ZENRERIX
         private string _R_TargetAddress;
         private int _R_AccountMode ;
         private int _R_IsAdd ;
-        private DateTime _R_PreSendDate ;
+        private DateTime _R_PreSendDate = Comm.Config.MinDateTimeValue;
         private decimal _R_PlanID ;
         private int _IsDel ;
         private int _IsEdit ;
         private int _IsEnd ;
         private string _EditRecord;
-        private DateTime _R_LoadDate ;
+        private DateTime _R_LoadDate = Comm.Config.MinDateTimeValue;
         private string _SafeNo;
         private decimal _SafeFee ;
         private decimal _SafeMoney ;
@@ -65,7 +65,7 @@ namespace ZENRERIX
         private decimal _SafePrice ;
         private string _SafeProcessMember;
         private string _Note;
-        private DateTime _EndDate ;
+        private DateTime _EndDate = Comm.Config.MinDateTimeValue;
         public decimal ItemID
         {
             set{ _ItemID=value;IsChange=true;}
@@ -616,6 +616,7 @@ namespace ZENRERIX
                     planItem.JSED = planItem.JSED + JS;
                 }
                 CJ_TransPlanItemOP.Edit(planItem);//修改计划数量
+                CJ_DefineCarItemsOP.Edit(this);//按加上本车数量后的计划数量重算是否已订车
                 #endregion
             }
         }
