@@ -400,7 +400,7 @@ namespace ZENRERIX
                 Comm.DBHelper.ExecCommand(sql);
 
                 //删除需要添加车皮
-                List<CJ_DefineCarItems> items = new CJ_DefineCarItemsOP().GetData("R_PlanID=" + TPID);
+                List<CJ_DefineCarItems> items = new CJ_DefineCarItemsOP().GetData("R_PlanID=" + TPID + " and PlanItemID in (Select ItemID From CJ_TransPlanItem where IsLoad=0 and IsBegin=0)");//已装车或已起运的货物不拖出
                 foreach (CJ_DefineCarItems cItem in items)
                 {
                     cItem.Move();
