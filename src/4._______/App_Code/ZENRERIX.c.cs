@@ -153,7 +153,7 @@ namespace ZENRERIX
 		private decimal _LinkID;		
 		private string _Name;		
 		private string _LinkInfo;		
-		private DateTime _Birthday;		
+		private DateTime _Birthday = Comm.Config.MinDateTimeValue;		
 		private string _Work;		
 		private decimal _ClientID;		
 		private string _R_ClientName;		

@@ -40,10 +40,10 @@ namespace ZENRERIX
         private int _IsEnd;
         private int _IsBegin;
         private DateTime _InputDate;
-        private DateTime _DefineCarDate;
-        private DateTime _LoadDate;
-        private DateTime _BeginDate;
-        private DateTime _EndDate;
+        private DateTime _DefineCarDate = Comm.Config.MinDateTimeValue;
+        private DateTime _LoadDate = Comm.Config.MinDateTimeValue;
+        private DateTime _BeginDate = Comm.Config.MinDateTimeValue;
+        private DateTime _EndDate = Comm.Config.MinDateTimeValue;
         private string _CancalType;
         private string _CancalReson;
         private decimal _TJSED;

@@ -13,9 +13,9 @@ namespace ZENRERIX
         private int _IsLoad;
         private int _IsEnd;
         private int _IsBegin;
-        private DateTime _LoadDate;
-        private DateTime _BeginDate;
-        private DateTime _EndDate;
+        private DateTime _LoadDate = Comm.Config.MinDateTimeValue;
+        private DateTime _BeginDate = Comm.Config.MinDateTimeValue;
+        private DateTime _EndDate = Comm.Config.MinDateTimeValue;
         private string _DepositReceive;
         private decimal _ReturnDeposit;
         private string _DepositReturn;
