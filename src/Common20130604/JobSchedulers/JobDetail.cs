@@ -26,7 +26,7 @@ namespace Basic_JobSchedulers
 		    this.Valid = false;
 	    }
 
-	    internal JobDetail(JALSALIA.JobSchedulers.Basic_JobSchedulers jobSchedulers)
+	    internal JobDetail(Basic_JobSchedulers jobSchedulers)
 	    {
 		    this.Code = jobSchedulers.Code;
 		    this.PreviousFireTime = jobSchedulers.PreviousFireTime;
