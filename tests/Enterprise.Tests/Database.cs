@@ -5,7 +5,9 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
+using System.Web;
 using System.Xml.Linq;
 using Xunit;
 
@@ -63,6 +65,10 @@ namespace Enterprise.Tests
             }
             string text = Regex.Replace(config.ToString(), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port);
             File.WriteAllText(path, text);
+            // Mono 的 System.Web 初始化时 (首次用到 HttpRuntime) 把配置系统换成站点的, 测试进程没有站点, 设置就读不到了: 先让它初始化, 再换回进程的配置系统
+            RuntimeHelpers.RunClassConstructor(typeof(HttpRuntime).TypeHandle);
+            typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
+                Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             // Mono 的 ConfigurationManager 已读过配置: 丢掉它缓存的 Configuration, 下次读取时重新载入
             object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, null);
