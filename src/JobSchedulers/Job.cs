@@ -79,7 +79,7 @@ namespace Basic_JobSchedulers
             }
             tmpJob.PreviousFireTime = context.FireTime;
             tmpJob.NextFireTime = context.NextFireTime;
-            using (var dc = new Base.DataBase.DataClassesDataContext())
+            using (var dc = new DataClassesDataContext())
             {
                 var job = dc.Basic_JobSchedulers.Where(j => j.Code == tmpJob.Code).FirstOrDefault();
                 if (job != null)
