@@ -3,6 +3,8 @@
     // 程序启动: 各模块在此注册启动时要做的事
     void Application_Start(object sender, EventArgs e)
     {
+        // 门户: 程序库删除程序时删除指向它的成员应用
+        PlatformManage.Style.Init();
     }
 
     // 登录服务的替身: 以 Web.config 的 OnLineMemberID 所指成员登录
