@@ -5,6 +5,8 @@
     {
         // 门户: 程序库删除程序时删除指向它的成员应用
         PlatformManage.Style.Init();
+        // 作业计划: 调度作业表中每个有效的作业
+        Basic_JobSchedulers.JobSchedulers.Initialize = true;
     }
 
     // 登录服务的替身: 以 Web.config 的 OnLineMemberID 所指成员登录
