@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using JALSALIA;
-using JALSALIA.DAL;
 using System.Web;
 
 namespace JALSALIA.Commodity
