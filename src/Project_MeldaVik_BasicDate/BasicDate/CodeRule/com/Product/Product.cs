@@ -117,7 +117,7 @@ namespace JALSALIA.Commodity
         /// <returns></returns>
         public bool Delete()
         {
-            using (ProductDataClassesDataContext ProductDataContext = new ProductDataClassesDataContext(Comm.Config.ConnectionString))
+            using (ProductDataClassesDataContext ProductDataContext = new ProductDataClassesDataContext(Common.ConnectionString))
             {
                 ProductDataContext.TSPBaseInfo.DeleteAllOnSubmit(from p in ProductDataContext.TSPBaseInfo where p.SPID == this.ID select p);
                 //删除费用表中的数据
@@ -188,7 +188,7 @@ namespace JALSALIA.Commodity
         /// <returns>Product实例</returns>
         public static Product GetItem(Guid itemID)
         {
-            using (ProductDataClassesDataContext ProductDataContext = new ProductDataClassesDataContext(Comm.Config.ConnectionString))
+            using (ProductDataClassesDataContext ProductDataContext = new ProductDataClassesDataContext(Common.ConnectionString))
             {
                 ProductDataContext.ObjectTrackingEnabled = false;
                 return (from d in ProductDataContext.TSPBaseInfo where d.SPID.Equals(itemID) select new Product(d)).FirstOrDefault();
@@ -230,7 +230,7 @@ namespace JALSALIA.Commodity
         /// </summary>
         public void Update()
         {
-            using (ProductDataClassesDataContext ProductDataContext = new ProductDataClassesDataContext(Comm.Config.ConnectionString))
+            using (ProductDataClassesDataContext ProductDataContext = new ProductDataClassesDataContext(Common.ConnectionString))
             {
                 TSPBaseInfo tmp = null;
                 if (this.ID.Equals(Guid.Empty))      //如果为保留键,则把该商品创建到数据库
@@ -275,7 +275,7 @@ namespace JALSALIA.Commodity
         /// <returns></returns>
         public List<TCS_SPFYList> GetSPFYDetail()
         {
-            using (ProductDataClassesDataContext ProductDataContext = new ProductDataClassesDataContext(Comm.Config.ConnectionString))
+            using (ProductDataClassesDataContext ProductDataContext = new ProductDataClassesDataContext(Common.ConnectionString))
             {
                 ProductDataContext.ObjectTrackingEnabled = false;
                 return ProductDataContext.TCS_SPFYList.Where(d => d.SPID.Equals(ID)).ToList();
