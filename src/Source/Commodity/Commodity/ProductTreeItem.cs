@@ -246,6 +246,8 @@ namespace JALSALIA.Commodity
                     tmpTSPFL = dcJALSALIA.TSPFL.Where(p => p.SPSortID.Equals(ID)).FirstOrDefault();
                     if (tmpTSPFL != null)
                     {
+                        foreach (TSPFL tmpChild in dcJALSALIA.TSPFL.Where(p => SqlMethods.Like(p.ParentID, tmpTSPFL.ParentID + ID.ToString() + "%")).ToList())//下级分类的路径随之改变
+                            tmpChild.ParentID = ParentID + tmpChild.ParentID.Substring(tmpTSPFL.ParentID.Length);
                         tmpTSPFL.ParentID = ParentID;
                         tmpTSPFL.SPSortName = Name;
                         tmpTSPFL.Index = Index;
