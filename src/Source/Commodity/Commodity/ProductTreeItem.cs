@@ -227,7 +227,7 @@ namespace JALSALIA.Commodity
                     tmpTSPFL.SPSortName = Name;
                     ProductTreeItem tmpItem = GetParent();
                     if (tmpItem == null)
-                        tmpTSPFL.Index = 1;
+                        tmpTSPFL.Index = ProductTree.Instance.GetRootItems().Count() + 1;
                     else
                         tmpTSPFL.Index = tmpItem.GetChilds().Count() + 1;
 
