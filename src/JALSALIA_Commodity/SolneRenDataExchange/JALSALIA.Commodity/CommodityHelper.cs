@@ -216,7 +216,7 @@ namespace JALSALIA.Commodity
             }
 
             string strInSql = "select distinct cc.rkdid from "+
-                              " (select aa.rkdid,aa.spid,isnull(sum(aa.zynum),0) as src_gysl from SPRKMXB aa left join (select rkmxID,isnull(sum(shsl),0) as zshsl from DamageInfo group by rkmxID) bb on aa.mxid=bb.rkmxID group by aa.rkdid,aa.spid) cc " +
+                              " (select aa.rkdid,aa.spid,isnull(sum(aa.zynum-isnull(bb.zshsl,0)),0) as src_gysl from SPRKMXB aa left join (select rkmxID,isnull(sum(shsl),0) as zshsl from DamageInfo group by rkmxID) bb on aa.mxid=bb.rkmxID group by aa.rkdid,aa.spid) cc " +
                               " left join " +
                               " (select aa.RKDID,bb.spid,isnull(sum(isnull(bb.collect_num,0)),0) as gysl from SPCKB aa left join SPCKMXB bb on aa.CKDID=bb.CKDID where (aa.rkdid is not null) and (bb.CKDID is not null) group by aa.RKDID,bb.spid) dd " +
                               " on cc.rkdid=dd.rkdid and cc.spid=dd.spid where (cc.src_gysl>0) and ((dd.rkdid is null) or ((cc.src_gysl>dd.gysl)))";
@@ -262,7 +262,7 @@ namespace JALSALIA.Commodity
             }
 
             string strInSql = "select distinct cc.rkdid from " +
-                              " (select aa.rkdid,aa.spid,isnull(sum(aa.zynum),0) as src_gysl from SPRKMXB aa left join (select rkmxID,isnull(sum(shsl),0) as zshsl from DamageInfo group by rkmxID) bb on aa.mxid=bb.rkmxID group by aa.rkdid,aa.spid) cc " +
+                              " (select aa.rkdid,aa.spid,isnull(sum(aa.zynum-isnull(bb.zshsl,0)),0) as src_gysl from SPRKMXB aa left join (select rkmxID,isnull(sum(shsl),0) as zshsl from DamageInfo group by rkmxID) bb on aa.mxid=bb.rkmxID group by aa.rkdid,aa.spid) cc " +
                               " left join " +
                               " (select aa.RKDID,bb.spid,isnull(sum(isnull(bb.collect_num,0)),0) as gysl from SPCKB aa left join SPCKMXB bb on aa.CKDID=bb.CKDID where (aa.rkdid is not null) and (bb.CKDID is not null) group by aa.RKDID,bb.spid) dd " +
                               " on cc.rkdid=dd.rkdid and cc.spid=dd.spid where (cc.src_gysl>0) and ((dd.rkdid is null) or ((cc.src_gysl>dd.gysl)))";
