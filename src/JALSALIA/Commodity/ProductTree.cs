@@ -124,6 +124,8 @@ namespace JALSALIA.Commodity
                             XElement tmpElement = item.ToXElement();
                             childElement.RemoveAll();
                             childElement.Add(tmpElement.Attributes(), tmpElement.Elements());
+                            if (!childElement.Parent.Attribute("ID").Value.Equals(item.SPSortID.ToString().ToLower()))//商品换了分类，则移到新分类下
+                            { childElement.Remove(); UpdateData(item, OperationMode.Insert); }
                         }
                         break;
                     case OperationMode.Delete:
