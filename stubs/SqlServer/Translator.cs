@@ -31,6 +31,8 @@ sealed class Translator
     {
         t = new List<Tok>(toks);
         var r = new Translation();
+        for (int i = 0; i + 2 < t.Count; i++) // SQL Server has no empty IN list (SQLite takes one)
+            if (t[i].Is("IN") && t[i + 1].Is("(") && t[i + 2].Is(")")) throw new SqlFail(102, "Incorrect syntax near ')'.");
         Names(r);
         tables = new HashSet<string>(t.Where(x => x.IsIdent && schema.Tables.ContainsKey(x.S)).Select(x => x.S), StringComparer.OrdinalIgnoreCase);
         if (t.Count > 2 && t[0].Is("CREATE") && t[1].Is("TABLE")) { r.Sql = CreateTable(r); return r; }
@@ -230,6 +232,7 @@ sealed class Translator
                 else if (t[s].Is("(")) { if (d == 0) break; d--; }
                 else if (d == 0 && (t[s].Is(",") || t[s].Is("SELECT") || t[s].Is("DISTINCT"))) break;
             }
+            if (s < i && i < j) continue;   // sum(x) AS x: the outer alias of an expression over the inner column
             return s + 1 < j && s + 1 != i ? Hint(s + 1, j) : null;
         }
         return null;
