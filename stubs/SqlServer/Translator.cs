@@ -297,6 +297,7 @@ sealed class Translator
         if (e - s == 1 && k.K == T.Str) return SqlType.NVarChar;
         if (e - s == 1 && k.K == T.Num) return k.S.Contains('.') ? SqlType.Parse($"decimal(18,{k.S.Length - k.S.IndexOf('.') - 1})") : SqlType.Int;
         if (e - s == 1 || (e - s == 3 && t[s + 1].Is("."))) return ColType(e - 1);
+        if (k.Is("(") && t[s + 1].Is("SELECT") && Close(s) == e - 1) return Hint(s + 2, SubqueryFrom(s + 2, e - 1));
         if (k.Is("(") && Close(s) == e - 1) return Hint(s + 1, e - 1);
         if (!call) return k.Is("CASE") ? null : Texty(s, e) ? SqlType.NVarChar : Arith(s, e);
         string f = k.S.ToLowerInvariant();
@@ -339,8 +340,20 @@ sealed class Translator
             if (t[i].Is("tsql_convert")) i = Close(i + 1);
             if (x?.Kind == Kind.Float) return x;
             if (x?.Kind == Kind.Decimal) r = SqlType.Parse($"decimal(38,{Math.Max(x.Scale, r?.Scale ?? 0)})");
+            if (x?.Kind == Kind.Int && x.Size == 8 && r == null) r = SqlType.BigInt;
         }
         return r;
+    }
+
+    int SubqueryFrom(int s, int e) // end of a scalar subquery's select item: its FROM at depth 0, or e
+    {
+        for (int d = 0; s < e; s++)
+        {
+            if (t[s].Is("(")) d++;
+            else if (t[s].Is(")")) d--;
+            else if (d == 0 && t[s].Is("FROM")) break;
+        }
+        return s;
     }
 
     // ---- CREATE TABLE ----
