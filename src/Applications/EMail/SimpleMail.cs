@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JALSALIA.AppFramework;
 using System.Diagnostics;
 using JALSALIA.Extensions;
 

@@ -1,4 +1,3 @@
-using Applications.WorkTask;
 using System;
 using System.Linq;
 using System.Data.SqlTypes;

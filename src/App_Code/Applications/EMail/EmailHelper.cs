@@ -1,6 +1,4 @@
 using JALSALIA;
-using JALSALIA.Application;
-using ChnCharInfo;
 using System;
 using System.Xml.Linq;
 using System.Linq;
