@@ -207,9 +207,9 @@ namespace Applications.EMail
                     if (System.IO.File.Exists(resource.AbsolutePath))
                     {
                         DisplayPath = "/PublicFunction/FileManage/Display.ashx?Code=" + FilesRelativePath + "Image/" + resource.Name;
-                        if (resource.AbsolutePath.ToLower() != (AbsoluteFilePath + "Image\\" + resource.Name).ToLower())
+                        if (resource.AbsolutePath.ToLower() != (AbsoluteFilePath + "Image/" + resource.Name).ToLower())
                         {
-                            System.IO.File.Copy(resource.AbsolutePath, AbsoluteFilePath + "Image\\" + resource.Name, true);
+                            System.IO.File.Copy(resource.AbsolutePath, AbsoluteFilePath + "Image/" + resource.Name, true);
                         }
                         Body = System.Text.RegularExpressions.Regex.Replace(Body, System.Text.RegularExpressions.Regex.Escape(resource.DisplayUrl), DisplayPath, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                     }

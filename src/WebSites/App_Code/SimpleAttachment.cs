@@ -104,7 +104,7 @@ namespace Applications.EMail
             if (Share.IO.IsRelativePath(FilePath))
             {
                 _RelativePath = FilePath;
-                _AbsolutePath = Share.IO.GetAbsolutePath(FilePath).ToLower();
+                _AbsolutePath = Share.IO.GetAbsolutePath(FilePath);
             }
             else
             {
@@ -129,7 +129,7 @@ namespace Applications.EMail
             if (Share.IO.IsRelativePath(FilePath))
             {
                 _RelativePath = FilePath;
-                _AbsolutePath = Share.IO.GetAbsolutePath(FilePath).ToLower();
+                _AbsolutePath = Share.IO.GetAbsolutePath(FilePath);
             }
             else
             {
