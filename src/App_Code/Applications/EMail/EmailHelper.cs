@@ -175,7 +175,7 @@ namespace Applications.EMail
                 if (itemelement!=null)
                 {
                     //如果是组织机构或者部门，找到该结构下的所有人员名单
-                    if (itemelement.Name == ((JALSALIA.Members.MemberType)JALSALIA.Members.MemberType.Instance).ToString() || itemelement.Name == ((JALSALIA.Members.MemberType)JALSALIA.Members.MemberType.Department).ToString() || itemelement.Name == ((JALSALIA.Members.MemberType)JALSALIA.Members.MemberType.Project).ToString())
+                    if (itemelement.Name == ((JALSALIA.Members.MemberType)JALSALIA.Members.MemberType.Instance).ToString() || itemelement.Name == ((JALSALIA.Members.MemberType)JALSALIA.Members.MemberType.Department).ToString() || itemelement.Name == ((JALSALIA.Members.MemberType)JALSALIA.Members.MemberType.Project).ToString() || itemelement.Name == ((JALSALIA.Members.MemberType)JALSALIA.Members.MemberType.Dept).ToString())
                     {
                         var members = itemelement.Descendants(((JALSALIA.Members.MemberType)JALSALIA.Members.MemberType.Personnel).ToString()).Distinct(new CompareXElement());
                         foreach (XElement member in members)
@@ -183,7 +183,7 @@ namespace Applications.EMail
                             var fordisplay = member.AncestorsAndSelf().Select(it => it.Attribute("Name").Value);
 
                             MemberAddress recerver = new MemberAddress(new Guid(member.Attribute("ID").Value));
-                            list.Add(recerver);
+                            if (!list.Exists(it => it.MemID == recerver.MemID)) list.Add(recerver);
                         }
                     }
                     //如果是人员，可以直接加进去
@@ -192,7 +192,7 @@ namespace Applications.EMail
                         var fordisplay = itemelement.AncestorsAndSelf().Select(it => it.Attribute("Name").Value);
 
                         MemberAddress recerver = new MemberAddress(new Guid(itemelement.Attribute("ID").Value));
-                        if (!list.Contains(recerver)) list.Add(recerver);
+                        if (!list.Exists(it => it.MemID == recerver.MemID)) list.Add(recerver);
                     }
                 }
             }
