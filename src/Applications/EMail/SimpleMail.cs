@@ -464,7 +464,7 @@ namespace Applications.EMail
                     }
                     if (SyncMembers.Count > 0)
                     {
-                        AddSyncSize(SyncMembers.Select(it => new Guid(it)).ToArray(), Size);
+                        AddSyncSize(SyncMembers.Select(it => new Guid(it)).ToArray(), _mailRecieve.Size);
                         WriteMessage(SyncMembers.Select(it => new Guid(it)).ToArray());
                     }
 
