@@ -277,7 +277,8 @@ namespace Enterprise.Tests
             Exec("insert into t5 (f1) values ('" + me + "')");
             Exec("insert into t7 (f1, f2) values ('" + station + "', '" + me + "')");
             Exec("insert into t6 (f1, f2) values ('" + Guid.NewGuid() + "/" + dept + "', '" + station + "')");
-            Guid person = Guid.NewGuid(), depart = Guid.NewGuid(), post = Guid.NewGuid();
+            // 按钮类型是应用的 ID; 未知用户类型按 '%-1%' 查找, 故这些 ID 不含 "-1"
+            Guid person = new Guid("aaaaaaaa-2222-4333-8444-555555555555"), depart = new Guid("bbbbbbbb-2222-4333-8444-555555555555"), post = new Guid("cccccccc-2222-4333-8444-555555555555");
             Exec("insert into t10 (f1, f5) values ('{" + person + "}', N'人员应用'), ('{" + depart + "}', N'部门应用'), ('{" + post + "}', N'岗位应用')");
             int root = Button(0, "", "", 0, null, "", "根");
             int file = Button(root, person.ToString(), "{" + me + "}", 2, "i.png", "file.aspx", "档案");
