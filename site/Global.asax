@@ -3,6 +3,10 @@
     // 程序启动: 各模块在此注册启动时要做的事
     void Application_Start(object sender, EventArgs e)
     {
+        // 门户: 程序库删除程序时删除指向它的成员应用
+        PlatformManage.Style.Init();
+        // 作业计划: 调度作业表中每个有效的作业
+        Basic_JobSchedulers.JobSchedulers.Initialize = true;
     }
 
     // 登录服务的替身: 以 Web.config 的 OnLineMemberID 所指成员登录
