@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using JALSALIA.Portal.JALSALIAMng;
 using JALSALIA.Common;
 using System.Security.Policy;
 using JALSALIA.Workflow;
