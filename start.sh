@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts the platform: the SQL Server stand-in, then fastcgi-mono-server4 serving site/ behind nginx; prints the URL.
+# Starts the platform: the SQL Server stand-in, the task-service engine stand-in, then fastcgi-mono-server4 serving site/ behind nginx; prints the URL.
 set -euo pipefail
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 PORT="${PORT:-8080}"
@@ -32,6 +32,16 @@ for i in $(seq 1 120); do
     sleep 1
 done
 echo "SQL Server stand-in: $(head -1 "$RUN/sqlserver.log")"
+
+# 任务服务引擎的替身: 端口取自 site/Web.config 的 TaskServiceEnginePort
+ENGINE_PORT="$(grep -o 'key="TaskServiceEnginePort" value="[0-9]*"' "$ROOT/site/Web.config" | grep -o '[0-9]*')"
+python3 "$ROOT/stubs/TaskServiceEngine/engine.py" --port "$ENGINE_PORT" > "$RUN/engine.log" 2>&1 &
+PIDS+=($!)
+for i in $(seq 1 30); do
+    [ -s "$RUN/engine.log" ] && break
+    sleep 1
+done
+echo "Task-service engine stand-in: $(head -1 "$RUN/engine.log")"
 
 fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
     > "$RUN/fastcgi.log" 2>&1 &
