@@ -459,6 +459,7 @@ sealed class Session : IDisposable
     {
         if (++depth > 32) { depth = 0; throw new SqlFail(217, "Maximum stored procedure, function, trigger, or view nesting level exceeded (limit 32)."); }
         var temps = TempTables();
+        var options = (noCount, fmtOnly, browse);
         try
         {
             var sc = new Scope { InProc = true };
@@ -483,6 +484,9 @@ sealed class Session : IDisposable
         finally
         {
             depth = Math.Max(0, depth - 1);
+            // as in SQL Server, the SET options that a procedure or sp_executesql sets are restored when it ends
+            // (Mono's SqlClient puts SET FMTONLY ON into sp_executesql for CommandBehavior.SchemaOnly and never resets it)
+            (noCount, fmtOnly, browse) = options;
             // as in SQL Server, the #temp tables a procedure creates are dropped when it ends
             foreach (var n in TempTables().Except(temps)) Run($"DROP TABLE temp.\"{n.Replace("\"", "\"\"")}\"");
         }
