@@ -14,12 +14,15 @@ namespace Applications.SMS
     {
         public string SN { get; private set; }
         public string PWD { get; private set; }
+        //网关的地址: ChannelInterface 元素的 Url 设置, 默认为亿美的网关
+        public string Url { get; private set; } = "http://sdkhttp.eucp.b2m.cn/sdkproxy/";
       
 
         public override void Initialization(XElement section)
         {
             SN = section.Element("SN").Attribute("value").Value;
             PWD = section.Element("Key").Attribute("value").Value;
+            if (section.Element("Url") != null) Url = section.Element("Url").Attribute("value").Value;
 
         }
 
@@ -32,7 +35,7 @@ namespace Applications.SMS
             nvcData.Add("phone", mo.mobile);
             nvcData.Add("message",  mo.content);
             nvcData.Add("addserial", mo.taskId);   
-            byte[] byteResult  = UploadValues("http://sdkhttp.eucp.b2m.cn/sdkproxy/sendsms.action", nvcData);
+            byte[] byteResult  = UploadValues(Url + "sendsms.action", nvcData);
             String strResult = Encoding.UTF8.GetString(byteResult);
             //将返回结果用XML解析
             strResult = strResult.Substring(strResult.IndexOf("<"));
@@ -47,7 +50,7 @@ namespace Applications.SMS
        
             nvcData.Add("cdkey", SN);
             nvcData.Add("password", PWD);
-            byte[] byteResult  = UploadValues("http://sdkhttp.eucp.b2m.cn/sdkproxy/getmo.action", nvcData);
+            byte[] byteResult  = UploadValues(Url + "getmo.action", nvcData);
             String strResult = Encoding.UTF8.GetString(byteResult);
             //将返回结果用XML解析
             strResult = strResult.Substring(strResult.IndexOf("<"));
@@ -231,7 +234,7 @@ namespace Applications.SMS
             nvcData.Add("fax", Fax);   
             nvcData.Add("address", sAddress);            
             nvcData.Add("postcode", Postcode);           
-            byte[] byteResult = UploadValues("http://sdkhttp.eucp.b2m.cn/sdkproxy/registdetailinfo.action", nvcData);
+            byte[] byteResult = UploadValues(Url + "registdetailinfo.action", nvcData);
             String strResult = Encoding.UTF8.GetString(byteResult);
             //将返回结果用XML解析
             strResult = strResult.Substring(strResult.IndexOf("<"));
@@ -246,7 +249,7 @@ namespace Applications.SMS
 
             nvcData.Add("cdkey", SN);
             nvcData.Add("password", PWD);
-            byte[] byteResult = UploadValues("http://sdkhttp.eucp.b2m.cn/sdkproxy/regist.action", nvcData);
+            byte[] byteResult = UploadValues(Url + "regist.action", nvcData);
             String strResult = Encoding.UTF8.GetString(byteResult);
             //将返回结果用XML解析
             strResult = strResult.Substring(strResult.IndexOf("<"));
@@ -260,7 +263,7 @@ namespace Applications.SMS
             NameValueCollection nvcData = new NameValueCollection();
             nvcData.Add("cdkey", SN);
             nvcData.Add("password", PWD);
-            byte[] byteResult = UploadValues("http://sdkhttp.eucp.b2m.cn/sdkproxy/logout.action", nvcData);
+            byte[] byteResult = UploadValues(Url + "logout.action", nvcData);
             String strResult = Encoding.UTF8.GetString(byteResult);
        
             strResult = strResult.Substring(strResult.IndexOf("<"));
