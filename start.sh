@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts the platform: the SQL Server stand-in, then fastcgi-mono-server4 serving site/ behind nginx; prints the URL.
+# Starts the platform: the SQL Server stand-in, the SMS gateway stand-in, then fastcgi-mono-server4 serving site/ behind nginx; prints the URL.
 set -euo pipefail
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 PORT="${PORT:-8080}"
@@ -32,6 +32,16 @@ for i in $(seq 1 120); do
     sleep 1
 done
 echo "SQL Server stand-in: $(head -1 "$RUN/sqlserver.log")"
+
+# 短信网关 (亿美) 的替身: 端口取自 site/Web.config 的 SMS 节 (ChannelInterface 的 Url)
+SMS_PORT="$(grep -o 'http://127.0.0.1:[0-9]*/sdkproxy/' "$ROOT/site/Web.config" | head -1 | cut -d: -f3 | cut -d/ -f1)"
+python3 "$ROOT/stubs/SmsGateway/gateway.py" --port "$SMS_PORT" > "$RUN/smsgateway.log" 2>&1 &
+PIDS+=($!)
+for i in $(seq 1 30); do
+    [ -s "$RUN/smsgateway.log" ] && break
+    sleep 1
+done
+echo "SMS gateway stand-in: $(head -1 "$RUN/smsgateway.log")"
 
 fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
     > "$RUN/fastcgi.log" 2>&1 &
