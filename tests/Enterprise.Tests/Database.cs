@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -14,23 +15,29 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// Starts the SQL Server stand-in on a free port with a fresh database from db/, and points the
-    /// settings of site/Web.config at it (written into this test assembly's config file before the
-    /// code first reads its settings).
+    /// Starts the SQL Server stand-in on a free port with a fresh database from db/, and the SMS gateway
+    /// stand-in (stubs/SmsGateway) on another, and points the settings of site/Web.config at them
+    /// (written into this test assembly's config file before the code first reads its settings).
     /// </summary>
     public class Database : IDisposable
     {
         public static readonly string Root = FindRoot();
         public string ConnectionString { get; private set; }
-        private readonly Process server;
+        /// <summary>The SMS gateway stand-in's base address (its /test/ paths: what it was sent, replies and errors to queue)</summary>
+        public string SmsGateway { get; private set; }
+        private readonly Process server, gateway;
         private readonly string dataFile;
 
         public Database()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = FreePort(), gatewayPort = FreePort();
+            SmsGateway = "http://127.0.0.1:" + gatewayPort + "/";
+            ProcessStartInfo gsi = new ProcessStartInfo("python3", "\"" + Path.Combine(Root, "stubs", "SmsGateway", "gateway.py") + "\" --port " + gatewayPort);
+            gsi.UseShellExecute = false;
+            gsi.RedirectStandardOutput = true;
+            gsi.RedirectStandardError = true;
+            gateway = Process.Start(gsi);
+            gateway.StandardError.BaseStream.CopyToAsync(Stream.Null);
             dataFile = Path.Combine(Path.GetTempPath(), "enterprise-test-" + Guid.NewGuid().ToString("N") + ".db");
 
             ProcessStartInfo psi = new ProcessStartInfo("dotnet",
@@ -48,22 +55,39 @@ namespace Enterprise.Tests
                 throw new InvalidOperationException("the SQL Server stand-in did not start");
             }
             server.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
+            if (gateway.StandardOutput.ReadLine() == null)
+            {
+                throw new InvalidOperationException("the SMS gateway stand-in did not start");
+            }
 
             ConnectionString = WriteSettings(port);
         }
 
-        // 站点设置里的连接串改指本机的替身端口, 写进测试进程的配置文件 (保留其中原有的内容)
-        private static string WriteSettings(int port)
+        private static int FreePort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
+        }
+
+        // 站点设置里的连接串和短信网关改指本机的替身端口, 写进测试进程的配置文件 (保留其中原有的内容)
+        private string WriteSettings(int port)
         {
             XDocument web = XDocument.Load(Path.Combine(Root, "site", "Web.config"));
             string path = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
             XDocument config = File.Exists(path) ? XDocument.Load(path) : new XDocument(new XElement("configuration"));
-            foreach (string name in new[] { "appSettings", "connectionStrings" })
+            // 自定义的配置节: 声明须在最前
+            config.Root.Elements("configSections").Remove();
+            config.Root.AddFirst(web.Root.Element("configSections"));
+            foreach (string name in new[] { "appSettings", "connectionStrings" }.Concat(web.Root.Elements("configSections").Elements("section").Select(e => (string)e.Attribute("name"))))
             {
                 config.Root.Elements(name).Remove();
                 config.Root.Add(web.Root.Element(name));
             }
             string text = Regex.Replace(config.ToString(), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port);
+            text = Regex.Replace(text, @"http://127\.0\.0\.1:\d+/sdkproxy/", SmsGateway + "sdkproxy/");
             File.WriteAllText(path, text);
             // Mono 的 System.Web 初始化时 (首次用到 HttpRuntime) 把配置系统换成站点的, 测试进程没有站点, 设置就读不到了: 先让它初始化, 再换回进程的配置系统
             RuntimeHelpers.RunClassConstructor(typeof(HttpRuntime).TypeHandle);
@@ -92,6 +116,8 @@ namespace Enterprise.Tests
             if (!server.HasExited) server.Kill();
             server.WaitForExit(5000);
             File.Delete(dataFile);
+            gateway.Kill();
+            gateway.WaitForExit(5000);
         }
     }
 
