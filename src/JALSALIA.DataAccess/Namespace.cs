@@ -1,0 +1,4 @@
+// MakerFunction.cs imports this namespace and uses nothing in it.
+namespace JALSALIA.DataAccess
+{
+}
