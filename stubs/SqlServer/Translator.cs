@@ -24,6 +24,8 @@ sealed class Translator
     readonly Func<string, SqlType> varType;
     List<Tok> t;
     HashSet<string> tables;
+    bool catalog;
+    static readonly HashSet<string> CatalogBits = new(StringComparer.OrdinalIgnoreCase) { "is_nullable", "is_identity", "is_computed" }; // bit columns of sys.columns
 
     public Translator(Snapshot s, Func<string, SqlType> vars) { schema = s; varType = vars; }
 
@@ -34,6 +36,7 @@ sealed class Translator
         for (int i = 0; i + 2 < t.Count; i++) // SQL Server has no empty IN list (SQLite takes one)
             if (t[i].Is("IN") && t[i + 1].Is("(") && t[i + 2].Is(")")) throw new SqlFail(102, "Incorrect syntax near ')'.");
         Names(r);
+        catalog = r.Catalog;
         tables = new HashSet<string>(t.Where(x => x.IsIdent && schema.Tables.ContainsKey(x.S)).Select(x => x.S), StringComparer.OrdinalIgnoreCase);
         if (t.Count > 2 && t[0].Is("CREATE") && t[1].Is("TABLE")) { r.Sql = CreateTable(r); return r; }
         Statements();
@@ -222,6 +225,7 @@ sealed class Translator
         foreach (var tb in tables)
             if (schema.Tables.TryGetValue(tb, out var cols))
                 foreach (var c in cols) if (c.Name.Equals(t[i].S, StringComparison.OrdinalIgnoreCase)) return c.Type;
+        if (catalog && CatalogBits.Contains(t[i].S)) return SqlType.Bit;
         for (int j = 0; j < t.Count - 1; j++)   // an alias defined in a subquery:  expr AS name
         {
             if (!t[j].Is("AS") || !t[j + 1].S.Equals(t[i].S, StringComparison.OrdinalIgnoreCase) || j + 1 == i) continue;
