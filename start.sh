@@ -33,8 +33,9 @@ for i in $(seq 1 120); do
 done
 echo "SQL Server stand-in: $(head -1 "$RUN/sqlserver.log")"
 
-fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
-    > "$RUN/fastcgi.log" 2>&1 &
+# 在 site/ 中启动: Web.config 的 FileSavePath (".") 即站点的物理路径
+(cd "$ROOT/site" && exec fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
+    > "$RUN/fastcgi.log" 2>&1) &
 PIDS+=($!)
 
 cat > "$RUN/nginx.conf" <<CONF
