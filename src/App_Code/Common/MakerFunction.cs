@@ -50,7 +50,7 @@ namespace AppMaker
             
             //读取数据库连接xml文件,将已有连接显示在下拉列表框中
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(PublicFunction.GetSysPath() + "\\AppMaker\\DBConn.xml");
+            xmlDoc.Load(PublicFunction.GetSysPath() + "/AppMaker/DBConn.xml");
 
             foreach (XmlNode node in xmlDoc.DocumentElement.ChildNodes)
             {
@@ -385,7 +385,7 @@ namespace AppMaker
             System.Text.StringBuilder sb = new System.Text.StringBuilder(1000);
 
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.Load(PublicFunction.GetSysPath() + "\\AppMaker\\AppTheme.xml");
+            xmlDoc.Load(PublicFunction.GetSysPath() + "/AppMaker/AppTheme.xml");
             foreach (XmlNode node in xmlDoc.DocumentElement.ChildNodes)
             {
                 if (GetNodeAttributeValue(node, "style").Equals(name.Trim()))
@@ -775,7 +775,7 @@ namespace AppMaker
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder(1000);
             XmlDocument xml = new XmlDocument();
-            xml.Load(PublicFunction.GetSysPath() + "\\AppMaker\\AppType.xml");
+            xml.Load(PublicFunction.GetSysPath() + "/AppMaker/AppType.xml");
             for (XmlNode node = xml.SelectSingleNode("//tree[@id='" + classID + "']"); node != null; node = node.ParentNode)
             {
                 if (node == xml.DocumentElement.ChildNodes[0]) { break; }

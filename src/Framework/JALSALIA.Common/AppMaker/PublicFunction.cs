@@ -107,7 +107,7 @@ namespace AppMaker
             else
             {
                 var xmlDoc = new XmlDocument();
-                xmlDoc.Load(GetSysPath() + @"\AppMaker\DBConn.xml");
+                xmlDoc.Load(GetSysPath() + "/AppMaker/DBConn.xml");
                 var sb = new StringBuilder(1000);
                 var node = xmlDoc.SelectSingleNode("//" + connName.Trim());
                 if (node != null)
@@ -132,7 +132,7 @@ namespace AppMaker
                             return sb.ToString();
                     }
                     var conn = new string[] { linkType, sb.ToString() };
-                    var cacheDependency = new CacheDependency(GetSysPath() + @"\AppMaker\DBConn.xml");
+                    var cacheDependency = new CacheDependency(GetSysPath() + "/AppMaker/DBConn.xml");
                     cache.Add("ConnString_" + connName.ToLower(), conn, cacheDependency, System.Web.Caching.Cache.NoAbsoluteExpiration, System.Web.Caching.Cache.NoSlidingExpiration, System.Web.Caching.CacheItemPriority.Normal, null);
                 }
                 else
@@ -159,7 +159,7 @@ namespace AppMaker
             else
             {
                 var xmlDoc = new XmlDocument();
-                xmlDoc.Load(GetSysPath() + @"\AppMaker\DBConn.xml");
+                xmlDoc.Load(GetSysPath() + "/AppMaker/DBConn.xml");
                 var sb = new StringBuilder(1000);
                 var node = xmlDoc.SelectSingleNode("//" + connName.Trim());
                 var linkType = string.Empty;
@@ -185,7 +185,7 @@ namespace AppMaker
                             return sb.ToString();
                     }
                     var conn = new string[] { linkType, sb.ToString() };
-                    var cacheDependency = new CacheDependency(GetSysPath() + @"\AppMaker\DBConn.xml");
+                    var cacheDependency = new CacheDependency(GetSysPath() + "/AppMaker/DBConn.xml");
                     cache.Add("ConnString_" + connName.ToLower(), conn, cacheDependency, System.Web.Caching.Cache.NoAbsoluteExpiration, System.Web.Caching.Cache.NoSlidingExpiration, System.Web.Caching.CacheItemPriority.Normal, null);
                 }
                 return sb.ToString();

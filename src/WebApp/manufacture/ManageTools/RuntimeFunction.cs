@@ -300,14 +300,14 @@ namespace AppMaker {
             string sysPath = PublicFunction.GetSysPath();
             for (int i = 0; i < accessoriesArr.Length; i++) {
                 string tagNotOutput= i < accessoriesArr.Length - 1 ? "|" : ":";
-                if (!File.Exists(sysPath + accessoriesArr[i].Replace('/', '\\'))) {
+                if (!File.Exists(sysPath + accessoriesArr[i].Replace('\\', '/'))) {
                     continue;
                 }
                 if (accessoriesArr[i].Substring(0, 6).Equals("/temp/", StringComparison.CurrentCultureIgnoreCase)) {
                     string newFilePath = IO.GetAccessoryRelativePath(DateTime.Now, "Accessories", Guid.NewGuid().ToString());
                     string newFileName = accessoriesArr[i].Substring(accessoriesArr[i].LastIndexOf('/') + 1);
-                    MakerFunction.CheckPathExists(sysPath + newFilePath.Replace('/', '\\'));
-                    File.Copy(sysPath + accessoriesArr[i].Replace('/', '\\'), sysPath + newFilePath.Replace('/', '\\') + newFileName, true);
+                    MakerFunction.CheckPathExists(sysPath + newFilePath.Replace('\\', '/'));
+                    File.Copy(sysPath + accessoriesArr[i].Replace('\\', '/'), sysPath + newFilePath.Replace('\\', '/') + newFileName, true);
                     accessoriesStr.Append(newFilePath + newFileName + tagNotOutput);
                 } else {
                     accessoriesStr.Append(accessoriesArr[i] + tagNotOutput);

@@ -130,7 +130,7 @@ namespace AppMaker
 					XmlNode root = doc.SelectSingleNode("//project");
 					string savePath = MakerFunction.GetNodeAttributeValue(root, "proFileSavePath");
 					string prefix = MakerFunction.GetNodeAttributeValue(root, "proFilePrefix");
-					string realpath = HttpContext.Current.Server.MapPath(savePath) + "\\" + prefix + "Select_" + tblName + "_" + fieldName + ".htc";
+					string realpath = HttpContext.Current.Server.MapPath(savePath) + "/" + prefix + "Select_" + tblName + "_" + fieldName + ".htc";
 					if (!File.Exists(realpath))
 					{
 						File.Copy(HttpContext.Current.Server.MapPath("/AppMaker/Inc/Templete.htc"), realpath, true);
@@ -445,7 +445,7 @@ namespace AppMaker
 					XmlNode root = doc.SelectSingleNode("//project");
 					string savePath = MakerFunction.GetNodeAttributeValue(root, "proFileSavePath");
 					string prefix = MakerFunction.GetNodeAttributeValue(root, "proFilePrefix");
-					string realpath = HttpContext.Current.Server.MapPath(savePath) + "\\" + prefix + "Select_" + tblName + "_" + fieldName + ".htc";
+					string realpath = HttpContext.Current.Server.MapPath(savePath) + "/" + prefix + "Select_" + tblName + "_" + fieldName + ".htc";
 					if (!File.Exists(realpath))
 					{
 						File.Copy(HttpContext.Current.Server.MapPath("/AppMaker/Inc/Templete.htc"), realpath, true);
@@ -673,7 +673,7 @@ namespace AppMaker
 			sb.Append("}\n");
 			sb.Append("</script>\n");
 			StreamWriter sw = new StreamWriter(HttpContext.Current.Server.MapPath(savePath)
-						+ "\\" + prefix + "Select_" + tbldr["tblName"].ToString() + "_" + flddr["fldName"].ToString() + ".aspx",false,Encoding.UTF8);
+						+ "/" + prefix + "Select_" + tbldr["tblName"].ToString() + "_" + flddr["fldName"].ToString() + ".aspx",false,Encoding.UTF8);
 			sw.Write(sb.ToString());
 			sw.Close();
 			sw.Dispose();
@@ -714,7 +714,7 @@ namespace AppMaker
 			sb1.Append("\t}\n");
 			sb1.Append("}\n");
 			StreamWriter sw1 = new StreamWriter(HttpContext.Current.Server.MapPath(savePath)
-				+ "\\" + prefix + "Select_" + tbldr["tblName"].ToString() + "_" + flddr["fldName"].ToString() + "_GetTitles.ashx",false,Encoding.UTF8);
+				+ "/" + prefix + "Select_" + tbldr["tblName"].ToString() + "_" + flddr["fldName"].ToString() + "_GetTitles.ashx",false,Encoding.UTF8);
 			sw1.Write(sb1.ToString());
 			sw1.Close();
 			sw1.Dispose();
