@@ -182,18 +182,18 @@ namespace AppMaker
 					{
 						if(dictvaluefield.Equals("id"))
 						{
-							html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromDictID(\"" + dict + "\",\"" + tblName + "_" + fieldName + "\"," + defaultValue + ")%>");
+							html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromDictID(\"" + dict + "\",\"" + tblName + "_" + fieldName + "\"," + selectedValue + ")%>");
 						}
 						else if(dictvaluefield.Equals("value"))
 						{
-							html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromDictValue(\"" + dict + "\",\"" + tblName + "_" + fieldName + "\"," + defaultValue + ")%>");
+							html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromDictValue(\"" + dict + "\",\"" + tblName + "_" + fieldName + "\"," + selectedValue + ")%>");
 						}
 					}
 					break;
 				case "1":
 					string sqldblink = DtParams.Select("parname='radio_datasource_table_dblink' and field_id=" + drs[0]["field_id"].ToString()).Length > 0 ? DtParams.Select("parname='radio_datasource_table_dblink' and field_id=" + drs[0]["field_id"].ToString())[0]["parvalue"].ToString() : string.Empty;
 					string sql = DtParams.Select("parname='radio_datasource_table_sql' and field_id=" + drs[0]["field_id"].ToString()).Length > 0 ? DtParams.Select("parname='radio_datasource_table_sql' and field_id=" + drs[0]["field_id"].ToString())[0]["parvalue"].ToString() : string.Empty;
-					html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromSql(\"" + sqldblink + "\",\"" + sql + "\",\"" + tblName + "_" + fieldName + "\"," + defaultValue + ")%>");
+					html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromSql(\"" + sqldblink + "\",\"" + sql + "\",\"" + tblName + "_" + fieldName + "\"," + selectedValue + ")%>");
 					break;
 				case "2":
 					string customtitle = DtParams.Select("parname='radio_datasource_table_title' and field_id=" + drs[0]["field_id"].ToString()).Length > 0 ? DtParams.Select("parname='radio_datasource_table_title' and field_id=" + drs[0]["field_id"].ToString())[0]["parvalue"].ToString() : string.Empty;
