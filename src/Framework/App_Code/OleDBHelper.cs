@@ -333,13 +333,13 @@ namespace AppMaker
             else
                 U_sb.Append("select top " + (pageCount % pageSize == 0 ? pageSize.ToString() : (pageCount % pageSize).ToString()) + " * from ("); //倒着去确定数据
             U_sb.Append("select top " + (pageSize * nowNum).ToString() + " * from (" + sql + ") xx "); //正着去确定数据
-            if (!string.IsNullOrEmpty(orderField)) U_sb.Append(" order by " + orderField + ((orderType == 0) ? " asc" : " desc"));
+            if (!string.IsNullOrEmpty(orderField)) U_sb.Append(" order by " + orderField.Replace(",", (orderType == 0) ? " asc," : " desc,") + ((orderType == 0) ? " asc" : " desc"));
             U_sb.Append(") temp_xx");
 
             //如果没有这里的order by，会发生数据错误，或者如果有排序字段（orderField）为不唯一字段，也会发生数据错误
-            if (!string.IsNullOrEmpty(orderField)) U_sb.Append(" order by " + orderField + ((orderType == 0) ? " desc" : " asc"));
+            if (!string.IsNullOrEmpty(orderField)) U_sb.Append(" order by " + orderField.Replace(",", (orderType == 0) ? " desc," : " asc,") + ((orderType == 0) ? " desc" : " asc"));
             U_sb.Append(") temp_xxx");
-            if (!string.IsNullOrEmpty(orderField)) U_sb.Append(" order by " + orderField + ((orderType == 0) ? " asc" : " desc"));
+            if (!string.IsNullOrEmpty(orderField)) U_sb.Append(" order by " + orderField.Replace(",", (orderType == 0) ? " asc," : " desc,") + ((orderType == 0) ? " asc" : " desc"));
 
             //只有一页的情况下直接返回查询
             if (num <= 1)
