@@ -62,6 +62,15 @@ namespace Enterprise.Tests
                 config.Root.Add(web.Root.Element(name));
             }
             string text = Regex.Replace(config.ToString(), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port);
+            // FileSavePath (站点的物理路径) 改为测试目录; 其下的 AppMaker 配置取自 site/AppMaker, 连接一样改指替身
+            string site = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+            text = Regex.Replace(text, "(key=\"FileSavePath\" value=\")[^\"]*", "${1}" + site);
+            foreach (string file in Directory.GetFiles(Path.Combine(Root, "site", "AppMaker"), "*", SearchOption.AllDirectories))
+            {
+                string copy = site + file.Substring(Path.Combine(Root, "site").Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.WriteAllText(copy, Regex.Replace(File.ReadAllText(file), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port));
+            }
             File.WriteAllText(path, text);
             // Mono 的 ConfigurationManager 已读过配置: 丢掉它缓存的 Configuration, 下次读取时重新载入
             object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
