@@ -525,7 +525,7 @@ namespace AppMaker
 			for(int i=0; i<dt.Rows.Count; i++)
 			{
 				string douhao = i<dt.Rows.Count-1 ? "," : string.Empty;
-				txt.Append(dt.Rows[i]["table"].ToString() + ".[" + dt.Rows[i]["field"].ToString() + "] as " + dt.Rows[i]["caption"].ToString() + douhao);
+				txt.Append(dt.Rows[i]["table"].ToString() + ".[" + dt.Rows[i]["field"].ToString() + "] as [" + dt.Rows[i]["field"].ToString() + "]" + douhao);
 			}
 			txt.Append(" from " + dt.Rows[0]["table"].ToString());
 
