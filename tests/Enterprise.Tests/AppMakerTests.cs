@@ -129,6 +129,7 @@ namespace Enterprise.Tests
         [Fact]
         public void GeneratedControlsAndLookupHandler()
         {
+            if (Directory.Exists(Path.Combine(Site, "Apps"))) Directory.Delete(Path.Combine(Site, "Apps"), true); // 选择页只在其 .htc 不存在时写出
             Directory.CreateDirectory(Path.Combine(Site, "Apps"));
             File.WriteAllText(Path.Combine(Site, "Apps", "sample.xml"), "<project proFileSavePath='/Apps' proFilePrefix='S_' proTheme='/AppMaker/Theme/Default.css'/>");
             Request("Default.aspx", "filename=" + Path.Combine(Site, "Apps", "sample.xml"));
@@ -154,10 +155,26 @@ namespace Enterprise.Tests
                 EndRequest();
             }
             Assert.Contains("/Apps/S_Select_AppMaker_Sample_ParentID_GetTitles.ashx?values=", File.ReadAllText(Path.Combine(Site, "Apps", "S_Select_AppMaker_Sample_ParentID.htc")));
-            Assert.Contains("select AppMaker_Sample.[ID] as 编号,AppMaker_Sample.[Title] as 标题 from AppMaker_Sample", File.ReadAllText(Path.Combine(Site, "Apps", "S_Select_AppMaker_Sample_ParentID.aspx")));
+            long first = Insert("insert into AppMaker_Sample(Title) values(N'甲')"), second = Insert("insert into AppMaker_Sample(Title) values(N'乙')");
+
+            // 选择页的查询: 按主键分页取出 (出错时 OledbHelper 把错误写进应答)
+            string aspx = File.ReadAllText(Path.Combine(Site, "Apps", "S_Select_AppMaker_Sample_ParentID.aspx"));
+            string sql = System.Text.RegularExpressions.Regex.Match(aspx, "string sql=\"(.*)\";").Groups[1].Value, pager;
+            Assert.Equal("ID", System.Text.RegularExpressions.Regex.Match(aspx, "GetPageSql\\(sql, \"(.*?)\", 1").Groups[1].Value);
+            SiteRequest page = Request("Apps/S_Select_AppMaker_Sample_ParentID.aspx", "");
+            try
+            {
+                OledbHelper helper = new OledbHelper(PublicFunction.GetConnectionString(Conn));
+                Assert.Equal(new object[] { (int)second, "乙" }, helper.GetDataTable(helper.GetPageSql(sql, "ID", 1, null, 12, "1", "", out pager)).Rows[0].ItemArray);
+                HttpContext.Current.Response.Flush();
+                Assert.DoesNotContain("Invalid", page.Output.ToString());
+            }
+            finally
+            {
+                EndRequest();
+            }
 
             // 选择页取标题的处理程序: 如站点那样编译 (引用 System.Data 与 bin 中的 Enterprise.dll), 按选中的值取回标题
-            long first = Insert("insert into AppMaker_Sample(Title) values(N'甲')"), second = Insert("insert into AppMaker_Sample(Title) values(N'乙')");
             string ashx = File.ReadAllText(Path.Combine(Site, "Apps", "S_Select_AppMaker_Sample_ParentID_GetTitles.ashx"));
             CompilerParameters options = new CompilerParameters(new[] { "System.dll", "System.Web.dll", "System.Data.dll", "System.Xml.dll", typeof(OledbHelper).Assembly.Location });
             CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options, ashx.Substring(ashx.IndexOf("%>") + 2));
