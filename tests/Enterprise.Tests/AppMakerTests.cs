@@ -1,10 +1,8 @@
 using System;
 using System.CodeDom.Compiler;
-using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Web;
 using System.Web.Hosting;
@@ -23,11 +21,6 @@ namespace Enterprise.Tests
 
         public AppMakerTests(Database db)
         {
-            // Mono: HttpRuntime 一经使用, ConfigurationManager 就改用站点的配置系统 (测试进程里读不到设置): 放回原来的
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = configSystem.GetValue(null);
-            Assert.NotNull(HttpRuntime.Cache);
-            configSystem.SetValue(null, settings);
         }
 
         [Fact]
@@ -77,12 +70,9 @@ namespace Enterprise.Tests
         // 在站点 (测试目录) 的一次请求中
         private static SiteRequest Request(string page, string query)
         {
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = configSystem.GetValue(null);
             AppDomain.CurrentDomain.SetData(".appVPath", "/"); // HttpRequest.MapPath 只映射本应用之下的路径
             SiteRequest request = new SiteRequest(page, query);
             HttpContext.Current = new HttpContext(request);
-            configSystem.SetValue(null, settings);
             return request;
         }
 
