@@ -88,6 +88,15 @@ namespace Enterprise.Tests
             }
             string text = Regex.Replace(config.ToString(), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port);
             text = Regex.Replace(text, @"http://127\.0\.0\.1:\d+/sdkproxy/", SmsGateway + "sdkproxy/");
+            // FileSavePath (站点的物理路径) 改为测试目录; 其下的 AppMaker 配置取自 site/AppMaker, 连接一样改指替身
+            string site = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
+            text = Regex.Replace(text, "(key=\"FileSavePath\" value=\")[^\"]*", "${1}" + site);
+            foreach (string file in Directory.GetFiles(Path.Combine(Root, "site", "AppMaker"), "*", SearchOption.AllDirectories))
+            {
+                string copy = site + file.Substring(Path.Combine(Root, "site").Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.WriteAllText(copy, Regex.Replace(File.ReadAllText(file), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port));
+            }
             File.WriteAllText(path, text);
             // Mono 的 System.Web 初始化时 (首次用到 HttpRuntime) 把配置系统换成站点的, 测试进程没有站点, 设置就读不到了: 先让它初始化, 再换回进程的配置系统
             RuntimeHelpers.RunClassConstructor(typeof(HttpRuntime).TypeHandle);
