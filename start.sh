@@ -33,7 +33,6 @@ for i in $(seq 1 120); do
 done
 echo "SQL Server stand-in: $(head -1 "$RUN/sqlserver.log")"
 
-<<<<<<< HEAD
 # 短信网关 (亿美) 的替身: 端口取自 site/Web.config 的 SMS 节 (ChannelInterface 的 Url)
 SMS_PORT="$(grep -o 'http://127.0.0.1:[0-9]*/sdkproxy/' "$ROOT/site/Web.config" | head -1 | cut -d: -f3 | cut -d/ -f1)"
 python3 "$ROOT/stubs/SmsGateway/gateway.py" --port "$SMS_PORT" > "$RUN/smsgateway.log" 2>&1 &
@@ -44,13 +43,9 @@ for i in $(seq 1 30); do
 done
 echo "SMS gateway stand-in: $(head -1 "$RUN/smsgateway.log")"
 
-fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
-    > "$RUN/fastcgi.log" 2>&1 &
-=======
 # 在 site/ 中启动: Web.config 的 FileSavePath (".") 即站点的物理路径
 (cd "$ROOT/site" && exec fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
     > "$RUN/fastcgi.log" 2>&1) &
->>>>>>> appmaker
 PIDS+=($!)
 
 cat > "$RUN/nginx.conf" <<CONF
