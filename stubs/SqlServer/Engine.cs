@@ -111,7 +111,11 @@ sealed class Session : IDisposable
                 proc = Schema.GetProc(CleanName(name));
                 foreach (var p in ps) args.Add((p.Name == "" ? null : p.Name, p.Value, p.Default));
             }
-            var sc = Call(proc, args);
+            // SET options set inside a procedure or sp_executesql (SqlClient's SchemaOnly/KeyInfo) revert when it ends
+            bool wasFmtOnly = fmtOnly, wasBrowse = browse, wasNoCount = noCount;
+            Scope sc;
+            try { sc = Call(proc, args); }
+            finally { fmtOnly = wasFmtOnly; browse = wasBrowse; noCount = wasNoCount; }
             Out.ReturnStatus((int)sc.Ret);
             for (int i = 0; i < ps.Count; i++)
             {
