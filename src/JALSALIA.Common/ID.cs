@@ -29,5 +29,15 @@ namespace JALSALIA.Common
         {
             return new Guid(parentPath.Substring(parentPath.Length - 36));
         }
+
+        /// <summary>
+        /// 整数主键的标识 (如流程实例): 前四个字节为整数, 其余为 0 (FrameworkUtility.ConvertMasterDataSetPrimaryKeyValue 由此取回主键)
+        /// </summary>
+        public static Guid ToGuid(this int value)
+        {
+            byte[] bytes = new byte[16];
+            BitConverter.GetBytes(value).CopyTo(bytes, 0);
+            return new Guid(bytes);
+        }
     }
 }
