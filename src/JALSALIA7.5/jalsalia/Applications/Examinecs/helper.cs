@@ -73,7 +73,7 @@ namespace Applications.Examine
         public static object InsertData(string TableName, List<DataItem> values, string keyName)
         {
             DataSet ds = new DataSet();
-            string QueryString = "select * from " + TableName;
+            string QueryString = "select * from " + TableName + " where 1 = 2";
             OleDbDataAdapter sda = new OleDbDataAdapter(QueryString, GetConnection());
             string Insert = "insert into " + TableName + "(";
             string items = string.Empty;
@@ -431,7 +431,7 @@ namespace Applications.Examine
                 DataSet ds = new DataSet();
                 string connection_string = ConfigurationManager.ConnectionStrings[row["data_connection"].ToString()].ConnectionString;
                 OleDbConnection con = new System.Data.OleDb.OleDbConnection(connection_string);
-                string data_sql = row["data_sql"].ToString().ToLower();
+                string data_sql = row["data_sql"].ToString();
                 if (data_sql.IndexOf("@member_id") > 0)
                     data_sql = data_sql.Replace("@member_id", "'" + row["member"].ToString().Replace("'", "''") + "'");
 
@@ -929,7 +929,7 @@ namespace Applications.Examine
                         workflowUnits.Add(parentDept.ID, children);
                     }
                 }
-                else if (member.Type == JALSALIA.Members.MemberType.Group)
+                else if (member.Type == JALSALIA.Members.MemberType.Group || member.Type == JALSALIA.Members.MemberType.Personnel)
                 {
                     JALSALIA.Members.Dept parentDept = member.GetParentDepts().FirstOrDefault();
                     bool isSingleFlow = true;
@@ -1253,7 +1253,7 @@ namespace Applications.Examine
 
             flow.Update();
 
-            FlowInstance flowInstance = flow.CreateInstance(map_id.ToGuid());
+            FlowInstance flowInstance = flow.CreateInstance(new Guid(map_id, 0, 1, new byte[8])); //前四个字节为 map_id, 与任务实例 id 的流程实例标识区分
             HandcraftTask task = (HandcraftTask)flowInstance.CreateTask(flow.FirstStep);
             flowInstance.FirstTask = task;
 
