@@ -56,6 +56,7 @@ namespace Applications.Examine
             OleDbCommand com = new OleDbCommand(cmdStr, connection);
             com.Parameters.AddWithValue("@operater", (object)operater ?? string.Empty);
             com.ExecuteNonQuery();
+            connection.Close();
         }
         public static void update_child_model_body(int original_parent, int original_child, string name, double scale, string operater)
         {
@@ -68,6 +69,7 @@ namespace Applications.Examine
             OleDbCommand com = new OleDbCommand(cmdStr, connection);
             com.Parameters.AddWithValue("@operater", (object)operater ?? string.Empty);
             com.ExecuteNonQuery();
+            connection.Close();
         }
         public static void delete_child_model_body(int original_parent, int original_child)
         {
@@ -79,6 +81,7 @@ namespace Applications.Examine
             string cmdStr = "delete from app_examine_model_bom where parent = " + Convert.ToString(original_parent) + " and child = " + Convert.ToString(original_child);
             OleDbCommand com = new OleDbCommand(cmdStr, connection);
             com.ExecuteNonQuery();
+            connection.Close();
         }
     }
 }
