@@ -32,6 +32,7 @@ for i in $(seq 1 120); do
     sleep 1
 done
 echo "SQL Server stand-in: $(head -1 "$RUN/sqlserver.log")"
+grep -q "^ready" "$RUN/sqlserver.log" || { cat "$RUN/sqlserver.log"; exit 1; }
 
 # 短信网关 (亿美) 的替身: 端口取自 site/Web.config 的 SMS 节 (ChannelInterface 的 Url)
 SMS_PORT="$(grep -o 'http://127.0.0.1:[0-9]*/sdkproxy/' "$ROOT/site/Web.config" | head -1 | cut -d: -f3 | cut -d/ -f1)"
@@ -42,6 +43,7 @@ for i in $(seq 1 30); do
     sleep 1
 done
 echo "SMS gateway stand-in: $(head -1 "$RUN/smsgateway.log")"
+grep -q "^ready" "$RUN/smsgateway.log" || { cat "$RUN/smsgateway.log"; exit 1; }
 
 # 在 site/ 中启动: Web.config 的 FileSavePath (".") 即站点的物理路径
 (cd "$ROOT/site" && exec fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
