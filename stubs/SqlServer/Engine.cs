@@ -111,7 +111,11 @@ sealed class Session : IDisposable
                 proc = Schema.GetProc(CleanName(name));
                 foreach (var p in ps) args.Add((p.Name == "" ? null : p.Name, p.Value, p.Default));
             }
-            var sc = Call(proc, args);
+            // SET options set inside a procedure or sp_executesql (SqlClient's SchemaOnly/KeyInfo) revert when it ends
+            bool wasFmtOnly = fmtOnly, wasBrowse = browse, wasNoCount = noCount;
+            Scope sc;
+            try { sc = Call(proc, args); }
+            finally { fmtOnly = wasFmtOnly; browse = wasBrowse; noCount = wasNoCount; }
             Out.ReturnStatus((int)sc.Ret);
             for (int i = 0; i < ps.Count; i++)
             {
@@ -459,7 +463,6 @@ sealed class Session : IDisposable
     {
         if (++depth > 32) { depth = 0; throw new SqlFail(217, "Maximum stored procedure, function, trigger, or view nesting level exceeded (limit 32)."); }
         var temps = TempTables();
-        var options = (noCount, fmtOnly, browse);
         try
         {
             var sc = new Scope { InProc = true };
@@ -484,9 +487,6 @@ sealed class Session : IDisposable
         finally
         {
             depth = Math.Max(0, depth - 1);
-            // as in SQL Server, the SET options that a procedure or sp_executesql sets are restored when it ends
-            // (Mono's SqlClient puts SET FMTONLY ON into sp_executesql for CommandBehavior.SchemaOnly and never resets it)
-            (noCount, fmtOnly, browse) = options;
             // as in SQL Server, the #temp tables a procedure creates are dropped when it ends
             foreach (var n in TempTables().Except(temps)) Run($"DROP TABLE temp.\"{n.Replace("\"", "\"\"")}\"");
         }
