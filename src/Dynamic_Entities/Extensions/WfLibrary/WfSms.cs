@@ -198,7 +198,7 @@ namespace JALSALIA.Extensions.Workflow
             {
                 UserName = UserName,
                 Title = Title,
-                Computer = HttpContext.Current.Request.ServerVariables["REMOTE_HOST"],
+                Computer = HttpContext.Current == null ? Environment.MachineName : HttpContext.Current.Request.ServerVariables["REMOTE_HOST"],
                 Data = Info,
                 Level = Type,
                 Opcode = Opcode,
