@@ -15,8 +15,8 @@ using Xunit;
 namespace Enterprise.Tests
 {
     /// <summary>
-    /// Starts the SQL Server stand-in on a free port with a fresh database from db/, and the SMS gateway
-    /// stand-in (stubs/SmsGateway) on another, and points the settings of site/Web.config at them
+    /// Starts the SQL Server stand-in on a free port with a fresh database from db/, the SMS gateway
+    /// stand-in (stubs/SmsGateway) and the task-service engine stand-in (stubs/TaskServiceEngine) on others, and points the settings of site/Web.config at them
     /// (written into this test assembly's config file before the code first reads its settings).
     /// </summary>
     public class Database : IDisposable
@@ -25,7 +25,9 @@ namespace Enterprise.Tests
         public string ConnectionString { get; private set; }
         /// <summary>The SMS gateway stand-in's base address (its /test/ paths: what it was sent, replies and errors to queue)</summary>
         public string SmsGateway { get; private set; }
-        private readonly Process server, gateway;
+        /// <summary>The task-service engine stand-in's base address (GET test/forms: the forms posted to it)</summary>
+        public string TaskServiceEngine { get; private set; }
+        private readonly Process server, gateway, engine;
         private readonly string dataFile;
 
         public Database()
@@ -38,6 +40,10 @@ namespace Enterprise.Tests
             gsi.RedirectStandardError = true;
             gateway = Process.Start(gsi);
             gateway.StandardError.BaseStream.CopyToAsync(Stream.Null);
+            TaskServiceEngine = "http://127.0.0.1:" + FreePort() + "/";
+            engine = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(Root, "stubs", "TaskServiceEngine", "engine.py") + "\" --port " + new Uri(TaskServiceEngine).Port)
+                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            engine.StandardError.BaseStream.CopyToAsync(Stream.Null);
             dataFile = Path.Combine(Path.GetTempPath(), "enterprise-test-" + Guid.NewGuid().ToString("N") + ".db");
 
             ProcessStartInfo psi = new ProcessStartInfo("dotnet",
@@ -59,6 +65,10 @@ namespace Enterprise.Tests
             {
                 throw new InvalidOperationException("the SMS gateway stand-in did not start");
             }
+            if (engine.StandardOutput.ReadLine() == null)
+            {
+                throw new InvalidOperationException("the task-service engine stand-in did not start");
+            }
 
             ConnectionString = WriteSettings(port);
         }
@@ -72,7 +82,7 @@ namespace Enterprise.Tests
             return port;
         }
 
-        // 站点设置里的连接串和短信网关改指本机的替身端口, 写进测试进程的配置文件 (保留其中原有的内容)
+        // 站点设置里的连接串, 短信网关和任务服务引擎改指本机的替身端口, 写进测试进程的配置文件 (保留其中原有的内容)
         private string WriteSettings(int port)
         {
             XDocument web = XDocument.Load(Path.Combine(Root, "site", "Web.config"));
@@ -88,6 +98,7 @@ namespace Enterprise.Tests
             }
             string text = Regex.Replace(config.ToString(), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port);
             text = Regex.Replace(text, @"http://127\.0\.0\.1:\d+/sdkproxy/", SmsGateway + "sdkproxy/");
+            text = Regex.Replace(text, @"(key=""TaskServiceEnginePort"" value="")\d+", "${1}" + new Uri(TaskServiceEngine).Port);
             // FileSavePath (站点的物理路径) 改为测试目录; 其下的 AppMaker 配置取自 site/AppMaker, 连接一样改指替身
             string site = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
             text = Regex.Replace(text, "(key=\"FileSavePath\" value=\")[^\"]*", "${1}" + site);
@@ -127,6 +138,8 @@ namespace Enterprise.Tests
             File.Delete(dataFile);
             gateway.Kill();
             gateway.WaitForExit(5000);
+            engine.Kill();
+            engine.WaitForExit(5000);
         }
     }
 

@@ -46,7 +46,7 @@ namespace Enterprise.Tests
         }
 
         // 如 Global.asax: 请求中登录的成员 (Mono: 用过 System.Web 后放回测试的配置系统)
-        private static Guid SignIn()
+        internal static Guid SignIn()
         {
             FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
             object settings = configSystem.GetValue(null);
@@ -60,7 +60,7 @@ namespace Enterprise.Tests
         }
 
         // 流程: 第一步由发起人办理, 其后每步的承办人依次给出 (多人时全体都须办理)
-        private static Flow NewFlow(string name, params Guid[][] handlers)
+        internal static Flow NewFlow(string name, params Guid[][] handlers)
         {
             Flow flow = FlowFactory.Instance().Create();
             flow.Name = name;
@@ -95,7 +95,7 @@ namespace Enterprise.Tests
             task.Execute(new RuntimeContext { CurrentTask = task, CurrentUser = new SimpleMemberInfo(user), DisposeType = type, Name = "请假-张三", Content = "同意" });
         }
 
-        private static HandcraftTask Pending(Guid user, HandcraftTask previous)
+        internal static HandcraftTask Pending(Guid user, HandcraftTask previous)
         {
             return HandcraftTaskFactory.Instance().GetTasks(new SimpleMemberInfo(user), TaskStatusType.Pending).Single(t => t.FlowInstance == previous.FlowInstance);
         }
