@@ -1,6 +1,6 @@
 // Stand-in for ADODB (the ActiveX Data Objects COM library, adodb.dll interop) and ADOX (ADO Extensions,
 // msadox.dll interop), which exist only as Windows COM: the members that the report designer's DBCatalog
-// and the ScriptBuilder generator use, over System.Data.SqlClient (through the System.Data.OleDb
+// and the ScriptBuilder generator (and the handlers it writes: keyset recordsets that update and delete the current row) use, over System.Data.SqlClient (through the System.Data.OleDb
 // stand-in, which drops Provider= from the connection string). Enum members keep ADO's numeric values.
 #pragma warning disable CS0436
 using System;
@@ -11,7 +11,13 @@ namespace ADODB
 {
     public enum CursorTypeEnum
     {
+        adOpenKeyset = 1,
         adOpenStatic = 3
+    }
+
+    public enum AffectEnum
+    {
+        adAffectCurrent = 1
     }
 
     public enum LockTypeEnum
@@ -73,22 +79,78 @@ namespace ADODB
         }
     }
 
-    /// <summary>静态游标: 打开时读入全部行</summary>
+    public interface _Recordset
+    {
+        void Open(object Source, object ActiveConnection, CursorTypeEnum CursorType, LockTypeEnum LockType, int Options);
+        int RecordCount { get; }
+        Fields Fields { get; }
+        void Update(object Fields, object Values);
+        void Delete(AffectEnum AffectRecords);
+        void Close();
+    }
+
+    public class RecordsetClass : Recordset, _Recordset
+    {
+    }
+
+    /// <summary>游标: 打开时读入全部行; 修改、删除当前行时按表的关键字段写回</summary>
     public class Recordset
     {
         private DataTable table;
         private int position;
+        private string source, connectionString;
 
         public void Open(object Source, object ActiveConnection, CursorTypeEnum CursorType, LockTypeEnum LockType, int Options)
         {
             Connection conn = ActiveConnection as Connection;
-            string connectionString = conn != null ? conn.ConnectionString : (string)ActiveConnection;
+            connectionString = conn != null ? conn.ConnectionString : (string)ActiveConnection;
+            source = Source.ToString();
             table = new DataTable();
             using (OleDbConnection oleDb = new OleDbConnection(connectionString))
             {
-                new OleDbDataAdapter(Source.ToString(), oleDb).Fill(table);
+                new OleDbDataAdapter(source, oleDb).Fill(table);
             }
             position = 0;
+        }
+
+        public int RecordCount
+        {
+            get { return Rows().Count; }
+        }
+
+        /// <summary>改当前行的字段 (字段名、值为数组或单个) 并写回; 值按列的类型转换, 如 ADO</summary>
+        public void Update(object Fields, object Values)
+        {
+            object[] names = Fields as object[] ?? new[] { Fields }, values = Values as object[] ?? new[] { Values };
+            DataRow row = Rows()[position];
+            for (int i = 0; i < names.Length; i++)
+            {
+                DataColumn column = table.Columns[names[i].ToString()];
+                object v = values[i];
+                if (v == null || v is string && ((string)v).Length == 0 && column.DataType != typeof(string)) v = DBNull.Value;
+                else if (v is string && column.DataType == typeof(Guid)) v = new Guid((string)v);
+                else if (v is string && column.DataType == typeof(bool)) v = (string)v == "1" || ((string)v).Equals("true", StringComparison.OrdinalIgnoreCase);
+                else v = Convert.ChangeType(v, column.DataType, System.Globalization.CultureInfo.InvariantCulture);
+                row[column] = v;
+            }
+            Save();
+        }
+
+        public void Delete(AffectEnum AffectRecords)
+        {
+            Rows()[position].Delete();
+            Save();
+        }
+
+        private void Save()
+        {
+            using (OleDbConnection oleDb = new OleDbConnection(connectionString))
+            {
+                OleDbDataAdapter adapter = new OleDbDataAdapter(source, oleDb);
+                OleDbCommandBuilder builder = new OleDbCommandBuilder(adapter);
+                builder.ConflictOption = ConflictOption.OverwriteChanges;
+                adapter.Update(table);
+            }
         }
 
         public bool EOF
