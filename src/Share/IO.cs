@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 
 namespace Share
@@ -80,6 +81,28 @@ namespace Share
         public static string GetAccessoryRelativePath(DateTime date, string kind, string id)
         {
             return "/" + kind + "/" + date.Year + "/" + date.Month + "/" + id + "/";
+        }
+
+        /// <summary>
+        /// 整理附件 (多个以 "|" 分隔): 不在目标文件夹中的 (如上传到临时文件夹的) 复制到目标文件夹, 文件已不存在的去掉; 返回整理后的相对路径
+        /// </summary>
+        public static string GetCleanAccessories(string relativeTargetPath, string accessories)
+        {
+            string target = GetDisplayUrl(relativeTargetPath).TrimEnd('/') + "/";
+            List<string> clean = new List<string>();
+            foreach (string accessory in (accessories ?? "").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string path = GetDisplayUrl(accessory);
+                if (!File.Exists(GetAbsolutePath(path)))
+                    continue;
+                if (!path.StartsWith(target, StringComparison.OrdinalIgnoreCase))
+                {
+                    File.Copy(GetAbsolutePath(path), GetAbsolutePath(target) + Path.GetFileName(path), true);
+                    path = target + Path.GetFileName(path);
+                }
+                clean.Add(path);
+            }
+            return string.Join("|", clean.ToArray());
         }
 
         /// <summary>

@@ -204,8 +204,8 @@ namespace DatasheetManage
             sb10.Append("</html>\r\n");
             sb10.Append(ScriptSegment.CreateAspxFileFooter());
 
-            BaseFuncLib.CreateFile(ProjectPath + "\\" + sTableName + "_Edit.aspx", sb10.ToString());
-            OutBuilder.Append("生成文件:" + ProjectPath + "\\" + sTableName + "_Edit.aspx\r\n");
+            BaseFuncLib.CreateFile(ProjectPath + "/" + sTableName + "_Edit.aspx", sb10.ToString());
+            OutBuilder.Append("生成文件:" + ProjectPath + "/" + sTableName + "_Edit.aspx\r\n");
         }
         #endregion
 
@@ -237,7 +237,7 @@ namespace DatasheetManage
                 {
                     if (controlNode.Attributes["type"].Value.ToLower().Equals("file"))
                         content += "Fields.Add(\"" + fldName + "\");\r\n" +
-                                   "FieldValues.Add(Share.IO.GetCleanAccessories(strSave_Path + " + keyComb + tableName + "_" + fldName + "));\r\n";
+                                   "FieldValues.Add(Share.IO.GetCleanAccessories(strSave_Path + " + keyComb + "," + tableName + "_" + fldName + "));\r\n";
                     else if (BaseFuncLib.GetAttributeValue(controlNode, "type").ToLower().Equals("editor") && (controlNode.Attributes["Mode"].Value.ToLower().Equals("office") || controlNode.Attributes["Mode"].Value.ToLower().Equals("excel")))
                         content += "Fields.Add(\"" + fldName + "\");\r\n" +
                                    "FieldValues.Add(ProgRunLib.ClearUpAccessories(strSave_Path + " + keyComb + "," + tableName + "_" + fldName + ",rs.Fields[\"" + fldName + "\"].Value.ToString()));\r\n";
@@ -307,7 +307,7 @@ namespace DatasheetManage
                 {
                     if (controlNode.Attributes["type"].Value.ToLower().Equals("file"))
                         content1 += "Fields.Add(\"" + fldName + "\");\r\n" +
-                                   "FieldValues.Add(Share.IO.GetCleanAccessories(strSave_Path + " + keyComb1 + tableAlias + "_" + fldName + "));\r\n";
+                                   "FieldValues.Add(Share.IO.GetCleanAccessories(strSave_Path + " + keyComb1 + "," + tableAlias + "_" + fldName + "));\r\n";
                     else if (BaseFuncLib.GetAttributeValue(controlNode, "type").ToLower().Equals("editor") && (controlNode.Attributes["Mode"].Value.ToLower().Equals("office") || controlNode.Attributes["Mode"].Value.ToLower().Equals("excel")))
                         content1 += "Fields.Add(\"" + fldName + "\");\r\n" +
                                    "FieldValues.Add(ProgRunLib.ClearUpAccessories(strSave_Path + " + keyComb1 + "," + tableAlias + "_" + fldName + ",rs.Fields[\"" + fldName + "\"].Value.ToString()));\r\n";
@@ -391,11 +391,11 @@ namespace DatasheetManage
             "              rs.Update(Fields.ToArray(), FieldValues.ToArray());\r\n" +
             "          }\r\n" +
             "          rs.Close();\r\n" +
-            "          context.Response.Write(\"<script>\\r\\n<!--\\r\\nalert(\\\"修改成功\\\");\\r\\nlocation.href=\\\"\" + context.Request[\"" + tableName + "_back_page\"] + \"?" + keyParameter + "&" + keyParameter1 + "&\" + DatasheetManage.ProgRunLib.CreateTransferString(\"" + tableName + "_back_page," + exception + "," + keyException + "," + exception1 + "," + keyException1 + "\") + \"\\\";parent.__tree.dynamic_edit('\" + " + tableName + "_" + tableNode1.Attributes["TblTreeParentFld"].Value + " + \"','" + tableName + "_" + tableNode1.Attributes["TblTreeParentFld"].Value + "','\" + " + tableName + "_" + tableNode1.Attributes["TblTreeChildFld"].Value + " + \"','" + tableName + "_" + tableNode1.Attributes["TblTreeChildFld"].Value + "','\" + " + tableNode1.Attributes["TblTreeNexusTbl"].Value + "_" + tableNode1.Attributes["TblTreeNexusChildTextFld"].Value + " + \"','\" + context.Request[\"" + tableName + "_back_page\"] + \"');\\r\\n-->\\r\\n</script>\\r\\n\");");
+            "          context.Response.Write(\"<script>\\r\\n<!--\\r\\nalert(\\\"修改成功\\\");\\r\\nlocation.href=\\\"\" + context.Request[\"" + tableName + "_back_page\"] + \"?" + keyParameter + "&" + keyParameter1 + "&\" + DatasheetManage.ProgRunLib.CreateTransferString(\"" + tableName + "_back_page," + exception + "," + keyException + "," + exception1 + "," + keyException1 + "\") + \"\\\";parent.__tree.dynamic_edit('\" + " + tableAlias + "_" + tableNode1.Attributes["TblTreeParentFld"].Value + " + \"','" + tableName + "_" + tableNode1.Attributes["TblTreeParentFld"].Value + "','\" + " + tableAlias + "_" + tableNode1.Attributes["TblTreeChildFld"].Value + " + \"','" + tableName + "_" + tableNode1.Attributes["TblTreeChildFld"].Value + "','\" + " + tableNode1.Attributes["TblTreeNexusTbl"].Value + "_" + tableNode1.Attributes["TblTreeNexusChildTextFld"].Value + " + \"','\" + context.Request[\"" + tableName + "_back_page\"] + \"');\\r\\n-->\\r\\n</script>\\r\\n\");");
             sb.Append(ScriptSegment.CreateAshxFileFooter());
 
-            BaseFuncLib.CreateFile(ProjectPath + "\\" + tableName + "_Edit_Save.ashx", sb.ToString());
-            OutBuilder.Append("生成文件:" + ProjectPath + "\\" + tableName + "_Edit_Save.ashx\r\n");
+            BaseFuncLib.CreateFile(ProjectPath + "/" + tableName + "_Edit_Save.ashx", sb.ToString());
+            OutBuilder.Append("生成文件:" + ProjectPath + "/" + tableName + "_Edit_Save.ashx\r\n");
         }
 
         #endregion
@@ -427,8 +427,8 @@ namespace DatasheetManage
             "          context.Response.Write(\"<script>\\r\\n<!--\\r\\nalert(\\\"删除成功\\\");\\r\\nlocation.href=\\\"\" + context.Request[\"" + tableName + "_back_page\"] + \"?\" + DatasheetManage.ProgRunLib.CreateTransferString(\"" + tableName + "_back_page," + exception + "\") + \"\\\";parent.__tree.dynamic_delete('\" + " + tableName + "_" + BaseFuncLib.GetAttributeValue(tableNode, "TblTreeChildFld") + " + \"');\\r\\n-->\\r\\n</script>\\r\\n\");");
             sb.Append(ScriptSegment.CreateAshxFileFooter());
 
-            BaseFuncLib.CreateFile(ProjectPath + "\\" + tableName + "_Delete.ashx", sb.ToString());
-            OutBuilder.Append("生成文件:" + ProjectPath + "\\" + tableName + "_Delete.ashx\r\n");
+            BaseFuncLib.CreateFile(ProjectPath + "/" + tableName + "_Delete.ashx", sb.ToString());
+            OutBuilder.Append("生成文件:" + ProjectPath + "/" + tableName + "_Delete.ashx\r\n");
         }
         #endregion
 
@@ -473,8 +473,8 @@ namespace DatasheetManage
             "          context.Response.Write(\"<script>\\r\\n<!--\\r\\nalert(\\\"删除成功\\\");\\r\\nlocation.href=\\\"\" + context.Request[\"" + tableName + "_back_page\"] + \"?\" + DatasheetManage.ProgRunLib.CreateTransferString(\"" + tableName + "_back_page," + exception + "," + exception1 + "\") + \"\\\";parent.__tree.dynamic_delete('\" + " + tableName1 + "_" + tableNode1.Attributes["TblTreeChildFld"].Value + " + \"');\\r\\n-->\\r\\n</script>\\r\\n\");");
             sb.Append(ScriptSegment.CreateAshxFileFooter());
 
-            BaseFuncLib.CreateFile(ProjectPath + "\\" + tableName + "_Delete.ashx", sb.ToString());
-            OutBuilder.Append("生成文件:" + ProjectPath + "\\" + tableName + "_Delete.ashx\r\n");
+            BaseFuncLib.CreateFile(ProjectPath + "/" + tableName + "_Delete.ashx", sb.ToString());
+            OutBuilder.Append("生成文件:" + ProjectPath + "/" + tableName + "_Delete.ashx\r\n");
         }
         #endregion
 

@@ -1,7 +1,4 @@
 using System.Xml.Linq;
-using JALSALIA.DataTransfer;
-using JALSALIA.Workflow;
-using JALSALIA.AppBaseComponent;
 using Newtonsoft.Json;
 using System.Data;
 using System.Web;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using JALSALIA.Members;
 using System.Net.Mail;
-using JALSALIA.Calendar;
 using System.Web;
 
 namespace DatasheetManage
