@@ -171,7 +171,7 @@ namespace DatasheetManage
         ///<summary>清理附件，如果路径不存在，则返回空字符串。</summary>
         public static string ClearUpAccessories(string RelativeTargetPath, string strTempFilePath, string strSrcFilePath)
         {
-            if (!File.Exists(IO.GetAbsolutePath(strTempFilePath))) return ("");
+            if (!File.Exists(IO.GetAbsolutePath(strTempFilePath))) return (strSrcFilePath);
             int i = strTempFilePath.LastIndexOf('\\');
             if (i < 0)
             {
