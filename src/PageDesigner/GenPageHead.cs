@@ -10,7 +10,6 @@ using System.Web.Script.Serialization;
 using JALSALIA.Workflow;
 using JALSALIA.Common;
 using JALSALIA.Members;
-using JALSALIA.Exceptions;
 using JALSALIA.Extensions.Workflow;
 using System.Security.Cryptography;
 using Share;

@@ -9,7 +9,6 @@ using System.Web.Script.Serialization;
 using JALSALIA.Workflow;
 using JALSALIA.Common;
 using JALSALIA.Members;
-using JALSALIA.Exceptions;
 using JALSALIA.Extensions.Workflow;
 using System.Security.Cryptography;
 using System.Globalization;
@@ -116,7 +115,7 @@ namespace PlatformApplications.PageDesigner {
                 if (connBuilder.Provider == "sqloledb") {
                     sSql = string.Format("select * from {0} where datediff(s,{1},'{2}') = 0", sTable, sAssociated, sSafeValue);
                 } else {
-                    sSql = string.Format("select * from {0} where {1} = '1978-1-22'", sTable, sAssociated);
+                    sSql = string.Format("select * from {0} where {1} = '{2}'", sTable, sAssociated, sSafeValue);
                 }
 
                 blnIsNumOrDate = true;
