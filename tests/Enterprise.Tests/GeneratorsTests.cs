@@ -3,10 +3,13 @@ using System.CodeDom.Compiler;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Web;
+using System.Web.SessionState;
 using System.Xml;
 using DatasheetManage;
+using PlatformApplications.PageDesigner;
 using Microsoft.CSharp;
 using Xunit;
 
@@ -32,6 +35,29 @@ namespace Enterprise.Tests
             }
         }
 
+        // 在一个请求中运行 (会话中有 Global.asax 登录的成员); Mono 的 System.Web 换掉的配置系统放回
+        private static string InRequest(string url, Action<HttpContext> run)
+        {
+            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object settings = configSystem.GetValue(null);
+            StringWriter output = new StringWriter();
+            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/" + url.Split('?')[0], url.Contains("?") ? url.Split('?')[1] : ""), new HttpResponse(output));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext.Current = context;
+            configSystem.SetValue(null, settings);
+            try
+            {
+                context.Session["memid"] = context.Session["MemID"] = ConfigurationManager.AppSettings["OnLineMemberID"];
+                run(context);
+                return output.ToString();
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+        }
+
         // 如站点: 编译处理程序 (去掉 WebHandler 指令), 在一个请求中运行, 返回应答
         private static string RunHandler(string ashx, string className, string query)
         {
@@ -39,21 +65,7 @@ namespace Enterprise.Tests
             CompilerParameters options = new CompilerParameters(new[] { "System.dll", "System.Web.dll", "System.Data.dll", "System.Xml.dll", "System.Configuration.dll", typeof(ScriptBuilder).Assembly.Location });
             CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options, code.Substring(code.IndexOf("%>") + 2));
             Assert.False(compiled.Errors.HasErrors);
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = configSystem.GetValue(null);
-            StringWriter output = new StringWriter();
-            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/" + className + ".ashx", query), new HttpResponse(output));
-            HttpContext.Current = context;
-            configSystem.SetValue(null, settings);
-            try
-            {
-                ((IHttpHandler)Activator.CreateInstance(compiled.CompiledAssembly.GetType(className))).ProcessRequest(context);
-                return output.ToString();
-            }
-            finally
-            {
-                HttpContext.Current = null;
-            }
+            return InRequest(className + ".ashx?" + query, c => ((IHttpHandler)Activator.CreateInstance(compiled.CompiledAssembly.GetType(className))).ProcessRequest(c));
         }
 
         [Fact]
@@ -100,6 +112,51 @@ namespace Enterprise.Tests
 
             Assert.Contains("dynamic_delete('2')", RunHandler(ScriptBuilder.ProjectPath + "/DM_Dept_Delete.ashx", "DM_Dept_Delete", "DM_Dept_DeptID=2&DM_Tree_NodeID=2&DM_Dept_back_page=list.aspx"));
             Assert.Equal("0", Sql("select (select count(*) from DM_Dept) + (select count(*) from DM_Tree)"));
+        }
+
+        [Fact]
+        public void FlowFormPageIsWrittenFromItsControlsWithTheUsersFields()
+        {
+            JALSALIAFlowControl[] controls = PageFactory.FromJson<JALSALIAFlowControl>("[{CtrlName:'JALSALIAFlowWord',Field:'FF_Leave.Doc',TxtValue:'/Templates/leave.doc'}," +
+                "{CtrlName:'JALSALIAFlowText',Field:'FF_Leave.Applicant',TxtValue:'FieldHelper.CurrentMemberName'},{CtrlName:'JALSALIAFlowHtmlEditor',Field:'FF_Leave.Reason'}]").ToArray();
+            string page = PageFactory.GenPageHead("FF_Leave", "流程.请假") + PageFactory.GenSetDefaultValue("FF_Leave", controls) +
+                PageFactory.GenSetFieldValue("FF_Leave", controls) + PageFactory.GenSetValue("FF_Leave", controls) + PageFactory.GenDefaultJavaScript();
+            Assert.Contains("FormParam.Topic = \"FF_Leave.请假\";", page);
+            Assert.Contains("dataset.GetField(\"Doc\").DefaultValue = \"/Templates/leave.doc\";", page);
+            Assert.Contains("dataset.GetField(\"Applicant\").DefaultValue = FieldHelper.CurrentMemberName;", page);
+            Assert.Contains("FF_Leave_field_Reason.ControlType = \"flowhtmleditor\";", page);
+            Assert.Contains("FF_Leave_setfield_Doc.Value = Share.IO.GetDownloadUrl(FF_Leave_setfield_Doc.Value);", page);
+            InRequest("form.aspx", c =>
+            {
+                Assert.Equal("<%=JALSALIA.Extensions.Workflow.FrameworkUtility.ShowFormHead(FormParam.Step,\"本单位\")%>", PageFactory.GenFormTitle());
+                Assert.Equal("系统管理员|本单位|" + DateTime.Now.ToString("yyyy-MM-dd"), PlatfromApplications.PageDesigner.FieldHelper.CurrentMemberName + "|" + PlatfromApplications.PageDesigner.FieldHelper.MemberMainDeptName + "|" + PlatfromApplications.PageDesigner.FieldHelper.Date);
+            });
+        }
+
+        [Fact]
+        public void FlowFormDataComesAsXmlByNumberDateOrSqlAndCodeCompilesInMemory()
+        {
+            Sql("create table FF_Leave (ID int primary key, Applicant nvarchar(20), StartDate datetime)");
+            Sql("insert into FF_Leave values (1, N'张三', '2024-05-01 08:30'); insert into FF_Leave values (2, N'李四', '2024-05-02 09:00')");
+            const string link = "JALSALIAApplicationConnectionString";
+            System.Xml.Linq.XElement row = System.Xml.Linq.XElement.Parse(PageFactory.GetGridData(link, "FF_Leave", "ID", "2", null)).Elements("Row").Single();
+            Assert.Equal("1|2|李四|2024-05-02 09:00", string.Join("|", new[] { row.Attribute("index").Value }.Concat(row.Elements().Select(e => e.Value))));
+            Assert.Contains("<Applicant>张三</Applicant>", PageFactory.GetGridData(link, "FF_Leave", "StartDate", "2024-05-01 08:30", "Applicant <> ''"));
+            Assert.DoesNotContain("李四", PageFactory.GetGridData(link, "FF_Leave", "StartDate", "2024-05-01 08:30", null));
+            Assert.Contains("<n>2</n>", PageFactory.GetExecuteSQLValue(link, "select count(*) as n from FF_Leave"));
+            System.CodeDom.Compiler.CompilerResults compiled = PageFactory.DynamicAssembly("public class Sum { public static int Of(int a, int b) { return a + b; } }", new[] { "System.dll" });
+            Assert.Equal(5, compiled.CompiledAssembly.GetType("Sum").GetMethod("Of").Invoke(null, new object[] { 2, 3 }));
+        }
+
+        [Fact]
+        public void FlowFormIsInstalledAsAProgramAndRemoved()
+        {
+            PageFactory.InstallAppliction("ff_leave", "/Workflow/leave/form.aspx");
+            PageFactory.InstallAppliction("ff_leave", "/Workflow/leave/form2.aspx");
+            JALSALIA.ProgramLibrary.Program p = JALSALIA.ProgramLibrary.Instance.GetPrograms().Single(x => x.Code == "ff_leave");
+            Assert.Equal("ff_leave|流程表单|flowpage|/Workflow/leave/form2.aspx|a0000000-0000-0000-0000-000000000001", p.Title + "|" + p.Sort + "|" + p.ProgramSort + "|" + p.URL + "|" + p.Manager);
+            PageFactory.UninstallApplication("ff_leave");
+            Assert.DoesNotContain(JALSALIA.ProgramLibrary.Instance.GetPrograms(), x => x.Code == "ff_leave");
         }
     }
 }
