@@ -61,7 +61,7 @@ namespace PlatformApplications.FlowDesigner
                 }
                 Uri partUriDocument = new Uri(Path.GetFileName(DocumentPath), UriKind.Relative);
                 Uri uri = PackUriHelper.CreatePartUri(partUriDocument);
-                PackagePart partDocument = package.CreatePart(uri, "text/plain", CompressionOption.Normal);
+                PackagePart partDocument = package.CreatePart(uri, "text/plain", option);
                 using (FileStream fileStream = new FileStream(DocumentPath, FileMode.Open, FileAccess.Read))
                 {
                     CopyStream(fileStream, partDocument.GetStream());
@@ -75,10 +75,10 @@ namespace PlatformApplications.FlowDesigner
                 {
                     if (sPath.ToLower() != PackagePath.ToLower())
                     {
-                        string relPath = sPath.Replace(DocumentPath.Trim('\\'), "").Replace("\\", "/");
+                        string relPath = sPath.Replace((Share.IO.IsRelativePath(DocumentPath) ? Share.IO.GetAbsolutePath(DocumentPath) : DocumentPath).Trim('\\'), "").Replace("\\", "/");
                         Uri partUriDocumentNext = new Uri(relPath, UriKind.Relative);
                         Uri uriNext = PackUriHelper.CreatePartUri(partUriDocumentNext);
-                        PackagePart partDocumentNext = package.CreatePart(uriNext, "application/octet-stream");
+                        PackagePart partDocumentNext = package.CreatePart(uriNext, "application/octet-stream", option);
                         using (FileStream fileStream = new FileStream(sPath, FileMode.Open, FileAccess.Read))
                         {
                             CopyStream(fileStream, partDocumentNext.GetStream());
@@ -125,9 +125,9 @@ namespace PlatformApplications.FlowDesigner
         {
             string partName = packagePart.Uri.ToString().TrimStart('/');
             partName = System.Uri.UnescapeDataString(partName).Replace("//", "");
-            if (!targetDirectory.EndsWith("\\"))
+            if (!targetDirectory.EndsWith("/"))
             {
-                targetDirectory = targetDirectory + "\\";
+                targetDirectory = targetDirectory + "/";
             }
             Uri partTargetUri = new Uri(targetDirectory + partName);
             string partTargetPath = Path.GetFullPath(partTargetUri.LocalPath);
@@ -169,7 +169,7 @@ namespace PlatformApplications.FlowDesigner
             }
             else
             {
-                sRootPath = path.Substring(path.LastIndexOf("\\")).Trim('\\');
+                sRootPath = path.Substring(path.LastIndexOf("/")).Trim('/');
             }
             return sRootPath;
         }
