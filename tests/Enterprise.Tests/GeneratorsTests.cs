@@ -158,5 +158,25 @@ namespace Enterprise.Tests
             PageFactory.UninstallApplication("ff_leave");
             Assert.DoesNotContain(JALSALIA.ProgramLibrary.Instance.GetPrograms(), x => x.Code == "ff_leave");
         }
+
+        [Fact]
+        public void FlowDesignsArePackedAndUnpackedWithTheirFolders()
+        {
+            string site = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/", tmp = Path.Combine(Path.GetTempPath(), "zip-" + Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(site + "Workflow/zipflow/forms");
+            File.WriteAllText(site + "Workflow/zipflow/flow.xml", new string('a', 20000));
+            File.WriteAllText(site + "Workflow/zipflow/forms/form.aspx", "<%@ page %>");
+            PlatformApplications.FlowDesigner.SimpleZipPackage zip = new PlatformApplications.FlowDesigner.SimpleZipPackage();
+            zip.Create("/Workflow/zipflow", tmp + "flow.zip", System.IO.Packaging.CompressionOption.Maximum);
+            zip.Extract(tmp + "flow.zip", "/Workflow/zipout");
+            Assert.Equal("<%@ page %>", File.ReadAllText(site + "Workflow/zipout/forms/form.aspx"));
+            Assert.Equal(20000, File.ReadAllText(site + "Workflow/zipout/flow.xml").Length);
+            zip.Create(site + "Workflow/zipflow", tmp + "absolute.zip", System.IO.Packaging.CompressionOption.Maximum);
+            Assert.Equal(new FileInfo(tmp + "flow.zip").Length, new FileInfo(tmp + "absolute.zip").Length);
+            // 不压缩与压缩
+            zip.Create("/Workflow/zipflow/flow.xml", tmp + "stored.zip");
+            zip.Create("/Workflow/zipflow/flow.xml", tmp + "deflated.zip", System.IO.Packaging.CompressionOption.Maximum);
+            Assert.True(new FileInfo(tmp + "stored.zip").Length > 20000 && new FileInfo(tmp + "deflated.zip").Length < 2000);
+        }
     }
 }
