@@ -1,5 +1,3 @@
-using System.Text;
-
 namespace DatasheetManage
 {
     /// <summary>
@@ -9,19 +7,11 @@ namespace DatasheetManage
     public static class Share
     {
         /// <summary>
-        /// 页面标题栏 (与 AppMaker 页面的标题栏 PublicFunction.GetHeadTitle 相同)
+        /// 页面标题栏: 即 AppMaker 页面的标题栏 PublicFunction.GetHeadTitle (其单元格的 ID 仍名 strGetHeadbox)
         /// </summary>
         public static string strGetHeadbox(string title)
         {
-            StringBuilder sb = new StringBuilder();
-            sb.Append("<table width='100%' height='30' cellspacing='0' cellpadding='0'>");
-            sb.Append("<tr valign=center>");
-            sb.Append("<td style=\"background-image: url(/AppMaker/Images/bg1.jpg);color: #3369C1;font-size: 12px\" align=left valign=center ID=\"strGetHeadbox\">&nbsp;");
-            if (!string.IsNullOrEmpty(title.Trim()))
-                sb.Append("【&nbsp;" + title + "】");
-            sb.Append("</td>");
-            sb.Append("</tr></table>");
-            return sb.ToString();
+            return AppMaker.PublicFunction.GetHeadTitle(title);
         }
     }
 }

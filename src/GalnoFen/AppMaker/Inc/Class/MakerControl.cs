@@ -130,7 +130,7 @@ namespace AppMaker
 					XmlNode root = doc.SelectSingleNode("//project");
 					string savePath = MakerFunction.GetNodeAttributeValue(root, "proFileSavePath");
 					string prefix = MakerFunction.GetNodeAttributeValue(root, "proFilePrefix");
-					string realpath = HttpContext.Current.Server.MapPath(savePath) + "\\" + prefix + "Select_" + tblName + "_" + fieldName + ".htc";
+					string realpath = HttpContext.Current.Server.MapPath(savePath) + "/" + prefix + "Select_" + tblName + "_" + fieldName + ".htc";
 					if (!File.Exists(realpath))
 					{
 						File.Copy(HttpContext.Current.Server.MapPath("/AppMaker/Inc/Templete.htc"), realpath, true);
@@ -182,18 +182,18 @@ namespace AppMaker
 					{
 						if(dictvaluefield.Equals("id"))
 						{
-							html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromDictID(\"" + dict + "\",\"" + tblName + "_" + fieldName + "\"," + defaultValue + ")%>");
+							html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromDictID(\"" + dict + "\",\"" + tblName + "_" + fieldName + "\"," + selectedValue + ")%>");
 						}
 						else if(dictvaluefield.Equals("value"))
 						{
-							html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromDictValue(\"" + dict + "\",\"" + tblName + "_" + fieldName + "\"," + defaultValue + ")%>");
+							html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromDictValue(\"" + dict + "\",\"" + tblName + "_" + fieldName + "\"," + selectedValue + ")%>");
 						}
 					}
 					break;
 				case "1":
 					string sqldblink = DtParams.Select("parname='radio_datasource_table_dblink' and field_id=" + drs[0]["field_id"].ToString()).Length > 0 ? DtParams.Select("parname='radio_datasource_table_dblink' and field_id=" + drs[0]["field_id"].ToString())[0]["parvalue"].ToString() : string.Empty;
 					string sql = DtParams.Select("parname='radio_datasource_table_sql' and field_id=" + drs[0]["field_id"].ToString()).Length > 0 ? DtParams.Select("parname='radio_datasource_table_sql' and field_id=" + drs[0]["field_id"].ToString())[0]["parvalue"].ToString() : string.Empty;
-					html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromSql(\"" + sqldblink + "\",\"" + sql + "\",\"" + tblName + "_" + fieldName + "\"," + defaultValue + ")%>");
+					html.Append("<%=AppMaker.PublicFunction.GetRadioStringFromSql(\"" + sqldblink + "\",\"" + sql + "\",\"" + tblName + "_" + fieldName + "\"," + selectedValue + ")%>");
 					break;
 				case "2":
 					string customtitle = DtParams.Select("parname='radio_datasource_table_title' and field_id=" + drs[0]["field_id"].ToString()).Length > 0 ? DtParams.Select("parname='radio_datasource_table_title' and field_id=" + drs[0]["field_id"].ToString())[0]["parvalue"].ToString() : string.Empty;
@@ -445,7 +445,7 @@ namespace AppMaker
 					XmlNode root = doc.SelectSingleNode("//project");
 					string savePath = MakerFunction.GetNodeAttributeValue(root, "proFileSavePath");
 					string prefix = MakerFunction.GetNodeAttributeValue(root, "proFilePrefix");
-					string realpath = HttpContext.Current.Server.MapPath(savePath) + "\\" + prefix + "Select_" + tblName + "_" + fieldName + ".htc";
+					string realpath = HttpContext.Current.Server.MapPath(savePath) + "/" + prefix + "Select_" + tblName + "_" + fieldName + ".htc";
 					if (!File.Exists(realpath))
 					{
 						File.Copy(HttpContext.Current.Server.MapPath("/AppMaker/Inc/Templete.htc"), realpath, true);
@@ -525,7 +525,7 @@ namespace AppMaker
 			for(int i=0; i<dt.Rows.Count; i++)
 			{
 				string douhao = i<dt.Rows.Count-1 ? "," : string.Empty;
-				txt.Append(dt.Rows[i]["table"].ToString() + ".[" + dt.Rows[i]["field"].ToString() + "] as " + dt.Rows[i]["caption"].ToString() + douhao);
+				txt.Append(dt.Rows[i]["table"].ToString() + ".[" + dt.Rows[i]["field"].ToString() + "] as [" + dt.Rows[i]["field"].ToString() + "]" + douhao);
 			}
 			txt.Append(" from " + dt.Rows[0]["table"].ToString());
 
@@ -673,7 +673,7 @@ namespace AppMaker
 			sb.Append("}\n");
 			sb.Append("</script>\n");
 			StreamWriter sw = new StreamWriter(HttpContext.Current.Server.MapPath(savePath)
-						+ "\\" + prefix + "Select_" + tbldr["tblName"].ToString() + "_" + flddr["fldName"].ToString() + ".aspx",false,Encoding.UTF8);
+						+ "/" + prefix + "Select_" + tbldr["tblName"].ToString() + "_" + flddr["fldName"].ToString() + ".aspx",false,Encoding.UTF8);
 			sw.Write(sb.ToString());
 			sw.Close();
 			sw.Dispose();
@@ -714,7 +714,7 @@ namespace AppMaker
 			sb1.Append("\t}\n");
 			sb1.Append("}\n");
 			StreamWriter sw1 = new StreamWriter(HttpContext.Current.Server.MapPath(savePath)
-				+ "\\" + prefix + "Select_" + tbldr["tblName"].ToString() + "_" + flddr["fldName"].ToString() + "_GetTitles.ashx",false,Encoding.UTF8);
+				+ "/" + prefix + "Select_" + tbldr["tblName"].ToString() + "_" + flddr["fldName"].ToString() + "_GetTitles.ashx",false,Encoding.UTF8);
 			sw1.Write(sb1.ToString());
 			sw1.Close();
 			sw1.Dispose();
