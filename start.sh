@@ -43,6 +43,16 @@ for i in $(seq 1 30); do
 done
 echo "SMS gateway stand-in: $(head -1 "$RUN/smsgateway.log")"
 
+# Office 文档服务的替身: 端口取自 site/Web.config 的 OfficeExtensions
+OFFICE_PORT="$(grep -o 'key="OfficeExtensions" value="http://127.0.0.1:[0-9]*' "$ROOT/site/Web.config" | head -1 | cut -d: -f3)"
+python3 "$ROOT/stubs/OfficeService/service.py" --port "$OFFICE_PORT" > "$RUN/officeservice.log" 2>&1 &
+PIDS+=($!)
+for i in $(seq 1 30); do
+    [ -s "$RUN/officeservice.log" ] && break
+    sleep 1
+done
+echo "Office service stand-in: $(head -1 "$RUN/officeservice.log")"
+
 # 在 site/ 中启动: Web.config 的 FileSavePath (".") 即站点的物理路径
 (cd "$ROOT/site" && exec fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
     > "$RUN/fastcgi.log" 2>&1) &
