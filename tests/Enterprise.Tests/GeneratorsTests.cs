@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.SessionState;
 using System.Xml;
@@ -177,6 +178,53 @@ namespace Enterprise.Tests
             zip.Create("/Workflow/zipflow/flow.xml", tmp + "stored.zip");
             zip.Create("/Workflow/zipflow/flow.xml", tmp + "deflated.zip", System.IO.Packaging.CompressionOption.Maximum);
             Assert.True(new FileInfo(tmp + "stored.zip").Length > 20000 && new FileInfo(tmp + "deflated.zip").Length < 2000);
+        }
+
+        [Fact]
+        public void RedHeadBookmarksFromAQueryGoToTheOfficeService()
+        {
+            Sql("create table RH_Doc (ID int, Title nvarchar(50), Body nvarchar(200), Files nvarchar(200))");
+            Sql("insert into RH_Doc values (1, N'关于放假的通知', '/Docs/body.doc', '/Docs/a.txt|/Docs/b.txt')");
+            string site = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+            ServiceTool.RedHeadXMLHelper xml = ServiceTool.RedHeadXMLHelper.GetNewXMLHelper(ConfigurationManager.ConnectionStrings["JALSALIAApplicationConnectionString(OleDb)"].ConnectionString,
+                "select ID, Title, Body, Files from RH_Doc where ID = 1", "body", "files", true);
+            xml.SetBookmark("ID", "2012-1", false, false, false);
+            xml.DeleteBookmark("NONE");
+            Assert.Equal("<Root><Bookmark Name=\"ID\" IsWord=\"0\" IsAccessory=\"0\" UseTemplateFileFormat=\"0\">2012-1</Bookmark>" +
+                "<Bookmark Name=\"TITLE\" IsWord=\"0\" IsAccessory=\"0\" UseTemplateFileFormat=\"0\">关于放假的通知</Bookmark>" +
+                "<Bookmark Name=\"BODY\" IsWord=\"1\" IsAccessory=\"0\" UseTemplateFileFormat=\"1\">" + site + "Docs/body.doc</Bookmark>" +
+                "<Bookmark Name=\"FILES\" IsWord=\"0\" IsAccessory=\"1\" UseTemplateFileFormat=\"0\">" + site + "Docs/a.txt|" + site + "Docs/b.txt</Bookmark></Root>",
+                System.Xml.Linq.XElement.Parse(xml.ToString()).ToString(System.Xml.Linq.SaveOptions.DisableFormatting));
+
+            // 本测试自己的 Office 服务替身
+            System.Net.Sockets.TcpListener free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo("python3", "\"" + Path.Combine(Database.Root, "stubs", "OfficeService", "service.py") + "\" --port " + port);
+            psi.UseShellExecute = false;
+            psi.RedirectStandardOutput = true;
+            using (System.Diagnostics.Process service = System.Diagnostics.Process.Start(psi))
+            {
+                try
+                {
+                    Assert.StartsWith("ready", service.StandardOutput.ReadLine());
+                    ServiceTool.WebServiceHelper office = new ServiceTool.WebServiceHelper();
+                    office.Url = Regex.Replace(office.Url, @":\d+/", ":" + port + "/");
+                    Directory.CreateDirectory(site + "Templates");
+                    File.WriteAllText(site + "Templates/red.doc", "red head");
+                    Assert.Equal(site + "Docs/out.doc", office.BuildWordContent(site + "Templates/red.doc", site + "Docs/out.doc", xml.ToString()));
+                    Assert.Equal("red head", File.ReadAllText(site + "Docs/out.doc"));
+                    Assert.True(File.Exists(office.WordToImage(site + "Docs/out.doc")));
+                    office.LockDoc(site + "Docs/out.doc", true);
+                    office.BuildExcelReport(site + "Templates/red.doc", site + "Docs/out.xls", "<Root />");
+                    Assert.Equal("|<Root />", office.GetXMLSourceNames(site + "Docs/out.xls") + "|" + office.UpdateXmlData("", "select 1", true));
+                }
+                finally
+                {
+                    service.Kill();
+                }
+            }
         }
     }
 }
