@@ -93,7 +93,9 @@ namespace Enterprise.Tests
             ScriptBuilder.Create_M_Tree_Edit_Save_Script(xml.DocumentElement.ChildNodes, dept, dept.SelectNodes("./Field"));
             ScriptBuilder.Create_M_Tree_Delete_Script(xml.DocumentElement.ChildNodes, dept, dept.SelectNodes("./Field"));
             Assert.Contains(ScriptBuilder.ProjectPath + "/DM_Dept_Edit_Save.ashx", ScriptBuilder.OutBuilder.ToString());
-            Assert.Contains("select * from DM_Tree where [NodeID] = '\" + DM_Tree_NodeID.Replace(", File.ReadAllText(ScriptBuilder.ProjectPath + "/DM_Dept_Edit.aspx"));
+            string edit = File.ReadAllText(ScriptBuilder.ProjectPath + "/DM_Dept_Edit.aspx");
+            Assert.Contains("select * from DM_Tree where [NodeID] = '\" + DM_Tree_NodeID.Replace(", edit);
+            Assert.Contains("action=\"DM_Dept_Edit_Save.ashx\"", edit);
 
             // 上传到临时文件夹的文档与附件
             string site = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";

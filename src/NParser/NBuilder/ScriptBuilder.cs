@@ -172,7 +172,7 @@ namespace DatasheetManage
             sb10.Append("<%=Share.strGetHeadbox(\"" + tableNode.Attributes["TblCaption"].Value + "编辑\")%>\r\n");
             sb10.Append("\t<br />\r\n");
             sb10.Append("\t<div class=\"DataRepeater\">\r\n");
-            sb10.Append("\t<form id=\"form_" + sTableName + "_edit\" name=\"form_" + sTableName + "_edit\" action=\"" + sTableName + "_edit_save.ashx\" method=\"post\">\r\n");
+            sb10.Append("\t<form id=\"form_" + sTableName + "_edit\" name=\"form_" + sTableName + "_edit\" action=\"" + sTableName + "_Edit_Save.ashx\" method=\"post\">\r\n");
             sb10.Append("\t\t<%=DatasheetManage.ProgRunLib.CreateTransferField(\"" + exception1 + "," + exception + "\")%>\r\n");
             sb10.Append(keyValue1);
             sb10.Append(topTextAutoKeyFld1);
