@@ -63,9 +63,9 @@ namespace PlatformApplications.PageDesigner {
         /// </summary>
         public static string GetSaveHTML(string RelativeTargetPath, string RelativeTempPath, string HTML) {
             string AbsoluteTempPath = IO.GetAbsolutePath(RelativeTempPath);
-            AbsoluteTempPath = AbsoluteTempPath.EndsWith("\\") ? AbsoluteTempPath : AbsoluteTempPath + "\\";
+            AbsoluteTempPath = AbsoluteTempPath.EndsWith("/") ? AbsoluteTempPath : AbsoluteTempPath + "/";
             string AbsoluteTargetPath = HttpContext.Current.Server.MapPath(RelativeTargetPath);
-            AbsoluteTargetPath = AbsoluteTargetPath.EndsWith("\\") ? AbsoluteTargetPath : AbsoluteTargetPath + "\\";
+            AbsoluteTargetPath = AbsoluteTargetPath.EndsWith("/") ? AbsoluteTargetPath : AbsoluteTargetPath + "/";
             bool AbsoluteTargetPathExists = Directory.Exists(AbsoluteTargetPath);
             if (!string.IsNullOrEmpty(RelativeTempPath) && AbsoluteTempPath.ToLower() != AbsoluteTargetPath.ToLower()) {
                 DirectoryInfo jFolder = new DirectoryInfo(AbsoluteTempPath);
@@ -224,7 +224,7 @@ namespace PlatformApplications.PageDesigner {
 
         public static string[] GetAssemblies() {
             DirectoryInfo di;
-            string dllPaths = "mscorlib.dll;System.dll;System.Configuration.dll;system.data.dll;system.xml.dll;System.Xml.Linq.dll";
+            string dllPaths = "mscorlib.dll;System.dll;System.Configuration.dll;System.Data.dll;System.Xml.dll;System.Xml.Linq.dll";
 
             di = new DirectoryInfo(AppDomain.CurrentDomain.RelativeSearchPath);
 
