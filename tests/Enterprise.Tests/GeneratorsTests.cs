@@ -96,6 +96,8 @@ namespace Enterprise.Tests
             string edit = File.ReadAllText(ScriptBuilder.ProjectPath + "/DM_Dept_Edit.aspx");
             Assert.Contains("select * from DM_Tree where [NodeID] = '\" + DM_Tree_NodeID.Replace(", edit);
             Assert.Contains("action=\"DM_Dept_Edit_Save.ashx\"", edit);
+            BaseFuncLib.CopyDirectory(new DirectoryInfo(ScriptBuilder.ProjectPath), Directory.CreateDirectory(ScriptBuilder.ProjectPath + "-copy"));
+            Assert.Equal(edit, File.ReadAllText(ScriptBuilder.ProjectPath + "-copy/" + Path.GetFileName(ScriptBuilder.ProjectPath) + "/DM_Dept_Edit.aspx"));
 
             // 上传到临时文件夹的文档与附件
             string site = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";

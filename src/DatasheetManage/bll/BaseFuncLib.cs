@@ -98,7 +98,7 @@ namespace DatasheetManage
         public static void CopyDirectory(DirectoryInfo srcDirectory, DirectoryInfo descDirectory)
         {
             //descDirectory中新建与srcDirectory相同名字的目录
-            string newDirecoty = descDirectory.FullName + "\\" + srcDirectory.Name;
+            string newDirecoty = descDirectory.FullName + "/" + srcDirectory.Name;
             if (!System.IO.Directory.Exists(newDirecoty))
                 System.IO.Directory.CreateDirectory(newDirecoty);
 
@@ -107,7 +107,7 @@ namespace DatasheetManage
             foreach (FileInfo _file in srcDirectory.GetFiles())//复制文件
             {
                 file = _file;
-                System.IO.File.Copy(file.FullName, newDirecoty + "\\" + file.Name, true);
+                System.IO.File.Copy(file.FullName, newDirecoty + "/" + file.Name, true);
             }
 
             //递归复制目录
