@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts the platform: the SQL Server stand-in, the SMS gateway stand-in, the task-service engine stand-in, then fastcgi-mono-server4 serving site/ behind nginx; prints the URL.
+# Starts the platform: the SQL Server stand-in, the SMS gateway stand-in, the Office service stand-in, the task-service engine stand-in, then fastcgi-mono-server4 serving site/ behind nginx; prints the URL.
 set -euo pipefail
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 PORT="${PORT:-8080}"
@@ -44,6 +44,17 @@ for i in $(seq 1 30); do
 done
 echo "SMS gateway stand-in: $(head -1 "$RUN/smsgateway.log")"
 grep -q "^ready" "$RUN/smsgateway.log" || { cat "$RUN/smsgateway.log"; exit 1; }
+
+# Office 文档服务的替身: 端口取自 site/Web.config 的 OfficeExtensions
+OFFICE_PORT="$(grep -o 'key="OfficeExtensions" value="http://127.0.0.1:[0-9]*' "$ROOT/site/Web.config" | head -1 | cut -d: -f3)"
+python3 "$ROOT/stubs/OfficeService/service.py" --port "$OFFICE_PORT" > "$RUN/officeservice.log" 2>&1 &
+PIDS+=($!)
+for i in $(seq 1 30); do
+    [ -s "$RUN/officeservice.log" ] && break
+    sleep 1
+done
+echo "Office service stand-in: $(head -1 "$RUN/officeservice.log")"
+grep -q "^ready" "$RUN/officeservice.log" || { cat "$RUN/officeservice.log"; exit 1; }
 
 # 任务服务引擎的替身: 端口取自 site/Web.config 的 TaskServiceEnginePort
 ENGINE_PORT="$(grep -o 'key="TaskServiceEnginePort" value="[0-9]*"' "$ROOT/site/Web.config" | grep -o '[0-9]*')"

@@ -9,7 +9,6 @@ using System.Web.Script.Serialization;
 using JALSALIA.Workflow;
 using JALSALIA.Common;
 using JALSALIA.Members;
-using JALSALIA.Exceptions;
 using JALSALIA.Extensions.Workflow;
 using System.Security.Cryptography;
 using System.Globalization;
@@ -64,9 +63,9 @@ namespace PlatformApplications.PageDesigner {
         /// </summary>
         public static string GetSaveHTML(string RelativeTargetPath, string RelativeTempPath, string HTML) {
             string AbsoluteTempPath = IO.GetAbsolutePath(RelativeTempPath);
-            AbsoluteTempPath = AbsoluteTempPath.EndsWith("\\") ? AbsoluteTempPath : AbsoluteTempPath + "\\";
+            AbsoluteTempPath = AbsoluteTempPath.EndsWith("/") ? AbsoluteTempPath : AbsoluteTempPath + "/";
             string AbsoluteTargetPath = HttpContext.Current.Server.MapPath(RelativeTargetPath);
-            AbsoluteTargetPath = AbsoluteTargetPath.EndsWith("\\") ? AbsoluteTargetPath : AbsoluteTargetPath + "\\";
+            AbsoluteTargetPath = AbsoluteTargetPath.EndsWith("/") ? AbsoluteTargetPath : AbsoluteTargetPath + "/";
             bool AbsoluteTargetPathExists = Directory.Exists(AbsoluteTargetPath);
             if (!string.IsNullOrEmpty(RelativeTempPath) && AbsoluteTempPath.ToLower() != AbsoluteTargetPath.ToLower()) {
                 DirectoryInfo jFolder = new DirectoryInfo(AbsoluteTempPath);
@@ -116,7 +115,7 @@ namespace PlatformApplications.PageDesigner {
                 if (connBuilder.Provider == "sqloledb") {
                     sSql = string.Format("select * from {0} where datediff(s,{1},'{2}') = 0", sTable, sAssociated, sSafeValue);
                 } else {
-                    sSql = string.Format("select * from {0} where {1} = '1978-1-22'", sTable, sAssociated);
+                    sSql = string.Format("select * from {0} where {1} = '{2}'", sTable, sAssociated, sSafeValue);
                 }
 
                 blnIsNumOrDate = true;
@@ -225,7 +224,7 @@ namespace PlatformApplications.PageDesigner {
 
         public static string[] GetAssemblies() {
             DirectoryInfo di;
-            string dllPaths = "mscorlib.dll;System.dll;System.Configuration.dll;system.data.dll;system.xml.dll;System.Xml.Linq.dll";
+            string dllPaths = "mscorlib.dll;System.dll;System.Configuration.dll;System.Data.dll;System.Xml.dll;System.Xml.Linq.dll";
 
             di = new DirectoryInfo(AppDomain.CurrentDomain.RelativeSearchPath);
 

@@ -50,7 +50,7 @@ class Handler(BaseHTTPRequestHandler):
 
 
 if __name__ == "__main__":
-    port = int(sys.argv[sys.argv.index("--port") + 1]) if "--port" in sys.argv else 14350
+    port = int(sys.argv[sys.argv.index("--port") + 1]) if "--port" in sys.argv else 14360
     server = ThreadingHTTPServer(("127.0.0.1", port), Handler)
     print("ready on 127.0.0.1:%d" % port, flush=True)
     server.serve_forever()
