@@ -13,12 +13,12 @@ namespace JALSALIA.Extensions.Workflow
     /// <summary>
     /// 流程页面和任务服务引擎的公用操作
     /// </summary>
-    public static class FrameworkUtility
+    public static partial class FrameworkUtility
     {
         /// <summary>
         /// 表单参数 (params 下的 param 元素): 任务, 办理人, 处理方式, 是否签名, 办理意见
         /// </summary>
-        public class FormParam
+        public partial class FormParam
         {
             private readonly XElement _Params;
 
@@ -157,12 +157,12 @@ namespace JALSALIA.Extensions.Workflow
         }
     }
 
-    public static class FileSystemUtility
+    public static partial class FileSystemUtility
     {
         /// <summary>
         /// 流程实例的文件夹 (相对路径): /Workflow/流程/实例/
         /// </summary>
-        public static string GetBasePath(FlowInstance thisFlowInstance)
+        public static string GetBasePath(this FlowInstance thisFlowInstance)
         {
             return "/Workflow/" + thisFlowInstance.Flow.Id + "/" + thisFlowInstance.Id + "/";
         }

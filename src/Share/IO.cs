@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace Share
 {
@@ -73,6 +74,23 @@ namespace Share
         public static string GetTempRelativePath(string id)
         {
             return "/Temp/" + GetDateFolder(DateTime.Now) + "/" + id + "/";
+        }
+
+        /// <summary>
+        /// 新的临时文件夹: /Temp/日期/id/新标识/
+        /// </summary>
+        public static string GetNewTempRelativePath(string id)
+        {
+            return GetTempRelativePath(id + "/" + Guid.NewGuid().ToString("N"));
+        }
+
+        /// <summary>
+        /// 富文本的显示: 链到临时文件夹的图片和文件, 改链到文件夹 basePath 下的同名文件 (保存时复制到那里)
+        /// </summary>
+        public static string GetDisplayHTML(string basePath, string html)
+        {
+            return Regex.Replace(html, "(?<=(src|href)\\s*=\\s*[\"']?)/Temp/[^\"'\\s>]*",
+                m => GetDisplayUrl(basePath.TrimEnd('/') + "/" + Path.GetFileName(m.Value)), RegexOptions.IgnoreCase);
         }
 
         /// <summary>
