@@ -37,7 +37,7 @@ namespace Enterprise.Tests
         }
 
         // 在一个请求中运行 (会话中有 Global.asax 登录的成员); Mono 的 System.Web 换掉的配置系统放回
-        private static string InRequest(string url, Action<HttpContext> run)
+        internal static string InRequest(string url, Action<HttpContext> run)
         {
             FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
             object settings = configSystem.GetValue(null);
