@@ -38,7 +38,7 @@ namespace Enterprise.Tests
         }
 
         // 如站点编译 .aspx: Import 指令为 using, <script runat="server"> 为页面类的成员, 其余 (文字, <% %>, <%= %>) 依次为 Render;
-        // 页面类如 Page 给出 Session, Request, Response (Page 本身要站点的配置才能建立)
+        // 页面类如 Page 给出 Session, Request, Response (Page 本身要站点的配置才能建立); 默认导入的命名空间如站点 (含 site/Web.config 加的 System.Linq)
         private static Type Compile(string aspx)
         {
             string usings = string.Concat(Regex.Matches(aspx, "<%@\\s*Import\\s+NameSpace=\"([^\"]+)\"\\s*%>", RegexOptions.IgnoreCase).Cast<Match>().Select(m => "using " + m.Groups[1].Value + ";\n"));
