@@ -26,25 +26,25 @@ namespace Basic_JobSchedulers
         [Column(DbType = "VarChar(50) NOT NULL", CanBeNull = false, IsPrimaryKey = true)]
         public string Code { get; set; }
 
-        [Column(DbType = "NVarChar(100) NOT NULL", CanBeNull = false)]
+        [Column(DbType = "NVarChar(100) NOT NULL", CanBeNull = false, UpdateCheck = UpdateCheck.Never)]
         public string Name { get; set; }
 
-        [Column(DbType = "VarChar(200) NOT NULL", CanBeNull = false)]
+        [Column(DbType = "VarChar(200) NOT NULL", CanBeNull = false, UpdateCheck = UpdateCheck.Never)]
         public string JobType { get; set; }
 
-        [Column(DbType = "NVarChar(MAX)")]
+        [Column(DbType = "NVarChar(MAX)", UpdateCheck = UpdateCheck.Never)]
         public string JobParamater { get; set; }
 
-        [Column(DbType = "VarChar(200) NOT NULL", CanBeNull = false)]
+        [Column(DbType = "VarChar(200) NOT NULL", CanBeNull = false, UpdateCheck = UpdateCheck.Never)]
         public string TriggerType { get; set; }
 
-        [Column(DbType = "NVarChar(MAX)")]
+        [Column(DbType = "NVarChar(MAX)", UpdateCheck = UpdateCheck.Never)]
         public string TriggerParamater { get; set; }
 
-        [Column(DbType = "Bit NOT NULL")]
+        [Column(DbType = "Bit NOT NULL", UpdateCheck = UpdateCheck.Never)]
         public bool Valid { get; set; }
 
-        [Column(DbType = "DateTime")]
+        [Column(DbType = "DateTime", UpdateCheck = UpdateCheck.Never)]
         public DateTime? PreviousFireTime { get; set; }
     }
 }
