@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Web;
+using System.Web.SessionState;
 using System.Xml.Linq;
 using Xunit;
 
@@ -34,16 +35,9 @@ namespace Enterprise.Tests
         {
             int port = FreePort(), gatewayPort = FreePort();
             SmsGateway = "http://127.0.0.1:" + gatewayPort + "/";
-            ProcessStartInfo gsi = new ProcessStartInfo("python3", "\"" + Path.Combine(Root, "stubs", "SmsGateway", "gateway.py") + "\" --port " + gatewayPort);
-            gsi.UseShellExecute = false;
-            gsi.RedirectStandardOutput = true;
-            gsi.RedirectStandardError = true;
-            gateway = Process.Start(gsi);
-            gateway.StandardError.BaseStream.CopyToAsync(Stream.Null);
+            gateway = Python(Path.Combine("SmsGateway", "gateway.py"), gatewayPort);
             TaskServiceEngine = "http://127.0.0.1:" + FreePort() + "/";
-            engine = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(Root, "stubs", "TaskServiceEngine", "engine.py") + "\" --port " + new Uri(TaskServiceEngine).Port)
-                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-            engine.StandardError.BaseStream.CopyToAsync(Stream.Null);
+            engine = Python(Path.Combine("TaskServiceEngine", "engine.py"), new Uri(TaskServiceEngine).Port);
             dataFile = Path.Combine(Path.GetTempPath(), "enterprise-test-" + Guid.NewGuid().ToString("N") + ".db");
 
             ProcessStartInfo psi = new ProcessStartInfo("dotnet",
@@ -71,6 +65,32 @@ namespace Enterprise.Tests
             }
 
             ConnectionString = WriteSettings(port);
+        }
+
+        /// <summary>
+        /// 一个请求及其会话, 设为 HttpContext.Current. Mono 的 System.Web 建立请求时把配置系统换成站点的
+        /// (测试进程没有站点, 设置就读不到了): 建好后放回测试进程的
+        /// </summary>
+        internal static HttpContext Request(string url = "", TextWriter output = null)
+        {
+            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+            object settings = configSystem.GetValue(null);
+            string[] parts = (url + "?").Split('?');
+            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/" + parts[0], parts[1]), new HttpResponse(output ?? new StringWriter()));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext.Current = context;
+            configSystem.SetValue(null, settings);
+            return context;
+        }
+
+        // stubs/ 下的一个 Python 替身, 在给定端口上
+        private static Process Python(string script, int port)
+        {
+            Process p = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(Root, "stubs", script) + "\" --port " + port)
+                { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            p.StandardError.BaseStream.CopyToAsync(Stream.Null);
+            return p;
         }
 
         private static int FreePort()
@@ -109,13 +129,11 @@ namespace Enterprise.Tests
                 File.WriteAllText(copy, Regex.Replace(File.ReadAllText(file), @"Data Source=127\.0\.0\.1,\d+", "Data Source=127.0.0.1," + port));
             }
             File.WriteAllText(path, text);
-            // Mono 的 System.Web 初始化时 (首次用到 HttpRuntime) 把配置系统换成站点的, 测试进程没有站点, 设置就读不到了: 先让它初始化, 再换回进程的配置系统
+            // Mono 的 System.Web 初始化时 (首次用到 HttpRuntime) 把配置系统换成站点的, 测试进程没有站点, 设置就读不到了: 先让它初始化,
+            // 再换上进程的一个新配置系统 (它重新读入刚写好的配置文件)
             RuntimeHelpers.RunClassConstructor(typeof(HttpRuntime).TypeHandle);
             typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null,
                 Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
-            // Mono 的 ConfigurationManager 已读过配置: 丢掉它缓存的 Configuration, 下次读取时重新载入
-            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(system, null);
             return Regex.Match(text, @"Data Source=127\.0\.0\.1,\d+;[^""]*").Value;
         }
 

@@ -107,13 +107,7 @@ namespace Enterprise.Tests
         // 如 Global.asax: 请求中登录的成员 (Mono: 用过 System.Web 后放回测试的配置系统)
         private static Guid SignIn()
         {
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = configSystem.GetValue(null);
-            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            configSystem.SetValue(null, settings);
+            HttpContext context = Database.Request();
             context.Session["memid"] = ConfigurationManager.AppSettings["OnLineMemberID"];
             return new Guid((string)context.Session["memid"]);
         }

@@ -39,14 +39,8 @@ namespace Enterprise.Tests
         // 在一个请求中运行 (会话中有 Global.asax 登录的成员); Mono 的 System.Web 换掉的配置系统放回
         internal static string InRequest(string url, Action<HttpContext> run)
         {
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = configSystem.GetValue(null);
             StringWriter output = new StringWriter();
-            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/" + url.Split('?')[0], url.Contains("?") ? url.Split('?')[1] : ""), new HttpResponse(output));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            configSystem.SetValue(null, settings);
+            HttpContext context = Database.Request(url, output);
             try
             {
                 context.Session["memid"] = context.Session["MemID"] = ConfigurationManager.AppSettings["OnLineMemberID"];

@@ -196,14 +196,7 @@ namespace Enterprise.Tests
         // 请求中的登录成员, 如 Global.asax 的 Session_Start
         private static void SignIn(Guid member)
         {
-            // Mono: System.Web 一经使用, ConfigurationManager 就改用站点的配置系统: 放回原来的 (见 PlatformTests)
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = configSystem.GetValue(null);
-            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            configSystem.SetValue(null, settings);
+            HttpContext context = Database.Request();
             context.Session["OnLineUser"] = new JALSALIA.OnLineUser(member);
             context.Session["memid"] = context.Session["MemID"] = member.ToString();
         }

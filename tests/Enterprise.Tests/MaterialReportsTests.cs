@@ -275,14 +275,7 @@ namespace Enterprise.Tests
             B.Transfer(main, outside, m, 1, b => { b.OutputDate = D(11, 6); b.InputDate = D(11, 6); });
             Stock_WearOP.Add(new Stock_Wear { StockID = main.LogicDepotID, ManagerID = keeper.MID, Code = "BS25110001", WearType = "破损" });
 
-            // Mono: System.Web 一经使用, ConfigurationManager 就改用站点的配置系统 (测试进程里读不到设置): 放回原来的
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = configSystem.GetValue(null);
-            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            configSystem.SetValue(null, settings);
+            HttpContext context = Database.Request();
             try
             {
                 context.Session["OnLineUser"] = new JALSALIA.OnLineUser(member);

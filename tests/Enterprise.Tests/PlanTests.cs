@@ -28,15 +28,8 @@ namespace Enterprise.Tests
         // 在一个已登录的请求里运行 (Session["memid"])
         internal static HttpContext SignIn(Guid person, string query = "")
         {
-            // Mono 在第一次建立 HttpRequest 时把配置系统换成网站的: 换回测试进程的
-            FieldInfo system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
-            object client = system.GetValue(null);
-            HttpContext ctx = new HttpContext(new HttpRequest("", "http://127.0.0.1/", query), new HttpResponse(new StringWriter()));
-            system.SetValue(null, client);
-            SessionStateUtility.AddHttpSessionStateToContext(ctx, new HttpSessionStateContainer("t", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext ctx = Database.Request("?" + query);
             ctx.Session["memid"] = person.ToString();
-            HttpContext.Current = ctx;
             return ctx;
         }
 

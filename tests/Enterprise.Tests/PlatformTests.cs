@@ -69,14 +69,7 @@ namespace Enterprise.Tests
         [Fact]
         public void TheSignedInUserIsTheMemberThatTheSettingNames()
         {
-            // Mono: System.Web 一经使用, ConfigurationManager 就改用站点的配置系统 (测试进程里读不到设置): 放回原来的
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = configSystem.GetValue(null);
-            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            configSystem.SetValue(null, settings);
+            HttpContext context = Database.Request();
             try
             {
                 // 如 Global.asax 的 Session_Start

@@ -187,13 +187,7 @@ namespace Enterprise.Tests
         // 在一个请求中运行, 会话如 Global.asax 的 Session_Start 以设置所指成员登录 (Mono: 放回 System.Web 换掉的配置系统, 见 PlatformTests)
         private static void InRequest(Action action)
         {
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            object settings = configSystem.GetValue(null);
-            HttpContext context = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(new StringWriter()));
-            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("s", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
-            HttpContext.Current = context;
-            configSystem.SetValue(null, settings);
+            HttpContext context = Database.Request();
             try
             {
                 context.Session["memid"] = ConfigurationManager.AppSettings["OnLineMemberID"];

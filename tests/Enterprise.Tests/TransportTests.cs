@@ -27,15 +27,8 @@ namespace Enterprise.Tests
         {
             Guid id = Guid.NewGuid();
             Comm.DBHelper.ExecCommand("insert into Basic_Members (ID, Type, Name, OrderID) values ('" + id + "', 'Personnel', '" + name + "', 1)");
-            // Mono 在第一次建立 HttpRequest 时把配置系统换成网站的 (测试进程没有网站目录, 读不到 AppSettings): 换回来
-            FieldInfo system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
-            object client = system.GetValue(null);
-            HttpContext ctx = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
-            system.SetValue(null, client);
-            SessionStateUtility.AddHttpSessionStateToContext(ctx, new HttpSessionStateContainer("t", new SessionStateItemCollection(),
-                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext ctx = Database.Request();
             ctx.Session["OnLineUser"] = new JALSALIA.OnLineUser(id);
-            HttpContext.Current = ctx;
             return id;
         }
 
