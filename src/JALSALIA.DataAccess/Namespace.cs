@@ -1,4 +1,0 @@
-// MakerFunction.cs imports this namespace and uses nothing in it.
-namespace JALSALIA.DataAccess
-{
-}
