@@ -6,8 +6,6 @@ using System.IO;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using JALSALIA.Configuration;
-using JALSALIA.DataAccess;
 
 namespace AppMaker
 {

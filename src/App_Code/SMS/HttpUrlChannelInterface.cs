@@ -1,6 +1,5 @@
 namespace Applications.SMS
 {
-    using ChnCharInfo;
     using System;
     using System.IO;
     using System.Collections.Specialized;

@@ -1,6 +1,5 @@
 namespace ZENRERIX
 {
-    using SqlDB;
     using System;
     using System.Web;
 

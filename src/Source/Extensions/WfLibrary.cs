@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using System.Web.UI;
 using System.Collections.Generic;
 using Share;
-using SqlDB;
 using JALSALIA;
 using JALSALIA.Common;
 using JALSALIA.Workflow;

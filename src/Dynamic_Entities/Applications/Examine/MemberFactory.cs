@@ -1,11 +1,6 @@
 using System.Web;
 
 using JALSALIA;
-using JALSALIA.DataProvider;
-using JALSALIA.Users;
-using JALSALIA.Users.Web;
-using Applications.Application;
-using Applications.Application.Web;
 
 namespace Applications.Examine
 {

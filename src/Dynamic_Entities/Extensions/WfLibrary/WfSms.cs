@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using JALSALIA;
 using JALSALIA.Common.HierarchyModel;
-using JALSALIA.DataProvider;
 using JALSALIA.EventLog;
 using JALSALIA.Workflow;
 using Microsoft.ApplicationBlocks.Data;

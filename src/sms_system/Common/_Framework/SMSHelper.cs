@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using JALSALIA.DataTransfer;
 using JALSALIA.Workflow;
 using Newtonsoft.Json;
 using Applications.MemberSystem.OrganizeManage;
