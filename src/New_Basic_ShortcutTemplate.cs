@@ -40,7 +40,7 @@ namespace ZENRERIX
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string strSql = "Insert_CJ_User";
 
                 SqlParameter[] Parameters ={

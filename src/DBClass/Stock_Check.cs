@@ -27,7 +27,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string ProcedureName = "Insert_Stock_Check";
                 DataSet ds;
                 SqlParameter[] paramters = new SqlParameter[26];

@@ -21,7 +21,7 @@ namespace JALSALIA.PersonFeeManage.Lib
 		{
 			if(tmp.IsNewData)
 			{		
-				list.Add(tmp);
+				if (!list.Contains(tmp)) list.Add(tmp);
 		
 				string _Procedure = "Insert_PF_ProjectStructure";
 		

@@ -86,6 +86,13 @@ namespace Enterprise.Tests
 
             Stock_PhysicsDepotOP.Del(Physics("临时货仓").PhyDepotID);
             Assert.Empty(new Stock_PhysicsDepotOP().GetData(" Name='临时货仓'"));
+
+            // UpdateAll 写入列表里新加的两项 (不再改动它正在遍历的列表)
+            Stock_PhysicsDepotOP op = new Stock_PhysicsDepotOP();
+            op.List.Add(new Stock_PhysicsDepot { Name = "北区货仓", Address = "", Note = "", CreateDate = Day, CloseDate = Day });
+            op.List.Add(new Stock_PhysicsDepot { Name = "南区货仓", Address = "", Note = "", CreateDate = Day, CloseDate = Day });
+            op.UpdateAll();
+            Assert.Equal(2, new Stock_PhysicsDepotOP().GetData(" Name in ('北区货仓','南区货仓')").Count);
         }
 
         [Fact]

@@ -112,6 +112,13 @@ namespace Enterprise.Tests
             Assert.Equal(plan.ClientID, CJ_ConsigneeOP.OpenOne(c.CID).ClientID);
             CJ_ConsigneeOP.Del(c);
             Assert.Null(CJ_ConsigneeOP.OpenOne(c.CID));
+
+            // UpdateAll 写入列表里新加的两项 (不再改动它正在遍历的列表)
+            CJ_ConsigneeOP op = new CJ_ConsigneeOP();
+            op.List.Add(new CJ_Consignee { Name = "苏州仓库", Address = "" });
+            op.List.Add(new CJ_Consignee { Name = "无锡仓库", Address = "" });
+            op.UpdateAll();
+            Assert.Equal(2, new CJ_ConsigneeOP().GetData("Name in ('苏州仓库','无锡仓库')").Count);
         }
 
         [Fact]

@@ -240,7 +240,7 @@ public class CJ_ClientLinkOP
     {
         if (tmp.IsNewData)
         {
-            mList.Add(tmp);
+            if (!mList.Contains(tmp)) mList.Add(tmp);
             DataSet ds;
             string ProcCmd;
             ProcCmd = "Insert_CJ_ClientLink";                          

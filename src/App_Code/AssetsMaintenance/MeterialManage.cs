@@ -217,7 +217,7 @@ namespace JALSALIA.MeterialManage
             if (tmp.IsNewData == true)
             {
                 //add to List
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 //设置存储过程名称：Insert_Stock_PhysicsDepot
                 string ProcName = "Insert_Stock_PhysicsDepot";
                 DataSet ds;

@@ -41,7 +41,7 @@ namespace JALSALIA.MeterialManage
             if (tmp.IsNewData)
             {
                 //存储到内存中数据集合中
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 //存储到数据库中
                 string ProcedureName = "Insert_Stock_ExitOutDetail";
                 DataSet set;

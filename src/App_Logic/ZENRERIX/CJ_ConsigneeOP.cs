@@ -34,7 +34,7 @@ namespace ZENRERIX
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string GetName = "Insert_CJ_Consignee";
                 DataSet ds;
                     SqlParameter[] paras = new SqlParameter[8];

@@ -28,7 +28,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData == true)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string ProceName = "Insert_" + "Stock_Manager";
                 DataSet SqlDS;
                 SqlParameter[] parameters = new SqlParameter[3];

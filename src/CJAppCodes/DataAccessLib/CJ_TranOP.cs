@@ -27,7 +27,7 @@ namespace ZENRERIX
 			if(tmp.IsNewData)
 			{
 	            //把对象存放到数据列表中
-    	        list.Add(tmp);
+    	        if (!list.Contains(tmp)) list.Add(tmp);
 		
 				string procName = "Insert_CJ_Tran";
                 //设置参数数组

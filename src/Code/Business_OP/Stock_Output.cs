@@ -34,7 +34,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string Sql = "Insert_Stock_Output";
             System.Data.DataSet ds;
             SqlParameter[] sp = new SqlParameter[24]; 

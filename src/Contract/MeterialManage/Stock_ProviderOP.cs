@@ -8,7 +8,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string ProcedureName = "Insert_Stock_Provider";
                 System.Data.DataSet Data;
                 System.Data.SqlClient.SqlParameter[] param = new System.Data.SqlClient.SqlParameter[13] { 

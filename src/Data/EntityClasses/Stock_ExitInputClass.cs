@@ -20,7 +20,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 String cmdName = "Insert_Stock_ExitInput";
                 SqlParameter[] Parameters = new System.Data.SqlClient.SqlParameter[25];
 

@@ -33,7 +33,7 @@ namespace JALSALIA.MeterialManage
             //累加数据
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
 
                 string StoreProceduceName = "Insert_Stock_ExitInputDetail";
                 DataSet mydataset;

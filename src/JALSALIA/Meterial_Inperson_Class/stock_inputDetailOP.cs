@@ -23,7 +23,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
 
 
                 string ProcedureName = "Insert_Stock_InputDetail";

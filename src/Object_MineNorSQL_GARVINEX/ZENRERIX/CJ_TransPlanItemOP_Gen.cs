@@ -41,7 +41,7 @@ public class CJ_TransPlanItemOP
 	{
 		if (tmp.IsNewData)
 		{
-			list.Add(tmp);
+			if (!list.Contains(tmp)) list.Add(tmp);
 			string PROCName = "Insert_CJ_TransPlanItem";
 			SqlParameter[] parameters = new SqlParameter[41];
 		

@@ -27,7 +27,7 @@ namespace JALSALIA.MeterialManage{
 		{
 			if (tmp.IsNewData)
 			{
-				list.Add(tmp);
+				if (!list.Contains(tmp)) list.Add(tmp);
 				string sql = "Insert_Stock_ExchageDetail";
 				DataSet ds;
 				SqlParameter[] Params = new SqlParameter[32];

@@ -27,7 +27,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData == true)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
 
                 string StoredProcedureName = "Insert_Stock_ProvideMeterialBreed";
                 SqlParameter[] paras = new SqlParameter[21];

@@ -21,7 +21,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string strStoreProceduresName = "Insert_Stock_MeterialFactory";
                 SqlParameter[] prams={
                     new SqlParameter("@Address", System.Data.SqlDbType.VarChar, 1000),

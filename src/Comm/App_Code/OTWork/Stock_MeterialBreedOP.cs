@@ -31,7 +31,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string sql = "Insert_Stock_MeterialBreed";
                 System.Data.DataSet tmpdataset;
                 System.Data.SqlClient.SqlParameter[] p = new System.Data.SqlClient.SqlParameter[]{

@@ -27,7 +27,7 @@ namespace JALSALIA.MeterialManage
 			#region 同时加入集合
 			if(tmp.IsNewData)
 			{
-				list.Add(tmp);	
+				if (!list.Contains(tmp)) list.Add(tmp);	
 			}
 			#endregion
 			#region 保存数据

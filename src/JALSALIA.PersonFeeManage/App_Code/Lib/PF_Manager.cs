@@ -133,7 +133,7 @@ namespace JALSALIA.PersonFeeManage.Lib
         {
             if (tmp.IsNewData == true)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
 
 
                 string SpName = "Insert_PF_Manager";

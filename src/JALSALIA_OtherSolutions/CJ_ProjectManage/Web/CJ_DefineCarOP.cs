@@ -26,7 +26,7 @@ namespace ZENRERIX
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string spName = "Insert_CJ_DefineCar";
                 DataSet ds = null;
                 System.Data.SqlClient.SqlParameter[] paras = new SqlParameter[23];

@@ -21,7 +21,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
 
                 string proName = "Insert_Stock_MeterialDetail";
                 DataSet ds;

@@ -197,7 +197,7 @@ namespace ZENRERIX
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string ProcedureName = "Insert_CJ_Cars";
 
                 SqlParameter[] parameters ={

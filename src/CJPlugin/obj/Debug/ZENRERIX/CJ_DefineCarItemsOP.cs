@@ -35,7 +35,7 @@ namespace ZENRERIX
 	    public void AddNew(CJ_DefineCarItems tmp)
 		{
 			if(tmp.IsNewData){				
-				list.Add(tmp);
+				if (!list.Contains(tmp)) list.Add(tmp);
 				String sql ="Insert_CJ_DefineCarItems";
 				DataSet ds;
 				SqlParameter[] cmdParms=new SqlParameter[]{

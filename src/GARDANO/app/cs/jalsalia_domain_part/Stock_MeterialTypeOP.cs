@@ -25,7 +25,7 @@ namespace JALSALIA.MeterialManage
 		{
 		    if (tmp.IsNewData)
 		    {
-		        list.Add(tmp);
+		        if (!list.Contains(tmp)) list.Add(tmp);
 		        string sp = "Insert_Stock_MeterialType";
 		        DataSet ds;
 		        try

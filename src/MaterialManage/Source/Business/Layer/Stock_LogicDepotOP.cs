@@ -38,7 +38,7 @@ namespace JALSALIA.MeterialManage
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 //存储过程命名规则 Insert_表名和Update_表名 
                 //返回KeyID;
                 string strSp = "Insert_Stock_LogicDepot";

@@ -20,7 +20,7 @@ namespace JALSALIA.MeterialManage
       {
         if (tmp.IsNewData )            
         {
-            list.Add(tmp);
+            if (!list.Contains(tmp)) list.Add(tmp);
             string SPName = "Insert_Stock_Exchange";
             DataSet ds;
 

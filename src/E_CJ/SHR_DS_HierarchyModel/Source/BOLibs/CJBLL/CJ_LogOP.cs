@@ -22,7 +22,7 @@ namespace ZENRERIX
         {
             if (tmp.IsNewData)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string cmd = "Insert_CJ_Log";
                 SqlParameter[] Params = new SqlParameter[5];
                 Params[0] = new SqlParameter("@Type", SqlDbType.VarChar, 200);

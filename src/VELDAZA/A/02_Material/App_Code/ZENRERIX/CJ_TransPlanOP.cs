@@ -35,7 +35,7 @@ namespace ZENRERIX
         {
             if (tmp.IsNewData == true)
             {
-                list.Add(tmp);
+                if (!list.Contains(tmp)) list.Add(tmp);
                 string proc = "Insert_CJ_TransPlan";
                 DataSet ds;
                 SqlParameter[] spr = new SqlParameter[16];
