@@ -61,6 +61,18 @@ namespace Enterprise.Tests
             Assert.Equal("项目", list[0].Name);
             Assert.Equal("ProjectPreCode", list[0].Code);
             Assert.Equal("", JALSALIA.MeterialManage.DictList.GetDictValue(""));
+
+            // 一页上两个下拉框绑定两个字典, 各得自己字典的项 (两个重载)
+            Comm.DBHelper.ExecCommand("insert into Basic_Dictionary (ID, ParentID, Code, Title, Value, OrderID) values ('5A1C0002-0000-0000-0000-000000000000', NULL, 'Stock_Unit', N'计量单位', N'', 2)");
+            Comm.DBHelper.ExecCommand("insert into Basic_Dictionary (ID, ParentID, Code, Title, Value, OrderID) values ('5A1C0002-0000-0000-0000-000000000001', '5A1C0002-0000-0000-0000-000000000000', 'Ton', N'吨', N't', 1)");
+            var page = new JALSALIA.MeterialManage.DictList();
+            var ddl = new System.Web.UI.WebControls.DropDownList[4];
+            for (int i = 0; i < 4; i++) ddl[i] = new System.Web.UI.WebControls.DropDownList();
+            page.BindDict(ddl[0], "Stock_PreCode", "入库单");
+            page.BindDict(ddl[1], "Stock_Unit", "");
+            page.BindDict(ddl[2], "Stock_PreCode", "入库单", "");
+            page.BindDict(ddl[3], "Stock_Unit", "", "");
+            Assert.Equal(new[] { 12, 1, 12, 1 }, Array.ConvertAll(ddl, d => d.Items.Count));
         }
     }
 

@@ -45,12 +45,12 @@ namespace JALSALIA.MeterialManage
         {
             if (DictCode.Length > 0)
             {
-                if (ViewState["Dict"] == null)
+                if (ViewState["Dict" + DictCode] == null)
                 {
-                    ViewState["Dict"] = Dictionary.Instance.GetItem(DictCode).GetChilds();
+                    ViewState["Dict" + DictCode] = Dictionary.Instance.GetItem(DictCode).GetChilds();
                 }
 
-                DropDownListObject.DataSource = ViewState["Dict"];
+                DropDownListObject.DataSource = ViewState["Dict" + DictCode];
                 DropDownListObject.DataTextField = "Title";
                 DropDownListObject.DataValueField = "Title";
                 DropDownListObject.DataBind();
@@ -96,12 +96,12 @@ namespace JALSALIA.MeterialManage
         {
             if (DictCode.Length > 0)
             {
-                if (ViewState["Dict"] == null)
+                if (ViewState["Dict" + DictCode] == null)
                 {
-                    ViewState["Dict"] = Dictionary.Instance.GetItem(DictCode).GetChilds();
+                    ViewState["Dict" + DictCode] = Dictionary.Instance.GetItem(DictCode).GetChilds();
                 }
 
-                DropDownListObject.DataSource = ViewState["Dict"];
+                DropDownListObject.DataSource = ViewState["Dict" + DictCode];
                 DropDownListObject.DataTextField = "Title";
                 DropDownListObject.DataValueField = "Title";
                 DropDownListObject.DataBind();
