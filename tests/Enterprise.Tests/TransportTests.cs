@@ -192,6 +192,15 @@ namespace Enterprise.Tests
             Assert.Equal("车辆取消成功", free.Remove());
             Assert.Null(CJ_DefineCarOP.OpenOne(free.DCID));
             Assert.Equal(0m, CJ_TransPlanItemOP.OpenOne(other.ItemID).DWSED);
+
+            // 自由车辆到达: 车上最后一条装车明细结束它的计划单明细
+            CJ_TransPlanItem third = Item(Plan("JH-H"), 2m);
+            CJ_DefineCar arrived = Car("沪A30003");
+            CJ_DefineCarItems last = Load(arrived, third, 2m);
+            arrived.IsEnd = 1;
+            CJ_DefineCarOP.Edit(arrived);
+            last.EndByCar();
+            Assert.Equal(CJ_TransPlanItem.PlanItemStatus.已到达, CJ_TransPlanItemOP.OpenOne(third.ItemID).Status);
         }
 
         [Fact]

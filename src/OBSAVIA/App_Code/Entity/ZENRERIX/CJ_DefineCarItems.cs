@@ -572,7 +572,7 @@ namespace ZENRERIX
                 CJ_TransPlanItem planItem = CJ_TransPlanItemOP.OpenOne(PlanItemID);
                 if (planItem.IsEnd == 0 && planItem.IsDefine == 1)
                 {
-                    sqlStr = " Select * from CJ_DefineCarItems where PlanItemID=" + PlanItemID + " and IsEnd = 0 ";
+                    sqlStr = " Select * from CJ_DefineCarItems where PlanItemID=" + PlanItemID + " and IsEnd = 0 and ItemID <> " + ItemID;
                     if (Comm.DBHelper.CheckDataExists(sqlStr))
                     {
                         planItem.IsEnd = 0;
