@@ -132,8 +132,8 @@ namespace Enterprise.Tests
                     Table("field_id,parName,parValue", 2, "datetime_YearMonth", "yearmonth",
                         3, "radio_datasource", "0", 3, "radio_datasource_dict", "5A1C0001-0000-0000-0000-000000000000", 3, "radio_datasource_dict_valuefield", "value",
                         4, "lookuptable_connname", Conn, 4, "lookuptable_ismore", "0", 4, "lookuptable_valuefields", "AppMaker_Sample.ID",
-                        4, "lookuptable_titlefields", "AppMaker_Sample.Title", 4, "lookuptable_fields", "AppMaker_Sample.ID,AppMaker_Sample.Title",
-                        4, "lookuptable_fieldstaxis", "1,2", 4, "lookuptable_fieldsCaption", "编号,标题"));
+                        4, "lookuptable_titlefields", "AppMaker_Sample.Title", 4, "lookuptable_fields", "AppMaker_Sample.Kind,AppMaker_Sample.Title,AppMaker_Sample.ID",
+                        4, "lookuptable_fieldstaxis", "1,2,3", 4, "lookuptable_fieldsCaption", "类别,标题,编号"));
                 Assert.Equal("<input type=\"text\" name=\"AppMaker_Sample_Title\" class=\"MyText\" style=\"width:150px;\" value=\"a\" />", maker.GetQueryControlHtml("1", "Title", "a", ""));
                 Assert.Contains("name=\"AppMaker_Sample_AddTime2\" value=\"2012-09\" type=\"text\" onclick=\"WdatePicker({dateFmt:'yyyy-MM'});\"", maker.GetQueryControlHtml("1", "AddTime", "2012-01", "2012-09"));
                 Assert.Contains("value=\"<%=DateTime.Parse(DateTime.Now.ToString(\"yyyy-MM-dd\") ).ToString(\"yyyy-MM\") %>\"", maker.GetEditControlHtml("1", "AddTime", ""));
@@ -151,11 +151,12 @@ namespace Enterprise.Tests
             string aspx = File.ReadAllText(Path.Combine(Site, "Apps", "S_Select_AppMaker_Sample_ParentID.aspx"));
             string sql = System.Text.RegularExpressions.Regex.Match(aspx, "string sql=\"(.*)\";").Groups[1].Value, pager;
             Assert.Equal("ID", System.Text.RegularExpressions.Regex.Match(aspx, "GetPageSql\\(sql, \"(.*?)\", 1").Groups[1].Value);
+            Assert.Contains("name=\"myselect\" value=\"<%=dt.Rows[i][2].ToString() %>\"", aspx);
             SiteRequest page = Request("Apps/S_Select_AppMaker_Sample_ParentID.aspx", "");
             try
             {
                 OledbHelper helper = new OledbHelper(PublicFunction.GetConnectionString(Conn));
-                Assert.Equal(new object[] { (int)second, "乙" }, helper.GetDataTable(helper.GetPageSql(sql, "ID", 1, null, 12, "1", "", out pager)).Rows[0].ItemArray);
+                Assert.Equal(new object[] { DBNull.Value, "乙", (int)second }, helper.GetDataTable(helper.GetPageSql(sql, "ID", 1, null, 12, "1", "", out pager)).Rows[0].ItemArray);
                 HttpContext.Current.Response.Flush();
                 Assert.DoesNotContain("Invalid", page.Output.ToString());
             }
@@ -203,6 +204,7 @@ namespace Enterprise.Tests
         [Fact]
         public void RuntimeDisplayStringsChildIdsAndPaging()
         {
+            Assert.Equal("车间", RuntimeFunction.GetDisplayString("车间", "0"));
             Assert.Equal("系统管理员; 本单位", RuntimeFunction.GetDisplayString("a0000000-0000-0000-0000-000000000002,a0000000-0000-0000-0000-000000000001", "1"));
             Assert.Equal("2012年09月18日 20时09分|2012-09-18 20:09", RuntimeFunction.GetDisplayString("2012-9-18 20:09:51", "4") + "|" + RuntimeFunction.GetDisplayString("2012-9-18 20:09:51", "5"));
             Assert.Equal("1,234.50|1234.50", RuntimeFunction.GetDisplayString("1234.5", "6") + "|" + RuntimeFunction.GetDisplayString("1234.5", "7"));

@@ -62,6 +62,8 @@ namespace Enterprise.Tests
             XElement cached = Cached(tools, ProductTree.Instance);
             Assert.Equal(new[] { "手动工具", "扳手", "电动工具" }, cached.Descendants("Item").Select(e => e.Attribute("Name").Value));
             AssertCachedAsInDatabase(tools);
+            hand.SetOrder(power.Index + 1);
+            Assert.Equal(new[] { "电动工具", "手动工具" }, tools.GetChilds().Select(c => c.Name));
         }
 
         [Fact]
@@ -89,6 +91,10 @@ namespace Enterprise.Tests
             ProductTreeItem first = Root("甲"), second = Root("乙");
             Assert.Equal(first.Index + 1, second.Index);
             Assert.Equal(second.Index, ProductTreeItem.GetItem(second.ID).Index);
+            first.Name = "甲一";
+            first.Update();
+            var cached = ProductTree.Instance.CommondityItems.Elements("Item").Select(e => e.Attribute("ID").Value).ToList();
+            Assert.True(cached.IndexOf(first.ID.ToString()) < cached.IndexOf(second.ID.ToString()));
 
             first.SetOrder(second.Index + 1);
             var roots = ProductTree.Instance.GetRootItems().Select(r => r.ID).ToList();

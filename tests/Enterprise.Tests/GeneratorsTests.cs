@@ -92,6 +92,8 @@ namespace Enterprise.Tests
             Assert.Contains("action=\"DM_Dept_Edit_Save.ashx\"", edit);
             BaseFuncLib.CopyDirectory(new DirectoryInfo(ScriptBuilder.ProjectPath), Directory.CreateDirectory(ScriptBuilder.ProjectPath + "-copy"));
             Assert.Equal(edit, File.ReadAllText(ScriptBuilder.ProjectPath + "-copy/" + Path.GetFileName(ScriptBuilder.ProjectPath) + "/DM_Dept_Edit.aspx"));
+            new DirectoryInfo(ScriptBuilder.ProjectPath + "-copy").CopyTo(ScriptBuilder.ProjectPath + "-copy2");
+            Assert.Equal(edit, File.ReadAllText(ScriptBuilder.ProjectPath + "-copy2/" + Path.GetFileName(ScriptBuilder.ProjectPath) + "/DM_Dept_Edit.aspx"));
 
             // 上传到临时文件夹的文档与附件
             string site = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";

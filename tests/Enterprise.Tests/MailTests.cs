@@ -77,6 +77,8 @@ namespace Enterprise.Tests
             }
             Assert.Equal(mail.Body.Length, MailHelper.GetMemberMailBoxUseSize(a));
             Assert.Equal(to, SimpleMail.Load(mail.MailID, "send").OriginalTo);
+            Assert.True(SimpleMail.Load(mail.MailID, "send").Delete());
+            Assert.Equal(0, MailHelper.GetMemberMailBoxUseSize(a));
         }
 
         [Fact]
@@ -118,12 +120,14 @@ namespace Enterprise.Tests
             SimpleMail.DeleteSendMails(new[] { mail.MailID });
             Assert.Equal(3, MailHelper.GetMemberMailBoxUseSize(a));
             Assert.True(MailHelper.DraftMailsLoad(new[] { draft.MailID }).Single().Delete());
+            Assert.Equal(0, MailHelper.GetMemberMailBoxUseSize(a));
             Assert.Empty(MailHelper.SendMailsLoad(new[] { mail.MailID }).Concat(MailHelper.DraftMailsLoad(new[] { draft.MailID })));
 
             // 乙打开后删除: 丙仍持有该邮件; 丙批量删除后邮件与文件夹都不在了
             SignIn(b);
             Assert.True(SimpleMail.Load(mail.MailID, "receive").Delete());
             Assert.Null(SimpleMail.Load(mail.MailID, "receive"));
+            Assert.Equal(0, MailHelper.GetMemberMailBoxUseSize(b));
             Assert.Empty(Basic_Messages.Messages.FindMessages("电子邮件", mail.MailID.ToString(), "", b, null, "通知", null));
             SignIn(c);
             Assert.NotNull(SimpleMail.Load(mail.MailID, "receive"));

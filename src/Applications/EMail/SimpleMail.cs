@@ -839,6 +839,7 @@ namespace Applications.EMail
                         {
                             DeleteMessage();
                             context.SubmitChanges();
+                            DeleteSyncSize(new Guid[] { MemberID }, mail_receive.BeFull.Contains(MemberID.ToString()) ? 0 : mail_receive.Size);
                             re = true; ;
                         }
                         catch (Exception ex) { ; }
@@ -854,6 +855,7 @@ namespace Applications.EMail
                         try
                         {
                             context.SubmitChanges();
+                            DeleteSyncSize(new Guid[] { MemberID }, send.Size);
                             re = true;
                         }
                         catch (Exception ex) { ; }
@@ -869,6 +871,7 @@ namespace Applications.EMail
                         try
                         {
                             context.SubmitChanges();
+                            DeleteSyncSize(new Guid[] { MemberID }, draft.Size);
                             re = true;
                         }
                         catch (Exception ex) { ; }

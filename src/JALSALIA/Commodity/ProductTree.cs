@@ -59,7 +59,7 @@ namespace JALSALIA.Commodity
                         {
                             XElement tmpElement = item.ToXElement();
                             string oldParentId = childElement.Parent.Attribute("ID").Value;
-                            string tmpParentID = "";
+                            string tmpParentID = Guid.Empty.ToString();
                             if (!String.IsNullOrEmpty(item.ParentID))//如果之前有父节点，则需要处理
                             {
                                 tmpParentID = ID.GetParentIdByParent(item.ParentID).ToString();

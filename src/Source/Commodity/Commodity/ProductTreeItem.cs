@@ -50,7 +50,7 @@ namespace JALSALIA.Commodity
             using (ProductDataClassesDataContext dcJALSALIA = new ProductDataClassesDataContext(Common.ConnectionString))
             {
                 dcJALSALIA.ObjectTrackingEnabled = false;
-                return (from p in dcJALSALIA.TSPFL where p.ParentID.Equals(ParentID + ID.ToString().ToLower()) select new ProductTreeItem(p)).ToArray();
+                return (from p in dcJALSALIA.TSPFL where p.ParentID.Equals(ParentID + ID.ToString().ToLower()) orderby p.Index select new ProductTreeItem(p)).ToArray();
             }
         }
 

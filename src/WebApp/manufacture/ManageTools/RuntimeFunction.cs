@@ -21,7 +21,7 @@ namespace AppMaker {
         /// <param name="displayModel">数据显示模式</param>
         /// <returns></returns>
         public static string GetDisplayString(string str,string displayModel) {
-            string displayStr = string.Empty;
+            string displayStr = str;
             if (!PublicFunction.IsInt(displayModel)) {
                 return str;
             }

@@ -21,17 +21,17 @@ public static class Extensions
     /// <param name="overwrite">如果有重名,是否覆盖，ture则覆盖，否则不覆盖，并且报错</param>
     public static void CopyTo(this System.IO.DirectoryInfo tmpDirectoryInfo, string destDirectoryName, bool overwrite)
     {
-        destDirectoryName = destDirectoryName.EndsWith("\\") ? destDirectoryName : destDirectoryName + "\\";
+        destDirectoryName = destDirectoryName.EndsWith("/") ? destDirectoryName : destDirectoryName + "/";
         //创建源目录中的所有文件的副本目录
         System.IO.FileInfo tmpFileInfo;
         string tmpFileDirectory, destFileDirectory;
         foreach (System.IO.FileInfo fileInfo in tmpDirectoryInfo.GetFiles("*", System.IO.SearchOption.AllDirectories))
         {
             tmpFileInfo = fileInfo;
-            tmpFileDirectory = System.Text.RegularExpressions.Regex.Escape(tmpDirectoryInfo.FullName.EndsWith("\\") ? tmpDirectoryInfo.FullName : tmpDirectoryInfo.FullName + "\\");
-            destFileDirectory = System.Text.RegularExpressions.Regex.Replace(tmpFileInfo.DirectoryName + "\\", tmpFileDirectory, destDirectoryName, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            tmpFileDirectory = System.Text.RegularExpressions.Regex.Escape(tmpDirectoryInfo.FullName.EndsWith("/") ? tmpDirectoryInfo.FullName : tmpDirectoryInfo.FullName + "/");
+            destFileDirectory = System.Text.RegularExpressions.Regex.Replace(tmpFileInfo.DirectoryName + "/", tmpFileDirectory, destDirectoryName, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             System.IO.Directory.CreateDirectory(destFileDirectory);
-            tmpFileInfo.CopyTo(destFileDirectory + "\\" + tmpFileInfo.Name, overwrite);
+            tmpFileInfo.CopyTo(destFileDirectory + "/" + tmpFileInfo.Name, overwrite);
         }
     }
 

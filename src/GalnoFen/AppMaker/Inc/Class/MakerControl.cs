@@ -581,6 +581,7 @@ namespace AppMaker
 			sb.Append("\t%>\n");
 			sb.Append("\t<tr class=\"TableList\" >\n");
 			string val = "0";
+			for(int i=0; i<dt.Rows.Count; i++) if((dt.Rows[i]["table"].ToString()+"."+dt.Rows[i]["field"].ToString()).Equals(primaryField)) val = i.ToString();
 			for(int i=0; i<dt.Rows.Count; i++)
 			{
 				if((dt.Rows[i]["table"].ToString()+"."+dt.Rows[i]["field"].ToString()).Equals(primaryField))
