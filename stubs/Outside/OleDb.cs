@@ -40,6 +40,14 @@ namespace System.Data.OleDb
         }
     }
 
+    // DbProviderFactories 为 providerName Enterprise.OleDb 给出的工厂 (site/Web.config 的 system.data 中登记), PageDesigner.Dao 用它
+    public sealed class OleDbFactory : DbProviderFactory
+    {
+        public static readonly OleDbFactory Instance = new OleDbFactory();
+        public override DbConnection CreateConnection() { return new OleDbConnection(); }
+        public override DbCommand CreateCommand() { return new OleDbCommand(); }
+    }
+
     public sealed class OleDbConnection : DbConnection
     {
         private string connectionString = "";

@@ -111,7 +111,7 @@ namespace Enterprise.Tests
             // 自定义的配置节: 声明须在最前
             config.Root.Elements("configSections").Remove();
             config.Root.AddFirst(web.Root.Element("configSections"));
-            foreach (string name in new[] { "appSettings", "connectionStrings" }.Concat(web.Root.Elements("configSections").Elements("section").Select(e => (string)e.Attribute("name"))))
+            foreach (string name in new[] { "appSettings", "connectionStrings", "system.data" }.Concat(web.Root.Elements("configSections").Elements("section").Select(e => (string)e.Attribute("name"))))
             {
                 config.Root.Elements(name).Remove();
                 config.Root.Add(web.Root.Element(name));

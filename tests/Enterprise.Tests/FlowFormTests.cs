@@ -94,6 +94,12 @@ namespace Enterprise.Tests
             step.InstallWfDataFieldConfig(new[] { "Applicant:0", "Dept:2", "Doc:0", "Reason:1" }.Select(f => new XElement("field", new XAttribute("dataset", "FF_Trip"),
                 new XAttribute("field", f.Split(':')[0]), new XAttribute("status", f.Split(':')[1]), new XAttribute("checkstatus", "0"))));
 
+            // 表单的数据服务 (经 Dao 和 DbProviderFactories) 以流程的 OleDb 连接名读出安装的数据集和字段
+            XElement grid = XElement.Parse(PageFactory.GetGridData("JALSALIAApplicationConnectionString(OleDb)", "Basic_WfDataSet", "DataSet", "FF_Trip", "FlowId = '" + flow.Id + "'"));
+            Assert.Equal(new[] { "FF_Trip|ID|True" }, grid.Elements("Row").Select(r => r.Element("DataSet").Value + "|" + r.Element("PrimaryKey").Value + "|" + r.Element("IsMaster").Value));
+            Assert.Equal("ApplicantDeptDocReason", string.Concat(XElement.Parse(PageFactory.GetExecuteSQLValue("JALSALIAApplicationConnectionString(OleDb)",
+                "select Field from Basic_WfDataFieldConfig where StepId = '" + step.Id + "' order by Sequence")).Elements("Row").Select(r => r.Element("Field").Value)));
+
             // 设计好的表单页: 生成的页头, 默认值, 字段属性, 值, 脚本和表单头; 表单体 (设计器的控件) 这里写出各字段的单元格和属性
             JALSALIAFlowControl[] controls = PageFactory.FromJson<JALSALIAFlowControl>("[{CtrlName:'JALSALIAFlowText',Field:'FF_Trip.Applicant',TxtValue:'FieldHelper.CurrentMemberName'}," +
                 "{CtrlName:'JALSALIAFlowText',Field:'FF_Trip.Dept',TxtValue:'FieldHelper.MemberMainDeptName'},{CtrlName:'JALSALIAFlowWord',Field:'FF_Trip.Doc',TxtValue:'/Templates/trip.doc'}," +
