@@ -676,6 +676,8 @@ sealed class Session : IDisposable
             var p = Tail("failed:").Split('.');
             return new SqlFail(515, $"Cannot insert the value NULL into column '{p.Last()}', table '{Database}.dbo.{p[0]}'; column does not allow nulls. INSERT fails.");
         }
+        if (m.StartsWith("Conversion failed") || m.StartsWith("Error converting"))
+            return new SqlFail(m.Contains("date and/or time") ? 241 : m.StartsWith("Error") ? 8114 : 245, m);
         if (m.StartsWith("no such table:")) return new SqlFail(208, $"Invalid object name '{Tail(":").Replace("main.", "")}'.");
         if (m.StartsWith("no such column:")) return new SqlFail(207, $"Invalid column name '{Tail(":")}'.");
         if (m.StartsWith("no such function:")) return new SqlFail(195, $"'{Tail(":")}' is not a recognized built-in function name.");

@@ -15,6 +15,10 @@ static class Functions
         var c = s.Conn;
         void F(string name, Func<object[], object> f, bool det = true) => c.CreateFunction(name, (object[] a) => f(a), det);
         F("getdate", a => SqlType.DateText(DateTime.Now), false);
+        // datetime columns compare as datetimes (a literal '2026-12-10' matches 2026-12-10 00:00:00.000), as SQL Server converts the literal
+        c.CreateCollation("TSQL_DATE", (x, y) => SqlType.TryDate(x, out var p) && SqlType.TryDate(y, out var q) ? p.CompareTo(q) : string.CompareOrdinal(x, y));
+        // a value written to a date or number column must convert to its type (241, 245, 8114); '' converts to all but decimal/numeric
+        F("tsql_check", a => Null(a, 1) || SqlType.Parse(S(a, 0)) is var t && (t.Name is not ("decimal" or "numeric" or "dec") && S(a, 1).Trim() == "" || t.Store(N(a[1])) != null) ? 1L : 0L);
         F("newid", a => Guid.NewGuid().ToString("D").ToUpperInvariant(), false);
         F("tsql_len", a => Null(a, 0) ? null : (object)(long)S(a, 0).TrimEnd(' ').Length);
         F("datalength", a => Null(a, 0) ? null : (object)(long)(N(a[0]) is byte[] b ? b.Length : S(a, 0).Length * 2));

@@ -138,10 +138,11 @@ CREATE TEMP VIEW IF NOT EXISTS sys_all_objects AS SELECT * FROM sys_objects;
 CREATE TEMP VIEW IF NOT EXISTS sys_schemas AS SELECT 1 AS schema_id, 'dbo' AS name;
 CREATE TEMP VIEW IF NOT EXISTS sys_columns AS SELECT object_id, name, colid AS column_id, tid AS system_type_id, tid AS user_type_id, len AS max_length, prec AS precision, scale, 1 - nn AS is_nullable, isident AS is_identity, 0 AS is_computed FROM tsql_cols;
 CREATE TEMP VIEW IF NOT EXISTS sys_identity_columns AS SELECT * FROM sys_columns WHERE is_identity = 1;
-CREATE TEMP VIEW IF NOT EXISTS sys_types AS SELECT column1 AS name, column2 AS system_type_id, CASE column1 WHEN 'sysname' THEN 256 ELSE column2 END AS user_type_id, column3 AS max_length, 0 AS precision, 0 AS scale, 1 AS schema_id FROM (VALUES
+CREATE TEMP TABLE IF NOT EXISTS sys_types AS SELECT column1 AS name, column2 AS system_type_id, CASE column1 WHEN 'sysname' THEN 256 ELSE column2 END AS user_type_id, column3 AS max_length, 0 AS precision, 0 AS scale, 1 AS schema_id FROM (VALUES
   ('int',56,4),('bigint',127,8),('smallint',52,2),('tinyint',48,1),('bit',104,1),('float',62,8),('real',59,4),('decimal',106,17),('numeric',108,17),
   ('money',60,8),('smallmoney',122,4),('datetime',61,8),('smalldatetime',58,4),('date',40,3),('datetime2',42,8),('time',41,5),('uniqueidentifier',36,16),('varchar',167,8000),
   ('nvarchar',231,8000),('char',175,8000),('nchar',239,8000),('text',35,16),('ntext',99,16),('varbinary',165,8000),('binary',173,8000),('image',34,16),('xml',241,-1),('sysname',231,256));
+CREATE INDEX IF NOT EXISTS temp.sys_types_id ON sys_types (system_type_id); -- sys.columns joined to sys.types: columns outer, in column_id order
 CREATE TEMP VIEW IF NOT EXISTS sys_extended_properties AS SELECT 1 AS class, object_id(e.tbl) AS major_id,
   COALESCE((SELECT c.colid FROM tsql_cols c WHERE e.tbl = c.tbl AND e.col = c.name), 0) AS minor_id, e.name, e.value FROM main.__extprops e;
 CREATE TEMP VIEW IF NOT EXISTS information_schema_tables AS SELECT tsql_db() AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME, CASE type WHEN 'U' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM tsql_objects WHERE type IN ('U','V');

@@ -438,9 +438,11 @@ sealed class Translator
             }
             var sb = new System.Text.StringBuilder($"\"{colName}\" {type}");
             if (type.Kind is Kind.String or Kind.Guid) sb.Append(" COLLATE NOCASE");
+            if (type.Kind == Kind.DateTime) sb.Append(" COLLATE TSQL_DATE");
             if (notNull) sb.Append(" NOT NULL");
             if (def != null) sb.Append(" DEFAULT (").Append(def).Append(')');
             if (pk) sb.Append(" PRIMARY KEY"); else if (unique) sb.Append(" UNIQUE");
+            if (type.Kind is not (Kind.Guid or Kind.String or Kind.Binary)) sb.Append($" CHECK (tsql_check('{type}', \"{colName}\"))");
             cols.Add(sb.ToString());
         }
         foreach (var (kind, c) in cons)

@@ -85,6 +85,7 @@ sealed class SqlType
         if (v is string s)
         {
             s = s.Trim();
+            if (s == "") { d = new DateTime(1900, 1, 1); return true; }   // '' is 1900-01-01 00:00:00 in SQL Server
             return DateTime.TryParseExact(s, DateFormats, Inv, DateTimeStyles.AllowWhiteSpaces, out d)
                 || DateTime.TryParse(s, Inv, DateTimeStyles.AllowWhiteSpaces, out d)
                 || DateTime.TryParse(s, CultureInfo.GetCultureInfo("zh-CN"), DateTimeStyles.AllowWhiteSpaces, out d);

@@ -37,6 +37,8 @@ namespace Enterprise.Tests
             // 库中字段 (说明取自 MS_Description, 项目 XML 中已有的取其设置) 与项目中的自定义字段; 标识列不可编辑
             Assert.Equal(new[] { "AddTime|datetime|False|添加时间|9|", "Age|custom|false|年龄|0|", "ID|int|True||1|0", "Kind|nvarchar|False|类别|4|1", "ParentID|int|False|上级|2|1", "Title|nvarchar|False|标题|3|1" },
                 fields.Select("", "name").Select(r => string.Join("|", r["name"], r["type"], r["identity"], r["note"], r["taxis"], r["isedit"])).OrderBy(x => x));
+            // 库中字段按表中的定义顺序 (column_id), 自定义字段在后
+            Assert.Equal("ID,ParentID,Title,Kind,AddTime,Age", string.Join(",", fields.Rows.Cast<DataRow>().Select(r => r["name"])));
         }
 
         [Fact]

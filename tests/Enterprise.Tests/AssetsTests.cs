@@ -107,9 +107,12 @@ namespace Enterprise.Tests
         public void DevicesAreRegisteredWithTheirRecords()
         {
             device d = new device();
-            Assert.Equal(1, d.AddNew("复印机", "2", "行政部", "2024-03-01", "张三", "5", "维修站", "010-1234", "F001", "2025-03-01", "采购", "2023-12-01", "厂家", "二楼", "X-1", "电源线"));
+            Assert.Equal(1, d.AddNew("复印机", "2", "行政部", "2024-03-01", "张三", "5", "维修站", "010-1234", "F001", "2025-03-01", "采购", "", "厂家", "二楼", "X-1", "电源线"));
             string id = LastId("app_assets_device");
             Assert.Equal("复印机|行政部|5|2024-03-01", Scalar("select DeviceName + '|' + Dept + '|' + cast(DeviceType as varchar(10)) + '|' + convert(varchar(10), BuyDate, 120) from app_assets_device where id=" + id));
+            // 空的日期是 1900-01-01; 不能转换的日期, SQL Server 以转换错误 (241) 拒绝
+            Assert.Equal(Convert.ToString(new DateTime(1900, 1, 1)), Scalar("select OutDate from app_assets_device where id=" + id));
+            Assert.Equal(241, Assert.IsType<SqlException>(Assert.ThrowsAny<DbException>(() => d.AddNew("复印机", "2", "行政部", "昨天", "张三", "5", "", "", "", "", "", "", "", "", "", "")).InnerException).Number);
 
             Assert.Equal(1, d.AddNewTransfer(id, "财务部", "李四", "2024-06-01", "调拨"));
             Assert.Equal("财务部|李四|2024-06-01", Scalar("select usedept + '|' + usename + '|' + convert(varchar(10), transferdate, 120) from app_assets_transferlog where deviceid=" + id));

@@ -142,6 +142,8 @@ namespace Enterprise.Tests
             Assert.Equal("1|2|李四|2024-05-02 09:00", string.Join("|", new[] { row.Attribute("index").Value }.Concat(row.Elements().Select(e => e.Value))));
             Assert.Contains("<Applicant>张三</Applicant>", PageFactory.GetGridData(link, "FF_Leave", "StartDate", "2024-05-01 08:30", "Applicant <> ''"));
             Assert.DoesNotContain("李四", PageFactory.GetGridData(link, "FF_Leave", "StartDate", "2024-05-01 08:30", null));
+            // 日期列与字符串比较时按日期比较, 不按字面
+            Assert.Contains("李四", PageFactory.GetGridData(link, "FF_Leave", "StartDate", "2024-05-02 09:00:00", null));
             Assert.Contains("<n>2</n>", PageFactory.GetExecuteSQLValue(link, "select count(*) as n from FF_Leave"));
             System.CodeDom.Compiler.CompilerResults compiled = PageFactory.DynamicAssembly("public class Sum { public static int Of(int a, int b) { return a + b; } }", new[] { "System.dll" });
             Assert.Equal(5, compiled.CompiledAssembly.GetType("Sum").GetMethod("Of").Invoke(null, new object[] { 2, 3 }));
