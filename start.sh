@@ -71,6 +71,11 @@ grep -q "^ready" "$RUN/engine.log" || { cat "$RUN/engine.log"; exit 1; }
 (cd "$ROOT/site" && exec fastcgi-mono-server4 --applications="/:$ROOT/site" --socket="tcp:127.0.0.1:$FASTCGI_PORT" \
     > "$RUN/fastcgi.log" 2>&1) &
 PIDS+=($!)
+# 站点的地址在 fastcgi-mono-server4 接受连接后才给出 (之前 nginx 回答 502)
+for i in $(seq 1 60); do
+    (echo > "/dev/tcp/127.0.0.1/$FASTCGI_PORT") 2>/dev/null && break
+    sleep 1
+done
 
 cat > "$RUN/nginx.conf" <<CONF
 user root;
