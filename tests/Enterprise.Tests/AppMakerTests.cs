@@ -130,17 +130,22 @@ namespace Enterprise.Tests
                 MakerControl maker = new MakerControl(Table("table_id,tblName", 1, "AppMaker_Sample"),
                     Table("table_id,field_id,fldName,fldCaption,fldEditModel,fldDefault,fldDefaultValue",
                         1, 1, "Title", "标题", "text", "", "", 1, 2, "AddTime", "添加时间", "datetime", "当前日期", "",
-                        1, 3, "Kind", "类别", "radio", "自定义值", "RK", 1, 4, "ParentID", "上级", "lookuptable", "", ""),
+                        1, 3, "Kind", "类别", "radio", "自定义值", "RK", 1, 4, "ParentID", "上级", "lookuptable", "", "",
+                        1, 5, "OwnerID", "所属", "lookuptable", "", ""),
                     Table("field_id,parName,parValue", 2, "datetime_YearMonth", "yearmonth",
                         3, "radio_datasource", "0", 3, "radio_datasource_dict", "5A1C0001-0000-0000-0000-000000000000", 3, "radio_datasource_dict_valuefield", "value",
                         4, "lookuptable_connname", Conn, 4, "lookuptable_ismore", "0", 4, "lookuptable_valuefields", "AppMaker_Sample.ID",
                         4, "lookuptable_titlefields", "AppMaker_Sample.Title", 4, "lookuptable_fields", "AppMaker_Sample.Kind,AppMaker_Sample.Title,AppMaker_Sample.ID",
-                        4, "lookuptable_fieldstaxis", "1,2,3", 4, "lookuptable_fieldsCaption", "类别,标题,编号"));
+                        4, "lookuptable_fieldstaxis", "1,2,3", 4, "lookuptable_fieldsCaption", "类别,标题,编号",
+                        5, "lookuptable_connname", Conn, 5, "lookuptable_ismore", "0", 5, "lookuptable_valuefields", "AppMaker_Sample.ID",
+                        5, "lookuptable_titlefields", "AppMaker_Sample.Title", 5, "lookuptable_fields", "AppMaker_Sample.Kind,AppMaker_Sample.Title,AppMaker_Sample.ID",
+                        5, "lookuptable_fieldstaxis", "1,3,2", 5, "lookuptable_fieldsCaption", "类别,标题,编号"));
                 Assert.Equal("<input type=\"text\" name=\"AppMaker_Sample_Title\" class=\"MyText\" style=\"width:150px;\" value=\"a\" />", maker.GetQueryControlHtml("1", "Title", "a", ""));
                 Assert.Contains("name=\"AppMaker_Sample_AddTime2\" value=\"2012-09\" type=\"text\" onclick=\"WdatePicker({dateFmt:'yyyy-MM'});\"", maker.GetQueryControlHtml("1", "AddTime", "2012-01", "2012-09"));
                 Assert.Contains("value=\"<%=DateTime.Parse(DateTime.Now.ToString(\"yyyy-MM-dd\") ).ToString(\"yyyy-MM\") %>\"", maker.GetEditControlHtml("1", "AddTime", ""));
                 Assert.Equal("<%=AppMaker.PublicFunction.GetRadioStringFromDictValue(\"5A1C0001-0000-0000-0000-000000000000\",\"AppMaker_Sample_Kind\",\"RK\")%>", maker.GetEditControlHtml("1", "Kind", ""));
                 Assert.EndsWith("<input type=\"text\" style=\"width:160px;\" name=\"AppMaker_Sample_ParentID\" value=\"\" class=\"Select_AppMaker_Sample_ParentID\" />", maker.GetEditControlHtml("1", "ParentID", ""));
+                maker.GetEditControlHtml("1", "OwnerID", ""); // 标题字段不在第二列: 类别, 编号, 标题
             }
             finally
             {
@@ -168,21 +173,24 @@ namespace Enterprise.Tests
             }
 
             // 选择页取标题的处理程序: 如站点那样编译 (引用 System.Data 与 bin 中的 Enterprise.dll), 按选中的值取回标题
-            string ashx = File.ReadAllText(Path.Combine(Site, "Apps", "S_Select_AppMaker_Sample_ParentID_GetTitles.ashx"));
-            CompilerParameters options = new CompilerParameters(new[] { "System.dll", "System.Web.dll", "System.Data.dll", "System.Xml.dll", typeof(OledbHelper).Assembly.Location });
-            CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options, ashx.Substring(ashx.IndexOf("%>") + 2));
-            Assert.Empty(compiled.Errors);
-            SiteRequest request = Request("Apps/S_Select_AppMaker_Sample_ParentID_GetTitles.ashx", "values=" + second + "," + first);
-            try
+            foreach (string name in new[] { "S_Select_AppMaker_Sample_ParentID_GetTitles", "S_Select_AppMaker_Sample_OwnerID_GetTitles" })
             {
-                IHttpHandler handler = (IHttpHandler)Activator.CreateInstance(compiled.CompiledAssembly.GetType("S_Select_AppMaker_Sample_ParentID_GetTitles"));
-                try { handler.ProcessRequest(HttpContext.Current); } catch (ThreadAbortException) { Thread.ResetAbort(); }
-                HttpContext.Current.Response.Flush();
-                Assert.EndsWith("乙,甲", request.Output.ToString());
-            }
-            finally
-            {
-                EndRequest();
+                string ashx = File.ReadAllText(Path.Combine(Site, "Apps", name + ".ashx"));
+                CompilerParameters options = new CompilerParameters(new[] { "System.dll", "System.Web.dll", "System.Data.dll", "System.Xml.dll", typeof(OledbHelper).Assembly.Location });
+                CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options, ashx.Substring(ashx.IndexOf("%>") + 2));
+                Assert.Empty(compiled.Errors);
+                SiteRequest request = Request("Apps/" + name + ".ashx", "values=" + second + "," + first);
+                try
+                {
+                    IHttpHandler handler = (IHttpHandler)Activator.CreateInstance(compiled.CompiledAssembly.GetType(name));
+                    try { handler.ProcessRequest(HttpContext.Current); } catch (ThreadAbortException) { Thread.ResetAbort(); }
+                    HttpContext.Current.Response.Flush();
+                    Assert.EndsWith("乙,甲", request.Output.ToString());
+                }
+                finally
+                {
+                    EndRequest();
+                }
             }
         }
 

@@ -679,6 +679,8 @@ namespace AppMaker
 			sw.Close();
 			sw.Dispose();
 
+			string title = "1";
+			for(int i=0; i<dt.Rows.Count; i++) if((dt.Rows[i]["table"].ToString()+"."+dt.Rows[i]["field"].ToString()).Equals(valueField)) title = i.ToString();
 			StringBuilder sb1 = new StringBuilder(4000);
 			sb1.Append("<%@ WebHandler Language=\"C#\" Class=\"" + prefix + "Select_" + tbldr["tblName"].ToString() + "_" + flddr["fldName"].ToString() + "_GetTitles\" %>\n");
 			sb1.Append("using System;\n");
@@ -705,7 +707,7 @@ namespace AppMaker
 			sb1.Append("\t\t\tstring DouHao = i<ValuesArray.Length-1 ? \",\" : string.Empty;\n");
 			sb1.Append("\t\t\tDataTable dt = DBHelper.GetDataTable(sql);\n");
 			sb1.Append("\t\t\tif(dt.Rows.Count>0)\n");
-			sb1.Append("\t\t\t\ttitles.Append(dt.Rows[0][1].ToString() + DouHao);\n");
+			sb1.Append("\t\t\t\ttitles.Append(dt.Rows[0][" + title + "].ToString() + DouHao);\n");
 			sb1.Append("\t\t}\n");
 			sb1.Append("\t\tcontext.Response.Write(titles.ToString());\n");
 			sb1.Append("\t\tcontext.Response.End();\n");
