@@ -41,18 +41,22 @@ public class Conn
     public static int ExecuteSql(string SqlStr)
     {
 
-        Open();
-        OleDbCommand objCommand = new OleDbCommand(SqlStr, conn);
-        int eff = objCommand.ExecuteNonQuery();
-        Close();
-        return eff;
+        using (OleDbConnection localConn = new OleDbConnection(ConfigurationManager.ConnectionStrings["JALSALIAApplicationConnectionString(OleDb)"].ToString()))
+        {
+            localConn.Open();
+            OleDbCommand objCommand = new OleDbCommand(SqlStr, localConn);
+            int eff = objCommand.ExecuteNonQuery();
+            return eff;
+        }
     }
     public static int ExecuteSqlJalsalia(string SqlStr)
     {
-        OpenJalsalia();
-        OleDbCommand objCommand = new OleDbCommand(SqlStr, connJalsalia);
-        int eff = objCommand.ExecuteNonQuery();
-        CloseJalsalia();
-        return eff;
+        using (OleDbConnection localConn = new OleDbConnection("provider=sqloledb;" + ConfigurationManager.ConnectionStrings["JALSALIAConnectionString"].ToString()))
+        {
+            localConn.Open();
+            OleDbCommand objCommand = new OleDbCommand(SqlStr, localConn);
+            int eff = objCommand.ExecuteNonQuery();
+            return eff;
+        }
     }
 }
