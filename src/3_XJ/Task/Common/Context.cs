@@ -14,7 +14,26 @@ namespace Applications.Plan
         /// <summary>
         /// 数据访问类
         /// </summary>
-        public readonly static App_PlanDataClassesDataContext DbContext = new App_PlanDataClassesDataContext();
+        public static App_PlanDataClassesDataContext DbContext
+        {
+            get
+            {
+                HttpContext http = HttpContext.Current;
+                if (http == null)
+                {
+                    return new App_PlanDataClassesDataContext();
+                }
+                var db = http.Items[DbContextKey] as App_PlanDataClassesDataContext;
+                if (db == null)
+                {
+                    db = new App_PlanDataClassesDataContext();
+                    http.Items[DbContextKey] = db;
+                }
+                return db;
+            }
+        }
+
+        private static readonly object DbContextKey = new object();
 
         #region 页面处理函数
         /// <summary>
