@@ -142,7 +142,7 @@ namespace ZENRERIX
         {
             JALSALIA.OnLineUser user = HttpContext.Current.Session["OnLineUser"] as JALSALIA.OnLineUser;
 
-            Add(Type, "", user.ID,DateTime.Now, Note);
+            Add(Type, "", user != null ? user.ID : Guid.Empty, DateTime.Now, Note);
         }
 
         /// <summary>
