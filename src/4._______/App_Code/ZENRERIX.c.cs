@@ -290,7 +290,7 @@ public class CJ_ClientLinkOP
         {
             if (tmp.IsChange)
             {
-                if (tmp.IsNewData)
+                if (tmp.IsNewData && tmp.LinkID <= 0)
                 {
                   this.AddNew(tmp);
                 }
@@ -459,11 +459,11 @@ foreach (DataRow dr in tb.Rows)
         
         if (sql.Length == 0)
         {
-            sql = "select top "+PageSize+" * from CJ_ClientLink where LinkID > (select isnull(max(T.LinkID),0) from (select top "+topCount+" LinkID from CJ_ClientLink " + ord + " ) as T)  " + ord + " ";
+            sql = "select top "+PageSize+" * from CJ_ClientLink where LinkID not in (select top "+topCount+" LinkID from CJ_ClientLink " + ord + " )  " + ord + " ";
         }
         else
         {
-            sql = "select top "+PageSize+" * from CJ_ClientLink where LinkID > (select isnull(max(T.LinkID),0) from (select top "+topCount+" LinkID from CJ_ClientLink where " + sql + ord + " ) as T) and " + sql + ord + " ";
+            sql = "select top "+PageSize+" * from CJ_ClientLink where LinkID not in (select top "+topCount+" LinkID from CJ_ClientLink where " + sql + ord + " ) and (" + sql + ")" + ord + " ";
         }
         
         
