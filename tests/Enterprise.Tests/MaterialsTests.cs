@@ -92,6 +92,7 @@ namespace Enterprise.Tests
             op.List.Add(new Stock_PhysicsDepot { Name = "北区货仓", Address = "", Note = "", CreateDate = Day, CloseDate = Day });
             op.List.Add(new Stock_PhysicsDepot { Name = "南区货仓", Address = "", Note = "", CreateDate = Day, CloseDate = Day });
             op.UpdateAll();
+            op.UpdateAll();
             Assert.Equal(2, new Stock_PhysicsDepotOP().GetData(" Name in ('北区货仓','南区货仓')").Count);
         }
 

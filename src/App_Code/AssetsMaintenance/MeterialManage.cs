@@ -284,7 +284,7 @@ new SqlParameter("@PY",System.Data.SqlDbType.VarChar,200)
                 if (tmp.IsChange == true)
                 {
                     //如果是新增加的数据
-                    if (tmp.IsNewData == true)
+                    if (tmp.IsNewData == true && tmp.PhyDepotID <= 0)
                     {
                         //增加
                         AddNew(tmp);
