@@ -280,11 +280,11 @@ namespace JALSALIA.MeterialManage
 
             if (CmdWhere.Length == 0)
             {
-                CmdWhere = "select top " + PageSize + " * from Stock_ProvideMeterialBreed where PMBID > (select isnull(max(T.PMBID),0) from (select top " + MinID + " PMBID from Stock_ProvideMeterialBreed " + CmdOrderBy + " ) as T)  " + CmdOrderBy + " ";
+                CmdWhere = "select top " + PageSize + " * from Stock_ProvideMeterialBreed where PMBID not in (select T.PMBID from (select top " + MinID + " PMBID from Stock_ProvideMeterialBreed " + CmdOrderBy + " ) as T)  " + CmdOrderBy + " ";
             }
             else
             {
-                CmdWhere = "select top " + PageSize + " * from Stock_ProvideMeterialBreed where PMBID > (select isnull(max(T.PMBID),0) from (select top " + MinID + " PMBID from Stock_ProvideMeterialBreed where " + CmdWhere + CmdOrderBy + " ) as T) and " + CmdWhere + CmdOrderBy + " ";
+                CmdWhere = "select top " + PageSize + " * from Stock_ProvideMeterialBreed where PMBID not in (select T.PMBID from (select top " + MinID + " PMBID from Stock_ProvideMeterialBreed where " + CmdWhere + CmdOrderBy + " ) as T) and (" + CmdWhere + ")" + CmdOrderBy + " ";
             }
 
             //读出数据
