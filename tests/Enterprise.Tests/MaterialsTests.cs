@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using JALSALIA.MeterialManage;
 using JALSALIA.MeterialManage.Base;
 using JALSALIA.PersonFeeManage.Lib;
@@ -369,6 +370,8 @@ namespace Enterprise.Tests
             List<Stock_MeterialFactory> factories = new Stock_MeterialFactoryOP().GetData(" Name like '页厂%'", "FactoryID", 2, 2, ref total);
             Assert.Equal(3, total);
             Assert.Equal(new[] { "页厂3" }, factories.ConvertAll(f => f.Name));
+            Assert.Equal("页厂1", new Stock_MeterialFactoryOP().GetData(" Name like '页厂%'", "Name desc", 2, 2, ref total).Single().Name);
+            Assert.Equal("页厂3", new Stock_MeterialFactoryOP().GetData(" Name='页厂1' or Name='页厂2' or Name='页厂3'", "FactoryID", 2, 2, ref total).Single().Name);
             List<Stock_Manager> managers = new Stock_ManagerOP().GetData(" Name like '页员%'", "MID", 2, 2, ref total);
             Assert.Equal(new[] { "页员3" }, managers.ConvertAll(m => m.Name));
         }

@@ -230,11 +230,11 @@ namespace JALSALIA.MeterialManage
 
             if (strWhere.Length == 0)
             {
-                strWhere = "select top " + PageSize + " * from Stock_MeterialFactory where FactoryID > (select isnull(max(T.FactoryID),0) from (select top " + lowerBound  +  " FactoryID from Stock_MeterialFactory " + strOrderBy + " ) as T)  " + strOrderBy + " ";
+                strWhere = "select top " + PageSize + " * from Stock_MeterialFactory where FactoryID not in (select top " + lowerBound  +  " FactoryID from Stock_MeterialFactory " + strOrderBy + " )  " + strOrderBy + " ";
             }
             else
             {
-                strWhere = "select top " + PageSize + " * from Stock_MeterialFactory where FactoryID > (select isnull(max(T.FactoryID),0) from (select top " + lowerBound  +  " FactoryID from Stock_MeterialFactory where " + strWhere + strOrderBy + " ) as T) and " + strWhere + strOrderBy + " ";
+                strWhere = "select top " + PageSize + " * from Stock_MeterialFactory where FactoryID not in (select top " + lowerBound  +  " FactoryID from Stock_MeterialFactory where " + strWhere + strOrderBy + " ) and (" + strWhere + ")" + strOrderBy + " ";
             }
 			try
 			{
