@@ -548,7 +548,7 @@ namespace JALSALIA.MeterialManage
                 return this._R_MeterialTypeCode;
             }
         }
-        private Object thislock = new Object();
+        private static Object thislock = new Object();
         private Object locktmpobject = new Object();
         public bool IsChange
         {
