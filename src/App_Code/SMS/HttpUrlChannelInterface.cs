@@ -297,6 +297,15 @@ namespace Applications.SMS
             using (WebResponse response = req.GetResponse())
             {
                 Stream stream = response.GetResponseStream();
+                if (response.ContentLength < 0)
+                {
+                    using (MemoryStream ms = new MemoryStream())
+                    {
+                        stream.CopyTo(ms);
+                        stream.Close();
+                        return ms.ToArray();
+                    }
+                }
                 byte[] ret = new byte[response.ContentLength];
                 int totalBytesToRead = (int)response.ContentLength;
                 int bytesRead = 0;
