@@ -60,9 +60,9 @@ namespace JALSALIA.MeterialManage
         /// <summary>
         /// 锁定
         /// </summary>
-        private object thislock = new object();
-        private object lockobject = new object();
-        private object locktmpobject = new object();
+        private static object thislock = new object();
+        private static object lockobject = new object();
+        private static object locktmpobject = new object();
 
 
         /// <summary>
