@@ -255,11 +255,11 @@ namespace ZENRERIX
             }
             if (Condition.Length == 0)
             {
-                Condition = "select top " + PageSize + " * from CJ_Consignee where CID > (select isnull(max(T.CID),0) from (select top " + IDMax + " CID from CJ_Consignee " + Order + " ) as T)  " + Order + " ";
+                Condition = "select top " + PageSize + " * from CJ_Consignee where CID not in (select top " + IDMax + " CID from CJ_Consignee " + Order + " )  " + Order + " ";
             }
             else
             {
-                Condition = "select top " + PageSize + " * from CJ_Consignee where CID > (select isnull(max(T.CID),0) from (select top " + IDMax + " CID from CJ_Consignee where " + Condition + Order + " ) as T) and " + Condition + Order + " ";
+                Condition = "select top " + PageSize + " * from CJ_Consignee where CID not in (select top " + IDMax + " CID from CJ_Consignee where " + Condition + Order + " ) and (" + Condition + ")" + Order + " ";
             }
             try
             {
