@@ -345,7 +345,7 @@ namespace Applications.Examine
             switch (member.Type)
             {
                 case MemberType.Dept:
-                    Personnel[] users = ((MemberCommon)member.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.First)).GetPersonnels();
+                    Personnel[] users = member.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.First).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                     foreach (Personnel p in users)
                     {
                         user = p;
@@ -357,7 +357,7 @@ namespace Applications.Examine
                     break;
                 case MemberType.Station:
                     dept = ((MemberCommon)member).GetParentDepts().FirstOrDefault();
-                    users = ((MemberCommon)dept.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.First)).GetPersonnels();
+                    users = dept.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.First).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                     foreach (Personnel p in users)
                     {
                         user = p;
@@ -373,7 +373,7 @@ namespace Applications.Examine
                     foreach (Dept d in depts)
                     {
                         dept = d;
-                        users = ((MemberCommon)dept.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.First)).GetPersonnels();
+                        users = dept.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.First).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                         foreach (Personnel p in users)
                         {
                             user = p;
@@ -426,7 +426,7 @@ namespace Applications.Examine
                         dept = d;
                         if (((MemberCommon)dept).ID != MemberId)
                         {
-                            personnelArray = ((MemberCommon)dept.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.First)).GetPersonnels();
+                            personnelArray = dept.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.First).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                             foreach (Personnel p in personnelArray)
                             {
                                 user = p;
@@ -448,7 +448,7 @@ namespace Applications.Examine
                         dept = d;
                         if (((MemberCommon)dept).ID != ((MemberCommon)department).ID)
                         {
-                            personnelArray = ((MemberCommon)dept.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.First)).GetPersonnels();
+                            personnelArray = dept.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.First).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                             foreach (Personnel p in personnelArray)
                             {
                                 user = p;
@@ -480,7 +480,7 @@ namespace Applications.Examine
                         }
                         if (isOk)
                         {
-                            personnelArray = ((MemberCommon)dept.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.First)).GetPersonnels();
+                            personnelArray = dept.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.First).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                             foreach (Personnel p in personnelArray)
                             {
                                 user = p;
@@ -522,7 +522,7 @@ namespace Applications.Examine
             switch (member.Type)
             {
                 case MemberType.Dept:
-                    Personnel[] users = ((MemberCommon)member.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.Second)).GetPersonnels();
+                    Personnel[] users = member.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.Second).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                     foreach (Personnel p in users)
                     {
                         user = p;
@@ -534,7 +534,7 @@ namespace Applications.Examine
                     break;
                 case MemberType.Station:
                     dept = ((MemberCommon)member).GetParentDepts().FirstOrDefault();
-                    users = ((MemberCommon)dept.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.Second)).GetPersonnels();
+                    users = dept.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.Second).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                     foreach (Personnel p in users)
                     {
                         user = p;
@@ -550,7 +550,7 @@ namespace Applications.Examine
                     foreach (Dept d in depts)
                     {
                         dept = d;
-                        users = ((MemberCommon)dept.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.Second)).GetPersonnels();
+                        users = dept.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.Second).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                         foreach (Personnel p in users)
                         {
                             user = p;
@@ -585,7 +585,7 @@ namespace Applications.Examine
             foreach (Dept d in depts)
             {
                 Dept dept = d;
-                Personnel[] users = ((MemberCommon)dept.GetStations().FirstOrDefault(p => p.GetOrder() == JALSALIA.Members.StationOrder.Second)).GetPersonnels();
+                Personnel[] users = dept.GetStations().Where(p => p.GetOrder() == JALSALIA.Members.StationOrder.Second).Take(1).SelectMany(s => ((MemberCommon)s).GetPersonnels()).ToArray();
                 foreach (Personnel p in users)
                 {
                     user = p;

@@ -256,9 +256,8 @@ namespace Enterprise.Tests
             Assert.Subset(new HashSet<Guid>(outside), new HashSet<Guid> { d2[1], d2[2], d2[3] });
             Assert.Empty(outside.Intersect(d1));
 
-            // 规则 6 与 8 遍历全单位的部门: 每个部门都须有正职、分管岗位 (其他测试建的部门暂补空岗位)
-            Scalar("insert into Basic_Members(ID,ParentID,Type,Name,OrderID) select newid(), ID, 'Station', '暂补', 1 from Basic_Members d where Type = 'Dept' and not exists (select 1 from Basic_Members s where s.ParentID = d.ID and s.Type = 'Station' and s.OrderID = 1)");
-            Scalar("insert into Basic_Members(ID,ParentID,Type,Name,OrderID) select newid(), ID, 'Station', '暂补', 2 from Basic_Members d where Type = 'Dept' and not exists (select 1 from Basic_Members s where s.ParentID = d.ID and s.Type = 'Station' and s.OrderID = 2)");
+            // 规则 6 与 8 遍历全单位的部门: 没有正职、分管岗位的部门略过
+            Guid bare = Member(Root, "Dept", "无岗位部", 5);
             try
             {
                 List<Guid> heads = MemberFactory.GetMember(6).GetUsers(clerk);
@@ -268,7 +267,7 @@ namespace Enterprise.Tests
             }
             finally
             {
-                Scalar("delete from Basic_Members where Name = '暂补'");
+                Scalar("delete from Basic_Members where ID = @p0", bare);
             }
         }
 
