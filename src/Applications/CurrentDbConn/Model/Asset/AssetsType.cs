@@ -26,6 +26,9 @@ public class AssetsType
         Text.Append(id);
         if (!reader.HasRows)
         {
+            reader.Close();
+            reader.Dispose();
+            Conn.Close();
             return Text.ToString();
         }
 
@@ -49,6 +52,9 @@ public class AssetsType
         OleDbDataReader reader = new GetData().GetDataReader("select id from app_assets_type where parentid=" + parentId);
         if (!reader.HasRows)
         {
+            reader.Close();
+            reader.Dispose();
+            Conn.Close();
             return;
         }
         while (reader.Read())
