@@ -15,7 +15,7 @@ namespace Applications.EMail
         public int GetHashCode(XElement obj)
         {
             XElement value = obj as XElement;
-            return (value.Attribute("ID").Value + value.Attribute("Name").Value).GetHashCode();
+            return value.Attribute("ID").Value.GetHashCode();
         }
         #endregion
     }
