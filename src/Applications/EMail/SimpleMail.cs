@@ -270,7 +270,8 @@ namespace Applications.EMail
         {
             using (App_MailDataClassesDataContext context = new App_MailDataClassesDataContext())
             {
-                App_Mail_Send send = context.App_Mail_Send.FirstOrDefault<App_Mail_Send>(it => it.ID == ID);
+                Guid MemID = new Guid(System.Web.HttpContext.Current.Session["MemID"].ToString());
+                App_Mail_Send send = context.App_Mail_Send.FirstOrDefault<App_Mail_Send>(it => it.ID == ID && it.SendMember == MemID);
                 if (send != null)
                 {
                     SimpleMail mail = new SimpleMail();
@@ -300,7 +301,8 @@ namespace Applications.EMail
         {
             using (App_MailDataClassesDataContext context = new App_MailDataClassesDataContext())
             {
-                App_Mail_Draft draft = context.App_Mail_Draft.FirstOrDefault<App_Mail_Draft>(it => it.ID == ID);
+                Guid MemID = new Guid(System.Web.HttpContext.Current.Session["MemID"].ToString());
+                App_Mail_Draft draft = context.App_Mail_Draft.FirstOrDefault<App_Mail_Draft>(it => it.ID == ID && it.SendMember == MemID);
                 if (draft != null)
                 {
                     SimpleMail mail = new SimpleMail();
@@ -550,7 +552,7 @@ namespace Applications.EMail
             {
                 Guid MemID = new Guid(System.Web.HttpContext.Current.Session["MemID"].ToString());
                 IQueryable<App_Mail_Receive> list
-                    = context.App_Mail_Receive.Where<App_Mail_Receive>(it => id.Contains(it.ID));
+                    = context.App_Mail_Receive.Where<App_Mail_Receive>(it => id.Contains(it.ID) && context.App_Mail_Index.Any(x => x.MailID == it.ID && x.InceptMember == MemID));
                 long Size = 0;
                 List<string> InceptMembers;
                 List<string> DeletedByMembers;
@@ -606,7 +608,7 @@ namespace Applications.EMail
             {
                 Guid MemID = new Guid(System.Web.HttpContext.Current.Session["MemID"].ToString());
                 IQueryable<App_Mail_Send> list
-                    = context.App_Mail_Send.Where<App_Mail_Send>(it => id.Contains(it.ID));
+                    = context.App_Mail_Send.Where<App_Mail_Send>(it => id.Contains(it.ID) && it.SendMember == MemID);
                 long Size = 0;
                 foreach (var item in list)
                 {
@@ -638,7 +640,7 @@ namespace Applications.EMail
             {
                 Guid MemID = new Guid(System.Web.HttpContext.Current.Session["MemID"].ToString());
                 IQueryable<App_Mail_Draft> list
-                    = context.App_Mail_Draft.Where<App_Mail_Draft>(it => id.Contains(it.ID));
+                    = context.App_Mail_Draft.Where<App_Mail_Draft>(it => id.Contains(it.ID) && it.SendMember == MemID);
                 long Size = 0;
                 foreach (var item in list)
                 {
