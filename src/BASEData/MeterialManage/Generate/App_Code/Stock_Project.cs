@@ -228,7 +228,7 @@ public class Stock_ProjectOP
 		{
 			if (tmp.IsChange == true)
 			{
-				if (tmp.IsNewData == true)
+				if (tmp.IsNewData == true && tmp.ProjectID <= 0)
 				{
 					AddNew(tmp);
 				}
