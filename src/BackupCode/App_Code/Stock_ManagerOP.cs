@@ -248,11 +248,11 @@ namespace JALSALIA.MeterialManage
             //获取本页数据
             if (StrWhere.Length == 0)
             {
-                StrWhere = "select top " + PageSize + " * from Stock_Manager where MID > (select isnull(max(T.MID),0) from (select top " + BeginIndex + " MID from Stock_Manager " + StrOrderBy + " ) as T)  " + StrOrderBy + " ";
+                StrWhere = "select top " + PageSize + " * from Stock_Manager where MID not in (select top " + BeginIndex + " MID from Stock_Manager " + StrOrderBy + " )  " + StrOrderBy + " ";
             }
             else
             {
-                StrWhere = "select top " + PageSize + " * from Stock_Manager where MID > (select isnull(max(T.MID),0) from (select top " + BeginIndex + " MID from Stock_Manager where " + StrWhere + StrOrderBy + " ) as T) and " + StrWhere + StrOrderBy + " ";
+                StrWhere = "select top " + PageSize + " * from Stock_Manager where MID not in (select top " + BeginIndex + " MID from Stock_Manager where " + StrWhere + StrOrderBy + " ) and (" + StrWhere + ")" + StrOrderBy + " ";
             }
             try
             {
