@@ -270,19 +270,19 @@ namespace ZENRERIX
 			//获得返回的页大小记录数
 			//
 			//第二部分
-			//ItemID > (select isnull(max(T.ItemID),0) from (select top 第二部分
-			//选择出 (pageIndex-1)*pagesize 范围内的最大值
+			//ItemID not in (select top 第二部分
+			//排除 (pageIndex-1)*pagesize 范围内的记录
 			//如果指定了排序条件，在上面加上排序条件
 			//加where条件，用于控制从某个范围内读取数据
 			string SQLStr="";
 			if(StrWhere.Length == 0)
 				{
-                SQLStr = "select top " + PageSize + " * from CJ_Tran where ItemID > (select isnull(max(T.ItemID),0) from (select top " + BeginIndex + " ItemID from CJ_Tran " + OrderStr + " ) as T)  " + OrderStr + " ";
+                SQLStr = "select top " + PageSize + " * from CJ_Tran where ItemID not in (select top " + BeginIndex + " ItemID from CJ_Tran " + OrderStr + " )  " + OrderStr + " ";
 				
 				}
 			else
 				{
-                    SQLStr = "select top " + PageSize + " * from CJ_Tran where ItemID > (select isnull(max(T.ItemID),0) from (select top " + BeginIndex + " ItemID from CJ_Tran where " + StrWhere + OrderStr + " ) as T) and " + StrWhere + OrderStr + " ";
+                    SQLStr = "select top " + PageSize + " * from CJ_Tran where ItemID not in (select top " + BeginIndex + " ItemID from CJ_Tran where " + StrWhere + OrderStr + " ) and (" + StrWhere + ")" + OrderStr + " ";
 				}
 
 			             try
