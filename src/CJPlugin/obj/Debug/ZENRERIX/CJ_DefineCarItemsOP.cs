@@ -329,16 +329,16 @@ namespace ZENRERIX
 			startIndex=(PageIndex-1)*PageSize;
 			if(startIndex<0) startIndex=0;
 			if(whereSql.Length==0){
-				whereSql="select top " + PageSize + " * from CJ_DefineCarItems where ItemID > "
-				 	+ "(select isnull(max(T.ItemID),0) from "
+				whereSql="select top " + PageSize + " * from CJ_DefineCarItems where ItemID not in "
+				 	+ "(select T.ItemID from "
 				 	+ "(select top " + startIndex + " ItemID from CJ_DefineCarItems " + OrderBy + " ) as T)  "
 				 	+ OrderBy + " ";
 			}else{
-				whereSql="select top " + PageSize + " * from CJ_DefineCarItems where ItemID > "
-				 	+ "(select isnull(max(T.ItemID),0) from "
+				whereSql="select top " + PageSize + " * from CJ_DefineCarItems where ItemID not in "
+				 	+ "(select T.ItemID from "
 				 	+ "(select top " + startIndex + " ItemID from CJ_DefineCarItems where "
-				 	+ whereSql + OrderBy  + " ) as T) and "  
-				 	+ whereSql + OrderBy  + " ";				
+				 	+ whereSql + OrderBy  + " ) as T) and ("  
+				 	+ whereSql + ")" + OrderBy  + " ";				
 			}
 			
 			DataSet ds;
