@@ -302,9 +302,9 @@ tmp.R_MeterialTypeCode = Comm.Config.NullProcess("string",dr["R_MeterialTypeCode
 			if (before < 0)
 				before = 0;
 			if (wherestr.Length == 0)
-				wherestr = "select top " + PageSize + " * from Stock_Wear where WearID > (select isnull(max(T.WearID),0) from (select top " + before + " WearID from Stock_Wear "+OrderStr+" ) as T)  "+OrderStr+" ";
+				wherestr = "select top " + PageSize + " * from Stock_Wear where WearID not in (select top " + before + " WearID from Stock_Wear "+OrderStr+" )  "+OrderStr+" ";
 			else
-				wherestr = "select top " + PageSize + " * from Stock_Wear where WearID > (select isnull(max(T.WearID),0) from (select top " + before + " WearID from Stock_Wear where " + wherestr + OrderStr + " ) as T) and " + wherestr +OrderStr+ " ";
+				wherestr = "select top " + PageSize + " * from Stock_Wear where WearID not in (select top " + before + " WearID from Stock_Wear where " + wherestr + OrderStr + " ) and (" + wherestr + ")" +OrderStr+ " ";
 			
 			//执行SQL获得数据
 			try
