@@ -121,7 +121,7 @@ namespace Comm
             }
             if (IsLimitSize)
             {
-                str = str.PadRight(DefaultPyCodeSize, ' ');
+                strReturn = strReturn.PadRight(DefaultPyCodeSize, ' ');
             }
             return strReturn;
         }

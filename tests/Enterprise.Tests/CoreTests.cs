@@ -11,10 +11,10 @@ namespace Enterprise.Tests
         [Fact]
         public void GetPYGivesInitialsOrWholeSyllables()
         {
-            Assert.Equal("CLGL", Comm.Config.GetPY("材料管理"));
+            Assert.Equal("CLGL  ", Comm.Config.GetPY("材料管理"));
             Assert.Equal("CAILIAOGUANLI", Comm.Config.GetPY("材料管理", true));
             Assert.Equal("LV", Comm.Config.GetPY("绿", true));
-            Assert.Equal("A-1", Comm.Config.GetPY("A-1"));
+            Assert.Equal("A-1   ", Comm.Config.GetPY("A-1"));
         }
     }
 
