@@ -231,11 +231,13 @@ namespace Enterprise.Tests
             Stock_ExitInput back = ReturnIn(d, held, 3, 5m);
             Assert.Equal(15m, Stock_ExitInputOP.OpenOne(back.ExitInputID).Money);
             back.ExecExitRK();
-            ReturnIn(d, fresh, 1, 8m).ExecExitRK();
+            Stock_ExitInput twice = ReturnIn(d, fresh, 1, 8m);
+            Stock_ExitInputDetailOP.Add(new Stock_ExitInputDetail { ExitInputID = twice.ExitInputID, MeterialID = fresh.MeterialID, Num = 1, Price = 8m, Money = 8m, ExitInputDate = twice.InputDate });
+            twice.ExecExitRK();
             back.ExecExitRK();
 
             Assert.Equal(5m, Store(d, held).StockNum);
-            Assert.Equal(1m, Store(d, fresh).StockNum);
+            Assert.Equal(2m, Store(d, fresh).StockNum);
             Assert.Equal(8m, Store(d, fresh).StockPrice);
         }
 

@@ -40,7 +40,7 @@ namespace JALSALIA.MeterialManage
         private bool change;
         private bool bNew;
 
-        private object thislock = new object();
+        private static readonly object thislock = new object();
         private object locktmpobject = new object();
 
         public Stock_ExitInput(decimal ExitInputID)
@@ -244,7 +244,7 @@ namespace JALSALIA.MeterialManage
         /// </summary>
         public void ExecExitRK()
         {
-            lock (this.thislock)//锁定和同步线程
+            lock (thislock)//锁定和同步线程
             {
                 Stock_StoreOP storeOP;
                 Stock_ExitInputDetailOP itemOP;
@@ -281,6 +281,7 @@ namespace JALSALIA.MeterialManage
                             store.MeterialID = item2.MeterialID;
                             store.IsLeasehold = 0;
                             JALSALIA.MeterialManage.Stock_StoreOP.Add(store);
+                            l2.Add(store);
                         }
                     }
                     this.State = 1;
