@@ -174,6 +174,12 @@ namespace JALSALIA.Extensions.Workflow
             catch (Exception ex)
             {
                 LogUtility.AddNewErrorLog(ex);
+                return new TaskResult
+                {
+                    Receiver = htask.SendUser.Id,
+                    State = false,
+                    Sender = htask.ReceiveUser.Id
+                };
             }
 
             return new TaskResult
