@@ -292,6 +292,7 @@ namespace Enterprise.Tests
             }
             int total = 0;
             Assert.Equal("第2条", new CJ_LogOP().GetData("Type='分页'", null, 2, 2, ref total).Single().ActionInfo);
+            Assert.Equal("第0条", new CJ_LogOP().GetData("Type='分页'", "ActionInfo desc", 2, 2, ref total).Single().ActionInfo);
             Assert.Equal("PG-2", new CJ_TransPlanOP().GetData("Code like 'PG-%'", null, 2, 2, ref total).Single().Code);
             Assert.Single(new CJ_DefineCarOP().GetData("Code='PG'", null, 2, 2, ref total));
         }

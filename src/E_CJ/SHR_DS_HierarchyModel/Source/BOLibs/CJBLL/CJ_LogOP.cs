@@ -249,9 +249,9 @@ namespace ZENRERIX
             if (MinIndex < 0) MinIndex = 0;
 
             if (WhereSql.Length == 0)
-                WhereSql = "select top " + PageSize + " * from CJ_Log where ID > (select isnull(max(T.ID),0) from (select top " + MinIndex + " ID from CJ_Log " + OrderSql + " ) as T)  " + OrderSql + " ";
+                WhereSql = "select top " + PageSize + " * from CJ_Log where ID not in (select T.ID from (select top " + MinIndex + " ID from CJ_Log " + OrderSql + " ) as T)  " + OrderSql + " ";
             else
-                WhereSql = "select top " + PageSize + " * from CJ_Log where ID > (select isnull(max(T.ID),0) from (select top " + MinIndex + " ID from CJ_Log where " + WhereSql + OrderSql + " ) as T) and " + WhereSql + OrderSql + " ";
+                WhereSql = "select top " + PageSize + " * from CJ_Log where ID not in (select T.ID from (select top " + MinIndex + " ID from CJ_Log where " + WhereSql + OrderSql + " ) as T) and (" + WhereSql + ")" + OrderSql + " ";
             try
             {
 
