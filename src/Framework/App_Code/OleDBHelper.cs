@@ -9,6 +9,7 @@ namespace AppMaker
 	public class OledbHelper
 	{
         string connectionString;
+        private readonly System.Collections.Generic.List<OleDbConnection> handedConns = new System.Collections.Generic.List<OleDbConnection>();
         /// <summary>
         /// 数据库连接字符串
         /// </summary>
@@ -57,7 +58,7 @@ namespace AppMaker
             }
             catch (OleDbException ex)
             {
-                System.Web.HttpContext.Current.Response.Write(ex.Message);
+                System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ex.Message));
                 System.Web.HttpContext.Current.Response.End();
             }
         }
@@ -70,6 +71,7 @@ namespace AppMaker
 			{
                 OleDbConnection conn= new OleDbConnection(ConnectionString);
                 OpenConn(conn);
+                handedConns.Add(conn);
                 return conn;
 			}
 		}
@@ -78,7 +80,9 @@ namespace AppMaker
         /// </summary>
         public void Dispose()
         {
-            Conn.Dispose();
+            foreach (OleDbConnection c in handedConns)
+                c.Dispose();
+            handedConns.Clear();
         }
         /// <summary>
         /// 取得数据集
@@ -102,7 +106,7 @@ namespace AppMaker
                     }
                     catch (OleDbException ex)
                     {
-                        System.Web.HttpContext.Current.Response.Write(ex.Message + "<br/>" + sql);
+                        System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ex.Message));
                     }
                     return dt;
                 }
@@ -135,7 +139,7 @@ namespace AppMaker
                     }
                     catch (OleDbException ex)
                     {
-                        System.Web.HttpContext.Current.Response.Write(ex.Message+"<br/>"+sql);
+                        System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ex.Message));
                     }
                     return dt;
                 }
@@ -162,7 +166,7 @@ namespace AppMaker
                     }
                     catch (OleDbException ex)
                     {
-                        System.Web.HttpContext.Current.Response.Write(sql + "<br/>" + ex.Message);
+                        System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ex.Message));
                         return -1;
                     }
                 }
@@ -192,7 +196,7 @@ namespace AppMaker
                     }
                     catch (OleDbException ex)
                     {
-                        System.Web.HttpContext.Current.Response.Write(sql + "<br/>" + ex.Message);
+                        System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ex.Message));
                         return -1;
                     }
                 }
@@ -223,7 +227,7 @@ namespace AppMaker
                     }
                     catch (OleDbException ex)
                     {
-                        System.Web.HttpContext.Current.Response.Write(sql + "<br/>" + ex.Message);
+                        System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ex.Message));
                     }
                     cmd.CommandText = @"select @@identity";
                     if (!long.TryParse(cmd.ExecuteScalar().ToString(), out maxID))
@@ -253,7 +257,7 @@ namespace AppMaker
                     }
                     catch (OleDbException ex)
                     {
-                        System.Web.HttpContext.Current.Response.Write(sql + "<br/>" + ex.Message);
+                        System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ex.Message));
                     }
 
                     return obj != null ? obj.ToString() : string.Empty;
@@ -284,7 +288,7 @@ namespace AppMaker
                     }
                     catch (OleDbException ex)
                     {
-                        System.Web.HttpContext.Current.Response.Write(sql + "<br/>" + ex.Message);
+                        System.Web.HttpContext.Current.Response.Write(System.Web.HttpUtility.HtmlEncode(ex.Message));
                     }
 
                     return obj != null ? obj.ToString() : string.Empty;
