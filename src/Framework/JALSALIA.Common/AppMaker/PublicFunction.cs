@@ -232,7 +232,7 @@ namespace AppMaker
             var items = JALSALIA.Dictionary.Instance.GetItem(new Guid(id)).GetChilds();
             foreach (var item in items)
             {
-                if (defaultValue.IndexOf(item.Value.ToString()) >= 0)
+                if (defaultValue.Trim().Equals(item.Value.ToString()))
                     sbRadio.Append("<input type=\"radio\" name=\"" + HtmlText(controlName) + "\" value=\"" + HtmlText(item.Value) + "\" checked=\"checked\" />" + HtmlText(item.Title));
                 else
                     sbRadio.Append("<input type=\"radio\" name=\"" + HtmlText(controlName) + "\" value=\"" + HtmlText(item.Value) + "\" />" + HtmlText(item.Title));
@@ -278,7 +278,7 @@ namespace AppMaker
             var items = JALSALIA.Dictionary.Instance.GetItem(new Guid(id)).GetChilds();
             foreach (var item in items)
             {
-                if (defaultValue.IndexOf(item.Value.ToString()) >= 0)
+                if (("," + defaultValue + ",").IndexOf("," + item.Value.ToString() + ",") >= 0)
                     sbCheckbox.Append("<input type=\"checkbox\" name=\"" + HtmlText(controlName) + "\" value=\"" + HtmlText(item.Value) + "\" checked=\"checked\" />" + HtmlText(item.Title));
                 else
                     sbCheckbox.Append("<input type=\"checkbox\" name=\"" + HtmlText(controlName) + "\" value=\"" + HtmlText(item.Value) + "\" />" + HtmlText(item.Title));
@@ -442,7 +442,7 @@ namespace AppMaker
             var sb = new StringBuilder(1000);
             var titleArr = strTitle.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             var valueArr = strValue.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            for (var i = 0; i < titleArr.Length; i++)
+            for (var i = 0; i < titleArr.Length && i < valueArr.Length; i++)
             {
                 if (valueArr[i].Equals(defaultValue.Trim()))
                     sb.Append("<option value='" + HtmlText(valueArr[i]) + "' selected='selected'>" + HtmlText(titleArr[i]) + "</option>");
