@@ -28,14 +28,14 @@ public class Purview
 	/// </summary>
 	public int Delete(string id)
 	{
-		return Conn.ExecuteSql("delete app_assets_purview where id=" + id);
+		return Conn.ExecuteSql("delete app_assets_purview where id='" + SqlText(id) + "'");
 	}
 	/// <summary>
 	/// 修改权限
 	/// </summary>
 	public int Modify(string Dept, string Purview, string Id)
 	{
-		string strSQL = "update app_assets_purview set managedept='" + SqlText(Dept) + "',purview='" + SqlText(Purview) + "' where id=" + Id;
+		string strSQL = "update app_assets_purview set managedept='" + SqlText(Dept) + "',purview='" + SqlText(Purview) + "' where id='" + SqlText(Id) + "'";
 		return Conn.ExecuteSql(strSQL);
 	}
 }
