@@ -542,7 +542,7 @@ namespace AppMaker
 			sb.Append("<%\n");
 			sb.Append("\tstring ElementID = Request.QueryString[\"elementid\"];\n");
 			sb.Append("\tstring IsMore = Request.QueryString[\"ismore\"];\n");
-			sb.Append("\tstring ParamString = \"&elementid=\" + ElementID + \"&ismore=\" + IsMore;\n");
+			sb.Append("\tstring ParamString = \"&elementid=\" + HttpUtility.UrlEncode(ElementID) + \"&ismore=\" + IsMore;\n");
 			sb.Append("%>\n");
 			sb.Append("<html>\n");
 			sb.Append("<head>\n");
@@ -659,7 +659,7 @@ namespace AppMaker
 			sb.Append("{\n");
 			sb.Append("\t$.unique(array);\n");
 			sb.Append("\tvar val=array.join(\",\");\n");
-			sb.Append("\tvar ele=opener.document.getElementById('<%=ElementID %>');\n");
+			sb.Append("\tvar ele=opener.document.getElementById('<%=HttpUtility.JavaScriptStringEncode(ElementID) %>');\n");
 			sb.Append("\tif(ele!=null)\n");
 			sb.Append("\t{\n");
 			sb.Append("\t\tele.value=val;\n");
