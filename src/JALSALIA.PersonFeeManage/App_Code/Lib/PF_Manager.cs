@@ -179,7 +179,7 @@ namespace JALSALIA.PersonFeeManage.Lib
             {
                 if (tmp.IsChange == true)
                 {
-                    if (tmp.IsNewData == true)
+                    if (tmp.IsNewData == true && tmp.MID <= 0)
                     {
                         //添加新的数据
                         AddNew(tmp);
