@@ -24,7 +24,7 @@ namespace JALSALIA.Commodity
 
         public XElement CommondityItems
         {
-            get { return XElement.Parse(_CommondityItems.ToString()); }
+            get { lock (_lockObject) { return XElement.Parse(_CommondityItems.ToString()); } }
         }
 
         internal void UpdateData(ProductTreeItem item, OperationMode opMode)
