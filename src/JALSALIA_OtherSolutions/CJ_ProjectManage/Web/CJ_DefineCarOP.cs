@@ -327,11 +327,11 @@ namespace ZENRERIX
             if (StartIndex < (new decimal(0))) StartIndex = new decimal(0);
             if (sqlWhere.Length == 0)
             {
-                sqlWhere = "select top " + PageSize + @" * from CJ_DefineCar where DCID > (select isnull(max(T.DCID),0) from (select top " + StartIndex + @" DCID from CJ_DefineCar " + sqlOrderBy + @" ) as T)  " + sqlOrderBy + @" ";
+                sqlWhere = "select top " + PageSize + @" * from CJ_DefineCar where DCID not in (select T.DCID from (select top " + StartIndex + @" DCID from CJ_DefineCar " + sqlOrderBy + @" ) as T)  " + sqlOrderBy + @" ";
             }
             else
             {
-                sqlWhere = "select top " + PageSize + @" * from CJ_DefineCar where DCID > (select isnull(max(T.DCID),0) from (select top " + StartIndex + @" DCID from CJ_DefineCar where " + sqlWhere + sqlOrderBy + @" ) as T) and " + sqlWhere + sqlOrderBy + @" ";
+                sqlWhere = "select top " + PageSize + @" * from CJ_DefineCar where DCID not in (select T.DCID from (select top " + StartIndex + @" DCID from CJ_DefineCar where " + sqlWhere + sqlOrderBy + @" ) as T) and (" + sqlWhere + ")" + sqlOrderBy + @" ";
             }
             try
             {
