@@ -546,8 +546,8 @@ namespace JALSALIA.MeterialManage
             库存物资出库但库存数量不足 = 2            
         }
 
-        private object thislock = new object();
+        private static object thislock = new object();
 
-        private Object locktmpobject = new Object(); 
+        private static Object locktmpobject = new Object(); 
   }
 }
