@@ -33,7 +33,7 @@ namespace JALSALIA.MeterialManage
             IsChange = true;
         }
 
-        private object thislock = new object();
+        private static readonly object thislock = new object();
         /// <summary>
         /// 出库单Id
         /// </summary>
