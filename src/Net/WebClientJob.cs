@@ -15,12 +15,17 @@ namespace JALSALIA.Net
             var ExistTasks = true;
             if (Directory.Exists(FilePath))
             {
+                var StartFiles = Directory.GetFiles(FilePath, "*.xml", SearchOption.TopDirectoryOnly);
                 for (int i = 1; i <= MINUTE; i += i)
                 {
                     if (MINUTE % i == 0)
                     {
                         foreach (var xmlFile in Directory.GetFiles(FilePath, (i.ToString() + "_*.xml"), SearchOption.TopDirectoryOnly))
                         {
+                            if (!StartFiles.Contains(xmlFile))
+                            {
+                                continue;
+                            }
                             var WebClientID = Path.GetFileNameWithoutExtension(xmlFile);
                             var wci = XElement.Load(xmlFile);
                             var wc = new WebClient();

@@ -197,7 +197,7 @@ namespace Enterprise.Tests
                 int n = int.Parse(Path.GetFileName(retry).Split('_')[0]);
                 int tries = received.Count(r => r.StartsWith("/bad"));
                 Assert.Equal(tries, XElement.Load(retry).Element("Exceptions").Elements("Exception").Count());
-                Assert.Equal(Math.Min(1 << tries, 32), n); // 前缀到 32 为止 (i < 30 才改名): 第 32 分钟的第六次不再改名
+                Assert.Equal("1 2", tries + " " + n); // 改名为 2_ 的请求本次不再重试
                 Assert.True(Directory.Exists(Path.ChangeExtension(retry, null)));
             }
             finally
