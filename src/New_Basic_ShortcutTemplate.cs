@@ -253,15 +253,15 @@ namespace ZENRERIX
             }
             MinUserID = (decimal)((PageIndex - 1) * PageSize);
             if (MinUserID < 0) { MinUserID = 0; }
-            //select top 4 * from 表 where 键字段 > (select max(键字段) from (select top 8 键字段 from 表 order by 字段) as T) order by 字段
+            //select top 4 * from 表 where 键字段 not in (select top 8 键字段 from 表 order by 字段) order by 字段
             string strSql;
             if (strWhere.Length == 0)
             {
-                strSql = "select top " + PageSize + " * from CJ_User where UserID > (select isnull(max(T.UserID),0) from (select top " + MinUserID + " UserID from CJ_User " + strOrderBy + " ) as T)  " + strOrderBy + " ";
+                strSql = "select top " + PageSize + " * from CJ_User where UserID not in (select top " + MinUserID + " UserID from CJ_User " + strOrderBy + " )  " + strOrderBy + " ";
             }
             else
             {
-                strSql = "select top " + PageSize + " * from CJ_User where UserID > (select isnull(max(T.UserID),0) from (select top " + MinUserID + " UserID from CJ_User where " + strWhere + strOrderBy + " ) as T) and " + strWhere + strOrderBy + " ";
+                strSql = "select top " + PageSize + " * from CJ_User where UserID not in (select top " + MinUserID + " UserID from CJ_User where " + strWhere + strOrderBy + " ) and (" + strWhere + ")" + strOrderBy + " ";
             }
             try
             {
