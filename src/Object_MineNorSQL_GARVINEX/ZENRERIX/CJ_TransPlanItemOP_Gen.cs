@@ -684,11 +684,11 @@ public class CJ_TransPlanItemOP
 	    
 	    if(myWhere.Length == 0)
 	    {
-	        myWhere = "select top " + PageSize + " * from CJ_TransPlanItem where ItemID > (select isnull(max(T.ItemID),0) from (select top " + beginnum + " ItemID from CJ_TransPlanItem " + myOrderBy + " ) as T)  " + myOrderBy + " ";
+	        myWhere = "select top " + PageSize + " * from CJ_TransPlanItem where ItemID not in (select top " + beginnum + " ItemID from CJ_TransPlanItem " + myOrderBy + " )  " + myOrderBy + " ";
 	    }
 	    else
 	    {
-	        myWhere = "select top " + PageSize + " * from CJ_TransPlanItem where ItemID > (select isnull(max(T.ItemID),0) from (select top " + beginnum + " ItemID from CJ_TransPlanItem where " + myWhere + myOrderBy + " ) as T) and " + myWhere + myOrderBy + " ";
+	        myWhere = "select top " + PageSize + " * from CJ_TransPlanItem where ItemID not in (select top " + beginnum + " ItemID from CJ_TransPlanItem where " + myWhere + myOrderBy + " ) and (" + myWhere + ")" + myOrderBy + " ";
 	    }
 	    
 	    try
