@@ -102,7 +102,7 @@ namespace PlatformApplications.PageDesigner {
             bool blnIsNumOrDate = false;
             string sSafeValue = sValue == null ? null : sValue.Replace("'", "''");
             DataTable dtAssociated = Dao.ExecSelelctQuery(sSql, vDatabaseLink, null, null);
-            if (new string[] { "Decimal", "Double", "Int32" }.Contains(dtAssociated.Columns[0].DataType.Name))//数字型
+            if (new string[] { "Decimal", "Double", "Single", "Int64", "Int32", "Int16", "Byte" }.Contains(dtAssociated.Columns[0].DataType.Name))//数字型
             {
                 decimal numValue;
                 if (!decimal.TryParse(sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out numValue)) { return ""; }
