@@ -161,6 +161,14 @@ namespace JALSALIA.MeterialManage
                 ddl.DataTextField = "Name";
                 ddl.DataValueField = "Code";
                 ddl.DataBind();
+                if (!string.IsNullOrEmpty(curDictCode) && ddl.Items.FindByValue(curDictCode) != null)
+                {
+                    ddl.SelectedValue = curDictCode;
+                }
+                else if (!string.IsNullOrEmpty(curDictValue) && ddl.Items.FindByText(curDictValue) != null)
+                {
+                    ddl.SelectedValue = ddl.Items.FindByText(curDictValue).Value;
+                }
             }
         }
         #endregion
