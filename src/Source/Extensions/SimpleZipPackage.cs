@@ -73,7 +73,7 @@ namespace PlatformApplications.FlowDesigner
                 string sRoot = GetRootName(DocumentPath);
                 foreach (string sPath in GetFilesPath(DocumentPath))
                 {
-                    if (sPath.ToLower() != PackagePath.ToLower())
+                    if (sPath.ToLower() != Path.GetFullPath(PackagePath).ToLower())
                     {
                         string relPath = sPath.Replace((Share.IO.IsRelativePath(DocumentPath) ? Share.IO.GetAbsolutePath(DocumentPath) : DocumentPath).Trim('\\'), "").Replace("\\", "/");
                         Uri partUriDocumentNext = new Uri(relPath, UriKind.Relative);
@@ -165,11 +165,11 @@ namespace PlatformApplications.FlowDesigner
             if (Share.IO.IsRelativePath(path))
             {
                 string trimPath = path.TrimEnd('/');
-                sRootPath = trimPath.Substring(trimPath.LastIndexOf("/")).Trim('/');
+                sRootPath = trimPath.Substring(trimPath.LastIndexOfAny(new char[] { '/', '\\' }) + 1).Trim('/');
             }
             else
             {
-                sRootPath = path.Substring(path.LastIndexOf("/")).Trim('/');
+                sRootPath = path.Substring(path.LastIndexOfAny(new char[] { '/', '\\' }) + 1).Trim('/');
             }
             return sRootPath;
         }
@@ -197,7 +197,7 @@ namespace PlatformApplications.FlowDesigner
                 return new string[] { fullPath };
         }
         /// <summary>
-        /// 判断是否是路径(无扩展名)
+        /// 判断是否是路径(目录，或不存在且无扩展名)
         /// </summary>
         private bool IsPath(string path)
         {
@@ -207,7 +207,7 @@ namespace PlatformApplications.FlowDesigner
                 fullPath = Share.IO.GetAbsolutePath(path);
             }
             string extension = System.IO.Path.GetExtension(fullPath);
-            return string.IsNullOrEmpty(extension);
+            return System.IO.Directory.Exists(fullPath) || (!System.IO.File.Exists(fullPath) && string.IsNullOrEmpty(extension));
         }
 
         /// <summary>
