@@ -40,7 +40,7 @@ namespace JALSALIA.MeterialManage
                     R_LoginDepotName = _LD.Name;
                     R_LoginDepotPY = _LD.PY; 
                 }
-                if (IsMaster == 1)
+                if (IsMaster == 1 && _LD != null)
                 {
                     _SQL = "Update Stock_DepotManage set IsMaster=0 where LogincDepotID="+LogincDepotID.ToString();
                     Comm.DBHelper.ExecCommand(Comm.DBHelper.CreateDataConnection(Comm.Config.JALSALIAApplicationConnectString),_SQL);
