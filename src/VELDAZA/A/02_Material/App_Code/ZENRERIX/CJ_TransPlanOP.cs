@@ -309,11 +309,11 @@ namespace ZENRERIX
             }
             if (where.Length == 0)
             {
-                where = @"select top " + PageSize + @" * from CJ_TransPlan where TPID > (select isnull(max(T.TPID),0) from (select top " + topnum + " TPID from CJ_TransPlan " + order + " ) as T)  " + order + " ";
+                where = @"select top " + PageSize + @" * from CJ_TransPlan where TPID not in (select top " + topnum + " TPID from CJ_TransPlan " + order + " )  " + order + " ";
             }
             else
             {
-                where = @"select top " + PageSize + @" * from CJ_TransPlan where TPID > (select isnull(max(T.TPID),0) from (select top " + topnum + " TPID from CJ_TransPlan where " + where + order + " ) as T) and " + where + order + " ";
+                where = @"select top " + PageSize + @" * from CJ_TransPlan where TPID not in (select top " + topnum + " TPID from CJ_TransPlan where " + where + order + " ) and (" + where + ")" + order + " ";
             }
 
 
