@@ -64,8 +64,9 @@ namespace Applications.SMS
                         try {
                             DB.SubmitChanges();
                             break;
-                        } catch (System.Data.SqlClient.SqlException) {
-                            continue;
+                        } catch (System.Data.SqlClient.SqlException ex) {
+                            if (ex.Number == 2627 || ex.Number == 2601) continue;
+                            throw;
                         }
                     }
                     tmpTaskID = tmpTask.ID;
