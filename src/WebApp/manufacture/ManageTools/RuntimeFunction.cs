@@ -304,6 +304,9 @@ namespace AppMaker {
                     continue;
                 }
                 if (accessoriesArr[i].Substring(0, 6).Equals("/temp/", StringComparison.CurrentCultureIgnoreCase)) {
+                    if (!Path.GetFullPath(sysPath + accessoriesArr[i].Replace('\\', '/')).StartsWith(Path.GetFullPath(sysPath + "/temp/"), StringComparison.OrdinalIgnoreCase)) {
+                        continue;
+                    }
                     string newFilePath = IO.GetAccessoryRelativePath(DateTime.Now, "Accessories", Guid.NewGuid().ToString());
                     string newFileName = accessoriesArr[i].Substring(accessoriesArr[i].LastIndexOf('/') + 1);
                     MakerFunction.CheckPathExists(sysPath + newFilePath.Replace('\\', '/'));
