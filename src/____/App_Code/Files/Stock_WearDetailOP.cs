@@ -309,11 +309,11 @@ namespace JALSALIA.MeterialManage
                }
                if (whereString.Length == 0)
                {
-                   whereString = "select top " + PageSize + " * from Stock_WearDetail where ItemID > (select isnull(max(T.ItemID),0) from (select top " + tmpPageFrom + " ItemID from Stock_WearDetail " + orderbyString + " ) as T)  " + orderbyString + " ";
+                   whereString = "select top " + PageSize + " * from Stock_WearDetail where ItemID not in (select top " + tmpPageFrom + " ItemID from Stock_WearDetail " + orderbyString + " )  " + orderbyString + " ";
                }
                else
                {
-                   whereString = "select top " + PageSize + " * from Stock_WearDetail where ItemID > (select isnull(max(T.ItemID),0) from (select top " + tmpPageFrom + " ItemID from Stock_WearDetail where " + whereString + orderbyString + " ) as T) and " + whereString + orderbyString + " ";
+                   whereString = "select top " + PageSize + " * from Stock_WearDetail where ItemID not in (select top " + tmpPageFrom + " ItemID from Stock_WearDetail where " + whereString + orderbyString + " ) and (" + whereString + ")" + orderbyString + " ";
                }
                 try
                 {
