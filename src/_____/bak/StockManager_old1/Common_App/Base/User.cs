@@ -10,6 +10,7 @@ namespace JALSALIA.MeterialManage.Base
         {
             IsDepotManager = false;
             ManagerID = 0;
+            Where = string.Empty;
             Stock_ManagerOP manager = new Stock_ManagerOP();
             List<Stock_Manager> listWarehouse = manager.GetData(" MemberID = '" + MemID.ToString().Replace("'", "''") + "' ");
             if (listWarehouse.Count > 0)
