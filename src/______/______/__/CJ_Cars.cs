@@ -419,11 +419,11 @@ namespace ZENRERIX
 				MyTestTmp=0;
 			if(strWhere.Length==0)
 			{
-				strWhere = "select top "+ PageSize +" * from CJ_Cars where CarID > (select isnull(max(T.CarID),0) from (select top "+ MyTestTmp +" CarID from CJ_Cars "+strOrderBy+" ) as T)  "+strOrderBy+" " ;
+				strWhere = "select top "+ PageSize +" * from CJ_Cars where CarID not in (select top "+ MyTestTmp +" CarID from CJ_Cars "+strOrderBy+" )  "+strOrderBy+" " ;
 			}
 			else
 			{
-				strWhere = "select top "+ PageSize +" * from CJ_Cars where CarID > (select isnull(max(T.CarID),0) from (select top "+ MyTestTmp +" CarID from CJ_Cars where "+strWhere+strOrderBy+" ) as T) and "+strWhere+strOrderBy+" " ;
+				strWhere = "select top "+ PageSize +" * from CJ_Cars where CarID not in (select top "+ MyTestTmp +" CarID from CJ_Cars where "+strWhere+strOrderBy+" ) and ("+strWhere+")"+strOrderBy+" " ;
 			}
 
 
