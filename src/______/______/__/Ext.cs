@@ -28,8 +28,8 @@ public static class Extensions
         foreach (System.IO.FileInfo fileInfo in tmpDirectoryInfo.GetFiles("*", System.IO.SearchOption.AllDirectories))
         {
             tmpFileInfo = fileInfo;
-            tmpFileDirectory = System.Text.RegularExpressions.Regex.Escape(tmpDirectoryInfo.FullName.EndsWith("/") ? tmpDirectoryInfo.FullName : tmpDirectoryInfo.FullName + "/");
-            destFileDirectory = System.Text.RegularExpressions.Regex.Replace(tmpFileInfo.DirectoryName + "/", tmpFileDirectory, destDirectoryName, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            tmpFileDirectory = System.Text.RegularExpressions.Regex.Escape(tmpDirectoryInfo.FullName.Replace(System.IO.Path.DirectorySeparatorChar, '/').TrimEnd('/') + "/");
+            destFileDirectory = System.Text.RegularExpressions.Regex.Replace(tmpFileInfo.DirectoryName.Replace(System.IO.Path.DirectorySeparatorChar, '/') + "/", tmpFileDirectory, destDirectoryName, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             System.IO.Directory.CreateDirectory(destFileDirectory);
             tmpFileInfo.CopyTo(destFileDirectory + "/" + tmpFileInfo.Name, overwrite);
         }
