@@ -23,6 +23,9 @@ public class Parameter1
         Text.Append(id);
         if (!dr.HasRows)
         {
+            dr.Close();
+            dr.Dispose();
+            Conn.Close();
             return Text.ToString();
         }
         while (dr.Read())
@@ -41,6 +44,9 @@ public class Parameter1
         OleDbDataReader dr = new GetData().GetDataReader("select id from app_assets_parameter where parentid=" + id);
         if (!dr.HasRows)
         {
+            dr.Close();
+            dr.Dispose();
+            Conn.Close();
             return;
         }
         while (dr.Read())
