@@ -116,14 +116,14 @@ namespace JALSALIA.MeterialManage.Web.Stat
                     data += "Grid1.AddItem(\"\")\n";
                     if (flag == 1)
                     {
-                        data += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + Breed.Key.BreedName + "\"\n";
+                        data += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + HttpUtility.JavaScriptStringEncode(Breed.Key.BreedName) + "\"\n";
                     }
-                    data += "Grid1.Cell(" + row.ToString() + ",2).Text=\"" + Depot.Key.DepotName + "\"\n";
+                    data += "Grid1.Cell(" + row.ToString() + ",2).Text=\"" + HttpUtility.JavaScriptStringEncode(Depot.Key.DepotName) + "\"\n";
                     col = 3;
                     foreach (var date in group3)
                     {
                         IEnumerable<decimal> d = from item in list
-                                                 where item.InputDate.Subtract(DateTime.Parse(date.Key.DT)).Days == 0 && Breed.Key.BreedID == item.MeterialBreedID && Depot.Key.depotID == item.R_LogicDepotID
+                                                 where item.InputDate.ToString("d") == date.Key.DT && Breed.Key.BreedID == item.MeterialBreedID && Depot.Key.depotID == item.R_LogicDepotID
                                                  select item.Price;
                         if (d.Count() > 0)
                             data += "Grid1.Cell(" + row.ToString() + "," + (col).ToString() + ").Text=\"" + Change(d.FirstOrDefault().ToString("F3")) + "\"\n";
