@@ -491,14 +491,14 @@ namespace Stat
                                     g1 += "Grid1.AddItem(\"\")\n";
                                     if (ss == 1)
                                     {
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + space(sn) + mrow["r_MeterialName"].ToString() + "\"\n";
+                                        g1 += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + space(sn) + HttpUtility.JavaScriptStringEncode(mrow["r_MeterialName"].ToString()) + "\"\n";
                                     }
                                     else
                                     {
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + space(sn + 1) + mrow["r_MeterialName"].ToString() + "\"\n";
+                                        g1 += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + space(sn + 1) + HttpUtility.JavaScriptStringEncode(mrow["r_MeterialName"].ToString()) + "\"\n";
                                     }
 
-                                    g1 += "Grid1.Cell(" + row.ToString() + ",2).Text=\"" + mrow["R_Unit"].ToString() + "\"\n";
+                                    g1 += "Grid1.Cell(" + row.ToString() + ",2).Text=\"" + HttpUtility.JavaScriptStringEncode(mrow["R_Unit"].ToString()) + "\"\n";
 
                                     decimal InputNum1 = decimal.Parse(mrow["InputNum"].ToString());
                                     decimal InputMoney1 = decimal.Parse(mrow["InputMoney"].ToString());
