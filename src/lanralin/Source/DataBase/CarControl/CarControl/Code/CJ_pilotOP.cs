@@ -243,11 +243,11 @@ namespace ZENRERIX
                 PageCount = 0;
 			if(sqlWhere.Length==0)
 			{
-				sqlWhere = "select top "+PageSize+" * from CJ_pilot where PilotID > (select isnull(max(T.PilotID),0) from (select top " + PageCount + " PilotID from CJ_pilot "+orderBy+" ) as T)  " + orderBy+" ";
+				sqlWhere = "select top "+PageSize+" * from CJ_pilot where PilotID not in (select top " + PageCount + " PilotID from CJ_pilot "+orderBy+" )  " + orderBy+" ";
 			}
 			else
 			{
-				sqlWhere = "select top "+PageSize+" * from CJ_pilot where PilotID > (select isnull(max(T.PilotID),0) from (select top " + PageCount + " PilotID from CJ_pilot where "+sqlWhere+orderBy+" ) as T) and " +sqlWhere+orderBy+" ";
+				sqlWhere = "select top "+PageSize+" * from CJ_pilot where PilotID not in (select top " + PageCount + " PilotID from CJ_pilot where "+sqlWhere+orderBy+" ) and (" +sqlWhere+")"+orderBy+" ";
 			}
             try
             {
