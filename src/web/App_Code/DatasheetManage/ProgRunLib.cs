@@ -62,8 +62,8 @@ namespace DatasheetManage
                     {
                         if (strExceptionField.IndexOf("," + s.ToString().ToLower() + ",") < 0)
                         {
-                            if (string.IsNullOrEmpty(RetValue)) RetValue = s + "=" + HttpUtility.UrlEncode(System.Web.HttpContext.Current.Request.QueryString[s]);
-                            else RetValue += "&" + s + "=" + HttpUtility.UrlEncode(System.Web.HttpContext.Current.Request.QueryString[s]);
+                            if (string.IsNullOrEmpty(RetValue)) RetValue = s + "=" + HttpUtility.UrlEncode(System.Web.HttpContext.Current.Request.QueryString[s], Encoding.Default);
+                            else RetValue += "&" + s + "=" + HttpUtility.UrlEncode(System.Web.HttpContext.Current.Request.QueryString[s], Encoding.Default);
                         }
                     }
                 }
