@@ -89,7 +89,7 @@ namespace ZENRERIX
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.UserID <= 0)
                     {
                         this.AddNew(tmp);
                     }

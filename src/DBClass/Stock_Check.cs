@@ -119,7 +119,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.StockCheckID <= 0)
                     {
                         AddNew(tmp);
                         continue;

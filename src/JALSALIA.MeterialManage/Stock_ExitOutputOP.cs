@@ -122,7 +122,7 @@ namespace JALSALIA.MeterialManage
                 if (tmp.IsChange == false)
                     continue;
 
-                if (tmp.IsNewData)
+                if (tmp.IsNewData && tmp.ExitOutputID <= 0)
                 {
                     Stock_ExitOutputOP.Add(tmp);
                     continue;

@@ -96,7 +96,7 @@ namespace JALSALIA.PersonFeeManage.Lib
 			{					     
 				if(tmp.IsChange)
 		   		{
-					if(tmp.IsNewData)
+					if(tmp.IsNewData && tmp.PSID <= 0)
 					{						
 						AddNew(tmp);
 					}

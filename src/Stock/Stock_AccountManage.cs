@@ -109,7 +109,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.AccountID <= 0)
                     {
                         AddNew(tmp);
                     }

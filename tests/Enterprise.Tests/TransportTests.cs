@@ -118,6 +118,7 @@ namespace Enterprise.Tests
             op.List.Add(new CJ_Consignee { Name = "苏州仓库", Address = "" });
             op.List.Add(new CJ_Consignee { Name = "无锡仓库", Address = "" });
             op.UpdateAll();
+            op.UpdateAll();
             Assert.Equal(2, new CJ_ConsigneeOP().GetData("Name in ('苏州仓库','无锡仓库')").Count);
         }
 

@@ -160,7 +160,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.ItemID <= 0)
                     {
                         AddNew(tmp);
                     }

@@ -85,7 +85,7 @@ namespace ZENRERIX
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.CID <= 0)
                     {
                        AddNew(tmp);
                     }

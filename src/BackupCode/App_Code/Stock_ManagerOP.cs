@@ -71,7 +71,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsChange == true)
                 {
-                    if (tmp.IsNewData == true)
+                    if (tmp.IsNewData == true && tmp.MID <= 0)
                     {
                         this.AddNew(tmp);
                     }

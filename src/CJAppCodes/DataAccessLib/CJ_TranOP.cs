@@ -75,7 +75,7 @@ namespace ZENRERIX
             {
                 if (tmp.IsChange)
                 {
-					if(tmp.IsNewData)
+					if(tmp.IsNewData && tmp.ItemID <= 0)
 					{
 						AddNew(tmp);
 					}

@@ -116,7 +116,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsChange)
 		{
-			if (tmp.IsNewData)
+			if (tmp.IsNewData && tmp.OutputID <= 0)
 			{
 			     AddNew(tmp);
 			}

@@ -81,7 +81,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (temp.IsChange)
                 {
-                    if (temp.IsNewData)
+                    if (temp.IsNewData && temp.ProviderID <= 0)
                     {
                         AddNew(temp);
                     }

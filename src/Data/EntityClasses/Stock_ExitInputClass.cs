@@ -106,7 +106,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.ExitInputID <= 0)
                     {
                         AddNew(tmp);
                     }

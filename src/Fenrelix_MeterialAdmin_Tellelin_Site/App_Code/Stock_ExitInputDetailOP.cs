@@ -140,7 +140,7 @@ namespace JALSALIA.MeterialManage
                 {
                     //如果数据仅仅是在内存中打开然后新添加的，这样需要添加数据
                     //相反则更新数据
-                    if (item.IsNewData)
+                    if (item.IsNewData && item.ItemID <= 0)
                     {
                         AddNew(item);
                     }

@@ -194,7 +194,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmpInstance.IsChange)
                 {
-                    if (tmpInstance.IsNewData)
+                    if (tmpInstance.IsNewData && tmpInstance.ItemID <= 0)
                     {
                         this.AddNew(tmpInstance);
                     }

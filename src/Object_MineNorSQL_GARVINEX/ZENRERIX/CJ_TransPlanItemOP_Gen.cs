@@ -254,7 +254,7 @@ public class CJ_TransPlanItemOP
 		{
 			if (tmp.IsChange)
 			{
-			    if (tmp.IsNewData)
+			    if (tmp.IsNewData && tmp.ItemID <= 0)
 				{
 				    AddNew(tmp);
 				}

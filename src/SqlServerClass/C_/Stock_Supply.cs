@@ -97,7 +97,7 @@ namespace JALSALIA.MeterialManage
 	        {
 		        if(tmp.IsChange)
 		        {
-			        if(tmp.IsNewData)
+			        if(tmp.IsNewData && tmp.SupplyID <= 0)
 			        {										
 				        Add(tmp);								
 			        }

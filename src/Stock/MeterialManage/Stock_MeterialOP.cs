@@ -118,7 +118,7 @@ namespace JALSALIA.MeterialManage
                 if (tmp.IsChange)
                 {
                     //是否是新数据
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.MeterialID <= 0)
                     {
                         //增加新数据
                         AddNew(tmp);

@@ -96,7 +96,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.PMBID <= 0)
                     {
                         this.AddNew(tmp);
                     }

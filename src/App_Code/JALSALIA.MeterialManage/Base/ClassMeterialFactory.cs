@@ -66,7 +66,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.FactoryID <= 0)
                     {
                         AddNew(tmp);
                     }

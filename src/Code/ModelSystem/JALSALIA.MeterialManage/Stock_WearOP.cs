@@ -99,7 +99,7 @@ parms[26].Value = tmp.R_MeterialTypeCode;
 			{
 				if (tmp.IsChange)
 				{
-					if (tmp.IsNewData)
+					if (tmp.IsNewData && tmp.WearID <= 0)
 						Add(tmp);
 					else
 					{

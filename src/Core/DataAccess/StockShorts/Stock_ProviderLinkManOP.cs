@@ -106,7 +106,7 @@ namespace JALSALIA.MeterialManage
 				if(tmp.IsChange)
 				{
 					#region 保存数据
-					if (tmp.IsNewData)
+					if (tmp.IsNewData && tmp.LinkManID <= 0)
 					{
 						AddNew(tmp);
 					}

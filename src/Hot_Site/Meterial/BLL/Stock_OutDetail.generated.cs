@@ -137,7 +137,7 @@ namespace JALSALIA.MeterialManage
 			{
 				if (tmp.IsChange)//判断是否是修改过的数据
 				{
-					if (tmp.IsNewData)
+					if (tmp.IsNewData && tmp.ItemID <= 0)
 					{
 						Add(tmp);
 					}

@@ -111,7 +111,7 @@ namespace ZENRERIX
 
                 if (editingData.IsChange)
                 {
-                    if (editingData.IsNewData)
+                    if (editingData.IsNewData && editingData.DCID <= 0)
                     {
                         AddNew(editingData);
                     }

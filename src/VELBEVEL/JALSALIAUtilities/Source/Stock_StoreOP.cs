@@ -107,7 +107,7 @@ namespace JALSALIA.MeterialManage
 			{
 				if(tmp.IsChange)
 				{
-					if(tmp.IsNewData)
+					if(tmp.IsNewData && tmp.StoreID <= 0)
 					{
 						AddNew(tmp);
 					}

@@ -102,7 +102,7 @@ namespace JALSALIA.MeterialManage
                 {
                     if (tmp.IsChange)
                     {
-                        if (tmp.IsNewData)
+                        if (tmp.IsNewData && tmp.ItemID <= 0)
                         {
                             this.AddNew(tmp);
                         }

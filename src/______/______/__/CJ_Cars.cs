@@ -249,7 +249,7 @@ namespace ZENRERIX
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.CarID <= 0)
                     {
                         AddNew(tmp);
                     }

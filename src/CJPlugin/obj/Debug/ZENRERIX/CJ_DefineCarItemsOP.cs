@@ -114,7 +114,7 @@ namespace ZENRERIX
 			SqlParameter[] cmdParms;
 			foreach(CJ_DefineCarItems tmp in list){
 				if(tmp.IsChange){
-					if(tmp.IsNewData){
+					if(tmp.IsNewData && tmp.ItemID <= 0){
 						AddNew(tmp);
 					}else{
 						tmp.UpdateRedundanceData();

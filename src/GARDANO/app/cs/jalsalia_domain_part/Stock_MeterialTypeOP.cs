@@ -67,7 +67,7 @@ namespace JALSALIA.MeterialManage
 			{
 				if (tmp.IsChange)
 				{
-					if (tmp.IsNewData)
+					if (tmp.IsNewData && tmp.ID <= 0)
 					{
 						AddNew(tmp);
 					}

@@ -103,7 +103,7 @@ namespace JALSALIA.MeterialManage
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.LogicDepotID <= 0)
                     {
                         AddNew(tmp);
                     }

@@ -116,7 +116,7 @@ namespace JALSALIA.MeterialManage
           {
               if (i.IsChange)
               {
-                  if (i.IsNewData) AddNew(i);
+                  if (i.IsNewData && i.ExchangID <= 0) AddNew(i);
                   else
                   {
                       i.UpdateRedundanceData();

@@ -72,7 +72,7 @@ namespace ZENRERIX
             {
                 if (tmp.IsChange)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.ID <= 0)
                     {
                         // 增加数据
                         this.AddNew(tmp);

@@ -99,7 +99,7 @@ public class Stock_DepotManageOP
 
 			if (tmp.IsChange == true)
 			{
-				if (tmp.IsNewData == true)
+				if (tmp.IsNewData == true && tmp.DepotManageID <= 0)
 				{
 					AddNew(tmp);
 				}

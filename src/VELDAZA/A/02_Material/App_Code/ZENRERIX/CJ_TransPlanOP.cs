@@ -107,7 +107,7 @@ namespace ZENRERIX
                 //如果该对象发生了变化,则进行数据更新
                 if (tmp.IsChange == true)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.TPID <= 0)
                     {
                         AddNew(tmp);
                     }

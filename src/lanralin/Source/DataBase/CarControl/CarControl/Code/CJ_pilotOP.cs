@@ -74,7 +74,7 @@ namespace ZENRERIX
                 tmp = (CJ_pilot)tmp2;
                 if(tmp.IsChange)
                 {
-					if(tmp.IsNewData)
+					if(tmp.IsNewData && tmp.PilotID <= 0)
 					{
 						Add(tmp);
 						continue;
