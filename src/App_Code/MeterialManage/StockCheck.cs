@@ -27,7 +27,7 @@ namespace JALSALIA.MeterialManage
         }
 
         #region 字段
-        private object thislock = new object();
+        private static object thislock = new object();
         private object locktmpobject = new object();
 
         private Decimal _StockCheckID;
