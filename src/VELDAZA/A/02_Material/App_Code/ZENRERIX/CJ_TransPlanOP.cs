@@ -107,7 +107,7 @@ namespace ZENRERIX
                 //如果该对象发生了变化,则进行数据更新
                 if (tmp.IsChange == true)
                 {
-                    if (tmp.IsNewData)
+                    if (tmp.IsNewData && tmp.TPID <= 0)
                     {
                         AddNew(tmp);
                     }
@@ -309,11 +309,11 @@ namespace ZENRERIX
             }
             if (where.Length == 0)
             {
-                where = @"select top " + PageSize + @" * from CJ_TransPlan where TPID > (select isnull(max(T.TPID),0) from (select top " + topnum + " TPID from CJ_TransPlan " + order + " ) as T)  " + order + " ";
+                where = @"select top " + PageSize + @" * from CJ_TransPlan where TPID not in (select top " + topnum + " TPID from CJ_TransPlan " + order + " )  " + order + " ";
             }
             else
             {
-                where = @"select top " + PageSize + @" * from CJ_TransPlan where TPID > (select isnull(max(T.TPID),0) from (select top " + topnum + " TPID from CJ_TransPlan where " + where + order + " ) as T) and " + where + order + " ";
+                where = @"select top " + PageSize + @" * from CJ_TransPlan where TPID not in (select top " + topnum + " TPID from CJ_TransPlan where " + where + order + " ) and (" + where + ")" + order + " ";
             }
 
 
