@@ -262,7 +262,7 @@ CREATE TABLE [dbo].[SPRKMXB] (
 )
 GO
 
--- 合同 (__-welnevia/EC2018/Enterprise/SubSys/Contract/Htxx.cs)
+-- 合同 (src/App_Code/JALSALIA.Commodity/Htxx.cs)
 CREATE TABLE [dbo].[CS_HTInfo] (
     [HTID] [uniqueidentifier] NOT NULL,
     [HTBH] [varchar](80) NOT NULL,
@@ -282,7 +282,7 @@ CREATE TABLE [dbo].[CS_HTInfo] (
 )
 GO
 
--- 费用项目 (__-welnevia/EC2018/Enterprise/SubSys/Contract/SetFY.cs)
+-- 费用项目 (src/App_Code/JALSALIA.Commodity/SetFY.cs)
 CREATE TABLE [dbo].[CS_ExpenseInfo] (
     [FYID] [uniqueidentifier] NOT NULL,
     [FYBM] [varchar](50) NULL,

@@ -1,5 +1,5 @@
 -- 考核 (Applications.Examine; SQL Server T-SQL), read and written through OleDb by
--- src/JALSALIA7.5/jalsalia/Applications/Examinecs/helper.cs and the examine *_body classes.
+-- src/Applications.Examine/helper.cs and the examine *_body classes.
 -- Member columns hold member Guids as text; members of a task are ';'-separated.
 
 -- 考核模型 (指标): 自动模型从 data_connection 所指连接执行 data_sql 取列 value (@member_id 换成被考核人); 人工模型由人工评价模型打分

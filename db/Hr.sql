@@ -1,4 +1,4 @@
--- 人事 (Applications.Hr, src/__-welnevia/EC2018/Enterprise/SubSys/Hr/function.cs; SQL Server T-SQL).
+-- 人事 (Applications.Hr, src/Applications.Hr/function.cs; SQL Server T-SQL).
 -- The HR system's generic tables, with the columns that the toolbar reads.
 
 -- 人员帐号: f1 = 人员 id

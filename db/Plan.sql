@@ -1,5 +1,5 @@
 -- 计划任务 (Applications.Plan; SQL Server T-SQL). Mapped by src/Applications/Plan/App_PlanDataClasses.cs and
--- read by the raw SQL of src/3_XJ/Task/Common/Context.cs. Member lists are ';'-separated member Guids.
+-- read by the raw SQL of src/Applications/Plan/Context.cs. Member lists are ';'-separated member Guids.
 
 -- 任务
 CREATE TABLE [dbo].[app_plan_task] (

@@ -114,7 +114,7 @@ CREATE TABLE [dbo].[Basic_AppTemplateLibrary] (
 )
 GO
 
--- 最近联系人 (src/C__/.../Applications.MemberSystem.RecentContactDataClasses.designer.cs)
+-- 最近联系人 (src/Applications.MemberSystem/RecentContactDataClasses.designer.cs)
 CREATE TABLE [dbo].[App_RecentContact] (
     [GroupID] [uniqueidentifier] NOT NULL,
     [MemberID] [uniqueidentifier] NOT NULL,
@@ -132,7 +132,7 @@ CREATE TABLE [dbo].[App_RecentContact_Group] (
 )
 GO
 
--- 红头模板 (src/___npoi/.../PlatformApplications.RedHeads/RedHeadsDataClasses.designer.cs)
+-- 红头模板 (src/PlatformApplications.RedHeads/RedHeadsDataClasses.designer.cs)
 CREATE TABLE [dbo].[App_RedHead] (
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [name] [varchar](8000) NULL,
