@@ -31,7 +31,7 @@ public class Parameter1
         while (dr.Read())
         {
             Text.Append("," + dr["id"].ToString());
-            GetSubParameterId1(dr["id"].ToString(), ref Text);
+            AppendSubParameterIds(dr["id"].ToString(), ref Text);
         }
         dr.Close();
         dr.Dispose();
@@ -39,7 +39,7 @@ public class Parameter1
         return Text.ToString();
     }
     //查找参数的子参数
-    private void GetSubParameterId1(string id, ref StringBuilder Text)
+    private void AppendSubParameterIds(string id, ref StringBuilder Text)
     {
         OleDbDataReader dr = new GetData().GetDataReader("select id from app_assets_parameter where parentid=" + id);
         if (!dr.HasRows)
@@ -52,7 +52,7 @@ public class Parameter1
         while (dr.Read())
         {
             Text.Append("," + dr["id"].ToString());
-            GetSubParameterId1(dr["id"].ToString(), ref Text);
+            AppendSubParameterIds(dr["id"].ToString(), ref Text);
         }
         dr.Close();
         dr.Dispose();

@@ -419,24 +419,24 @@ namespace Applications.EMail
                 MailID = Guid.NewGuid();
                 Date = DateTime.Now;
                 FilesRelativePath = Share.IO.GetAccessoryRelativePath(DateTime.Now, "MailReceive", MailID.ToString());
-                App_Mail_Receive _mailRecieve = new App_Mail_Receive();
-                _mailRecieve.ID = MailID;
-                _mailRecieve.SendMember = From.MemID;
-                _mailRecieve.SendMemberOrganize = From.MemID == Guid.Empty ? From.MemberDeptPath + ";" + From.Number : From.MemberDeptPath;
-                _mailRecieve.InceptMembers = string.Join(";", this.To.Select(it => it.MemID.ToString()).ToArray());
-                _mailRecieve.Title = this.Title;
-                _mailRecieve.Body = GetSaveBody(this.Body);
-                _mailRecieve.Size = this.Body.Length + Attachments.Sum(it => it.Size) + LinkResource.Sum(it => it.Size);
-                _mailRecieve.Date = this.Date;
-                _mailRecieve.Exigence = 3;
-                _mailRecieve.BeFull = this.BeFull;
-                _mailRecieve.DeletedByMember = string.Empty;
-                _mailRecieve.IsNewMail = string.Empty;
-                _mailRecieve.IsInternetMail = false;
+                App_Mail_Receive mailReceive = new App_Mail_Receive();
+                mailReceive.ID = MailID;
+                mailReceive.SendMember = From.MemID;
+                mailReceive.SendMemberOrganize = From.MemID == Guid.Empty ? From.MemberDeptPath + ";" + From.Number : From.MemberDeptPath;
+                mailReceive.InceptMembers = string.Join(";", this.To.Select(it => it.MemID.ToString()).ToArray());
+                mailReceive.Title = this.Title;
+                mailReceive.Body = GetSaveBody(this.Body);
+                mailReceive.Size = this.Body.Length + Attachments.Sum(it => it.Size) + LinkResource.Sum(it => it.Size);
+                mailReceive.Date = this.Date;
+                mailReceive.Exigence = 3;
+                mailReceive.BeFull = this.BeFull;
+                mailReceive.DeletedByMember = string.Empty;
+                mailReceive.IsNewMail = string.Empty;
+                mailReceive.IsInternetMail = false;
 
                 foreach (var item in this.To.Where<MemberAddress>(it => it.IsLocalMember))
                 {
-                    bool IsFull = _mailRecieve.Size > item.BoxUnuseSize;//标记容量不足
+                    bool IsFull = mailReceive.Size > item.BoxUnuseSize;//标记容量不足
                     if (IsFull)
                     {
                         if (!BeFulls.Contains(item.MemID.ToString()))
@@ -446,14 +446,14 @@ namespace Applications.EMail
                     }
                     context.App_Mail_Index.InsertOnSubmit(new App_Mail_Index
                     {
-                        MailID = _mailRecieve.ID,
+                        MailID = mailReceive.ID,
                         InceptMember = item.MemID,
                         IsFull = IsFull,
                         IsNew = true
                     });
                 }
-                _mailRecieve.BeFull = BeFulls.Count == 0 ? string.Empty : string.Join(";", BeFulls.ToArray());
-                context.App_Mail_Receive.InsertOnSubmit(_mailRecieve);
+                mailReceive.BeFull = BeFulls.Count == 0 ? string.Empty : string.Join(";", BeFulls.ToArray());
+                context.App_Mail_Receive.InsertOnSubmit(mailReceive);
                 try
                 {
                     context.SubmitChanges();
@@ -466,7 +466,7 @@ namespace Applications.EMail
                     }
                     if (SyncMembers.Count > 0)
                     {
-                        AddSyncSize(SyncMembers.Select(it => new Guid(it)).ToArray(), _mailRecieve.Size);
+                        AddSyncSize(SyncMembers.Select(it => new Guid(it)).ToArray(), mailReceive.Size);
                         WriteMessage(SyncMembers.Select(it => new Guid(it)).ToArray());
                     }
 

@@ -21,8 +21,8 @@ namespace JALSALIA.MeterialManage
         private string _PY;
         private string _ProvidePowerScope;
         private string _TeamScope;
-        private bool ks;
-        private bool kt;
+        private bool _IsChange;
+        private bool _IsNewData;
         #endregion
         #region 构造函数
         public Stock_Provider(decimal ProviderID)
@@ -168,13 +168,13 @@ namespace JALSALIA.MeterialManage
         }
         public bool IsChange
         {
-            get { return ks; }
-            private set { ks = value; }
+            get { return _IsChange; }
+            private set { _IsChange = value; }
         }
         public bool IsNewData
         {
-            get { return kt; }
-            private set { kt = value; }
+            get { return _IsNewData; }
+            private set { _IsNewData = value; }
         }
         #endregion
         public void UpdateRedundanceData()

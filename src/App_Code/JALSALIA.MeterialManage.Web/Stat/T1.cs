@@ -431,15 +431,15 @@ namespace Stat
             }
         }
 
-        private string space(int sn)
+        private string Indent(int sn)
         {
-            string ssss = "";
+            string indent = "";
 
             for (int i = 1; i < sn; i++)
             {
-                ssss += "   ";
+                indent += "   ";
             }
-            return ssss;
+            return indent;
         }
         private static string SqlNumber(string value)
         {
@@ -448,7 +448,7 @@ namespace Stat
         }
         public string Bind()
         {
-            string g1 = "";
+            string script = "";
             if (Layer <= 0)
             {
                 Layer = 2;
@@ -488,17 +488,17 @@ namespace Stat
                                 if (sn <= Layer)
                                 {
 
-                                    g1 += "Grid1.AddItem(\"\")\n";
+                                    script += "Grid1.AddItem(\"\")\n";
                                     if (ss == 1)
                                     {
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + space(sn) + HttpUtility.JavaScriptStringEncode(mrow["r_MeterialName"].ToString()) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + Indent(sn) + HttpUtility.JavaScriptStringEncode(mrow["r_MeterialName"].ToString()) + "\"\n";
                                     }
                                     else
                                     {
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + space(sn + 1) + HttpUtility.JavaScriptStringEncode(mrow["r_MeterialName"].ToString()) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",1).Text=\"" + Indent(sn + 1) + HttpUtility.JavaScriptStringEncode(mrow["r_MeterialName"].ToString()) + "\"\n";
                                     }
 
-                                    g1 += "Grid1.Cell(" + row.ToString() + ",2).Text=\"" + HttpUtility.JavaScriptStringEncode(mrow["R_Unit"].ToString()) + "\"\n";
+                                    script += "Grid1.Cell(" + row.ToString() + ",2).Text=\"" + HttpUtility.JavaScriptStringEncode(mrow["R_Unit"].ToString()) + "\"\n";
 
                                     decimal InputNum1 = decimal.Parse(mrow["InputNum"].ToString());
                                     decimal InputMoney1 = decimal.Parse(mrow["InputMoney"].ToString());
@@ -509,11 +509,11 @@ namespace Stat
                                     }
                                     if (sn > 1)
                                     {
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",3).Text=\"" + Change(InputNum1.ToString("F4")) + "\"\n";
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",4).Text=\"" + Change(InputPrice1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",3).Text=\"" + Change(InputNum1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",4).Text=\"" + Change(InputPrice1.ToString("F4")) + "\"\n";
                                     }
 
-                                    g1 += "Grid1.Cell(" + row.ToString() + ",5).Text=\"" + Change(InputMoney1.ToString("F4")) + "\"\n";
+                                    script += "Grid1.Cell(" + row.ToString() + ",5).Text=\"" + Change(InputMoney1.ToString("F4")) + "\"\n";
 
 
                                     decimal ExitNum1 = decimal.Parse(mrow["ExitNum"].ToString());
@@ -526,12 +526,12 @@ namespace Stat
                                     }
                                     if (sn > 1)
                                     {
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",6).Text=\"" + Change(ExitNum1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",6).Text=\"" + Change(ExitNum1.ToString("F4")) + "\"\n";
 
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",7).Text=\"" + Change(ExitPrice1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",7).Text=\"" + Change(ExitPrice1.ToString("F4")) + "\"\n";
                                     }
 
-                                    g1 += "Grid1.Cell(" + row.ToString() + ",8).Text=\"" + Change(ExitMoney1.ToString("F4")) + "\"\n";
+                                    script += "Grid1.Cell(" + row.ToString() + ",8).Text=\"" + Change(ExitMoney1.ToString("F4")) + "\"\n";
 
                                     decimal ExchaneInputNum1 = decimal.Parse(mrow["ExchaneInputNum"].ToString());
                                     decimal ExchangeInputMoney1 = decimal.Parse(mrow["ExchangeInputMoney"].ToString());
@@ -543,12 +543,12 @@ namespace Stat
                                     if (sn > 1)
                                     {
 
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",9).Text=\"" + Change(ExchaneInputNum1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",9).Text=\"" + Change(ExchaneInputNum1.ToString("F4")) + "\"\n";
 
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",10).Text=\"" + Change(ExchangeInputPrice1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",10).Text=\"" + Change(ExchangeInputPrice1.ToString("F4")) + "\"\n";
                                     }
 
-                                    g1 += "Grid1.Cell(" + row.ToString() + ",11).Text=\"" + Change(ExchangeInputMoney1.ToString("F4")) + "\"\n";
+                                    script += "Grid1.Cell(" + row.ToString() + ",11).Text=\"" + Change(ExchangeInputMoney1.ToString("F4")) + "\"\n";
 
 
                                     decimal ExchangeOutputNum1 = decimal.Parse(mrow["ExchangeOutputNum"].ToString());
@@ -562,10 +562,10 @@ namespace Stat
                                     if (sn > 1)
                                     {
 
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",12).Text=\"" + Change(ExchangeOutputNum1.ToString("F4")) + "\"\n";
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",13).Text=\"" + Change(ExchangeOutputPrice1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",12).Text=\"" + Change(ExchangeOutputNum1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",13).Text=\"" + Change(ExchangeOutputPrice1.ToString("F4")) + "\"\n";
                                     }
-                                    g1 += "Grid1.Cell(" + row.ToString() + ",14).Text=\"" + Change(ExchangeOutputMoney1.ToString("F4")) + "\"\n";
+                                    script += "Grid1.Cell(" + row.ToString() + ",14).Text=\"" + Change(ExchangeOutputMoney1.ToString("F4")) + "\"\n";
 
 
                                     decimal StoreNum1 = decimal.Parse(mrow["StoreNum"].ToString());
@@ -578,10 +578,10 @@ namespace Stat
                                     if (sn > 1)
                                     {
 
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",15).Text=\"" + Change(StoreNum1.ToString("F4")) + "\"\n";
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",16).Text=\"" + Change(StorePrice1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",15).Text=\"" + Change(StoreNum1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",16).Text=\"" + Change(StorePrice1.ToString("F4")) + "\"\n";
                                     }
-                                    g1 += "Grid1.Cell(" + row.ToString() + ",17).Text=\"" + Change(StoreMoney1.ToString("F4")) + "\"\n";
+                                    script += "Grid1.Cell(" + row.ToString() + ",17).Text=\"" + Change(StoreMoney1.ToString("F4")) + "\"\n";
 
 
                                     decimal OutputNum1 = decimal.Parse(mrow["OutputNum"].ToString());
@@ -593,27 +593,27 @@ namespace Stat
                                     }
                                     if (sn > 1)
                                     {
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",18).Text=\"" + Change(OutputNum1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",18).Text=\"" + Change(OutputNum1.ToString("F4")) + "\"\n";
 
-                                        g1 += "Grid1.Cell(" + row.ToString() + ",19).Text=\"" + Change(OutputPrice1.ToString("F4")) + "\"\n";
+                                        script += "Grid1.Cell(" + row.ToString() + ",19).Text=\"" + Change(OutputPrice1.ToString("F4")) + "\"\n";
                                     }
 
-                                    g1 += "Grid1.Cell(" + row.ToString() + ",20).Text=\"" + Change(OutputMoney1.ToString("F4")) + "\"\n";
+                                    script += "Grid1.Cell(" + row.ToString() + ",20).Text=\"" + Change(OutputMoney1.ToString("F4")) + "\"\n";
 
 
                                     if (ss == 1)
                                     {
                                         if (sn == 1)
                                         {
-                                            g1 += "Grid1.Range(" + row.ToString() + ",1," + row.ToString() + ",20).BackColor=\"" + Convert.ToUInt32(System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.Lavender)) + "\"\n";
+                                            script += "Grid1.Range(" + row.ToString() + ",1," + row.ToString() + ",20).BackColor=\"" + Convert.ToUInt32(System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.Lavender)) + "\"\n";
                                         }
                                         if (sn == 2)
                                         {
-                                            g1 += "Grid1.Range(" + row.ToString() + ",1," + row.ToString() + ",20).BackColor=\"" + Convert.ToUInt32(System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.LightYellow)) + "\"\n";
+                                            script += "Grid1.Range(" + row.ToString() + ",1," + row.ToString() + ",20).BackColor=\"" + Convert.ToUInt32(System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.LightYellow)) + "\"\n";
                                         }
                                         if (sn == 3)
                                         {
-                                            g1 += "Grid1.Range(" + row.ToString() + ",1," + row.ToString() + ",20).BackColor=\"" + Convert.ToUInt32(System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.LightGreen)) + "\"\n";
+                                            script += "Grid1.Range(" + row.ToString() + ",1," + row.ToString() + ",20).BackColor=\"" + Convert.ToUInt32(System.Drawing.ColorTranslator.ToOle(System.Drawing.Color.LightGreen)) + "\"\n";
                                         }
                                     }
 
@@ -626,7 +626,7 @@ namespace Stat
                 }
             }
 
-            return g1;
+            return script;
         }
         private string Change(string x)
         {

@@ -43,8 +43,8 @@ namespace Basic_JobSchedulers
                 //如果当前的作业类型有效
                 Type jobType = Type.GetType(jobDetail.JobType, false);
                 //如果当前的作业触发器类型有效
-                Type tiggerType = Type.GetType(jobDetail.TriggerType, false);
-                if (jobType != null && tiggerType != null)
+                Type triggerType = Type.GetType(jobDetail.TriggerType, false);
+                if (jobType != null && triggerType != null)
                 {
                     //生成此作业的触发器
                     Trigger objTrigger = Extensions.CreateTypeInstance(jobDetail.TriggerType, new object[] { jobDetail.TriggerParamater }) as Trigger;

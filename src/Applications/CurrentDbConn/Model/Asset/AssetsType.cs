@@ -35,14 +35,14 @@ public class AssetsType
         while (reader.Read())
         {
             Text.Append("," + reader["id"].ToString());
-            GetSubTypeId1(reader["id"].ToString(), ref Text);
+            AppendSubTypeIds(reader["id"].ToString(), ref Text);
         }
         reader.Close();
         reader.Dispose();
         Conn.Close();
         return Text.ToString();
     }
-    private void GetSubTypeId1(string id, ref StringBuilder Text)
+    private void AppendSubTypeIds(string id, ref StringBuilder Text)
     {
         long parentId;
         if (!long.TryParse(id, out parentId))
@@ -60,7 +60,7 @@ public class AssetsType
         while (reader.Read())
         {
             Text.Append("," + reader["id"].ToString());
-            GetSubTypeId1(reader["id"].ToString(), ref Text);
+            AppendSubTypeIds(reader["id"].ToString(), ref Text);
         }
         reader.Close();
         reader.Dispose();
