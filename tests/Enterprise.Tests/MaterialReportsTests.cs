@@ -202,7 +202,7 @@ namespace Enterprise.Tests
             foreach (Stock_LogicDepot depot in new[] { a, b })
                 Stock_ProjectDepotOP.Add(new Stock_ProjectDepot { ProjectID = project.ProjectID, LogincDepotID = depot.LogicDepotID });
             Stock_MeterialType type = Type("T4管材", "93", 1);
-            Stock_Meterial pipe = Material("A钢管", type, "93001"), valve = Material("B阀门", type, "93002");
+            Stock_Meterial pipe = Material("A钢管", type, "93001"), valve = Material("B\"阀门", type, "93002");
             B.Stock(a, pipe, 3, 1m);
             B.Stock(b, pipe, 5, 1m);
             B.Stock(b, valve, 2, 1m);
@@ -212,7 +212,7 @@ namespace Enterprise.Tests
             Assert.StartsWith("Grid1.Cols=5\n", script);
             Assert.Contains("Grid1.Cell(2,3).Text=\"T4库A\"\nGrid1.Cell(2,4).Text=\"T4库B\"", script);
             Assert.Contains("Grid1.Cell(3,1).Text=\"A钢管\"\nGrid1.Cell(3,2).Text=\"吨\"\nGrid1.Cell(3,3).Text=\"3.0000\"\nGrid1.Cell(3,4).Text=\"5.0000\"", script);
-            Assert.Contains("Grid1.Cell(4,1).Text=\"B阀门\"\nGrid1.Cell(4,2).Text=\"吨\"\nGrid1.Cell(4,3).Text=\"\"\nGrid1.Cell(4,4).Text=\"2.0000\"", script);
+            Assert.Contains("Grid1.Cell(4,1).Text=\"B\\\"阀门\"\nGrid1.Cell(4,2).Text=\"吨\"\nGrid1.Cell(4,3).Text=\"\"\nGrid1.Cell(4,4).Text=\"2.0000\"", script);
         }
 
         [Fact]

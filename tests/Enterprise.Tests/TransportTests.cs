@@ -143,6 +143,13 @@ namespace Enterprise.Tests
             CJ_Log log = new CJ_LogOP().GetData("Type='车辆维护'").Single();
             Assert.Equal(new object[] { member, "调度员" }, new object[] { log.OwnerID, log.OwnerName });
             Assert.Single(new CJ_LogOP().GetData("Type='驾驶员维护'"));
+
+            // UpdateAll 两次只写入一次新加的车辆
+            CJ_CarsOP op = new CJ_CarsOP();
+            op.List.Add(new CJ_Cars { CarCard = "沪A10002", Owners = "" });
+            op.UpdateAll();
+            op.UpdateAll();
+            Assert.Single(new CJ_CarsOP().GetData("CarCard='沪A10002'"));
         }
 
         [Fact]
